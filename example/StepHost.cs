@@ -1,0 +1,149 @@
+// The host's part: makes a step of a type through the stand-in engine, places it in a sequence,
+// creates the type's TabInfo classes from the library by name and hosts their panels.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using NationalInstruments.TestStand.Interop.API;
+using NationalInstruments.TestStand.SeqEdit.Support;
+using NationalInstruments.TestStand.StepTypeControls;
+
+namespace Example
+{
+	public class StepHost
+	{
+		public static readonly Assembly Library = typeof(LabelTabInfo).Assembly;
+
+		public StepHost(string stepTypeName)
+		{
+			Definition = StepTypeDefinition.Find(stepTypeName);
+			Engine = new Engine();
+			SequenceFile = new SequenceFile { Name = "Example", Path = "" };
+			Sequence = new Sequence { Name = "MainSequence", SequenceFile = SequenceFile };
+			Step = Engine.NewStep("", Definition.Name);
+			// The sequence holds other steps beside the edited one, for the panels that list them.
+			Sequence.InsertStep(Engine.NewStep("", "Label"), 0);
+			Sequence.InsertStep(Step, 1);
+			Sequence.InsertStep(Engine.NewStep("", "Statement"), 2);
+			Context = new SequenceContext(Engine, Step);
+			EditManager = new EditManager(Context);
+			SelectedSteps = new StepCollection(EditManager, Step);
+		}
+
+		public StepTypeDefinition Definition { get; private set; }
+		public Engine Engine { get; private set; }
+		public SequenceFile SequenceFile { get; private set; }
+		public Sequence Sequence { get; private set; }
+		public Step Step { get; private set; }
+		public SequenceContext Context { get; private set; }
+		public EditManager EditManager { get; private set; }
+		public StepCollection SelectedSteps { get; private set; }
+
+		/// <summary>Creates a TabInfo of the library by class name.</summary>
+		public static StepTypeEditPanelTabInfo CreateTabInfo(string className)
+		{
+			Type type = Library.GetTypes().FirstOrDefault(t => t.Name == className || t.FullName == className);
+			if (type == null)
+				throw new ArgumentException("The library has no class '" + className + "'.");
+			return (StepTypeEditPanelTabInfo)Activator.CreateInstance(type, true);
+		}
+
+		/// <summary>Creates the panel of a TabInfo and hands it the selected step.</summary>
+		public StepSettingsPanel OpenPanel(StepTypeEditPanelTabInfo tabInfo)
+		{
+			StepSettingsPanel panel = tabInfo.CreatePanel();
+			FitToContent(panel);
+			panel.Dock = DockStyle.Fill;
+			panel.ConnectToHost(Engine, SelectedSteps);
+			return panel;
+		}
+
+		/// <summary>
+		/// Sizes a panel to hold all its controls and anchors them to that size, so that controls
+		/// anchored to the bottom or right stay in view when the panel fills its tab.
+		/// </summary>
+		static void FitToContent(Control panel)
+		{
+			int width = 0, height = 0;
+			foreach (Control child in panel.Controls)
+			{
+				width = Math.Max(width, child.Right);
+				height = Math.Max(height, child.Bottom);
+			}
+			panel.SuspendLayout();
+			panel.Size = new System.Drawing.Size(width + 8, height + 8);
+			foreach (Control child in panel.Controls)
+			{
+				System.Drawing.Rectangle bounds = child.Bounds;
+				child.Bounds = new System.Drawing.Rectangle(bounds.X + 1, bounds.Y, bounds.Width, bounds.Height);
+				child.Bounds = bounds;
+			}
+			panel.ResumeLayout();
+		}
+
+		/// <summary>A window with a tab for each of the step type's panels.</summary>
+		public Form CreateWindow()
+		{
+			Form form = new Form { Text = Definition.Name + " - " + Step.Name, Width = 820, Height = 520 };
+			TabControl tabs = new TabControl { Dock = DockStyle.Fill };
+			foreach (string className in Definition.Tabs)
+			{
+				StepTypeEditPanelTabInfo tabInfo = CreateTabInfo(className);
+				TabPage page = new TabPage(className);
+				tabs.TabPages.Add(page);
+				page.Controls.Add(OpenPanel(tabInfo));
+			}
+			form.Controls.Add(tabs);
+			return form;
+		}
+
+		/// <summary>Runs a substep ("edit" or "post") of the step type, as the host does.</summary>
+		public object RunSubstep(string kind)
+		{
+			string methodPath;
+			if (!Definition.Substeps.TryGetValue(kind, out methodPath))
+				throw new ArgumentException("The step type '" + Definition.Name + "' has no " + kind + " substep.");
+			int dot = methodPath.LastIndexOf('.');
+			Type type = Library.GetType(methodPath.Substring(0, dot), true);
+			MethodInfo method = type.GetMethod(methodPath.Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance);
+			object target = method.IsStatic ? null : Activator.CreateInstance(type, true);
+			object[] arguments = method.GetParameters().Length == 2 ? new object[] { Context, 0 } : new object[] { Context };
+			object result = method.Invoke(target, arguments);
+			return arguments.Length == 2 ? arguments[1] : result;
+		}
+
+		/// <summary>Every property of a property object, one "Lookup = value" line each.</summary>
+		public static string Dump(PropertyObject root)
+		{
+			StringBuilder text = new StringBuilder();
+			Dump(root, "", text);
+			return text.ToString();
+		}
+
+		static void Dump(PropertyObject property, string path, StringBuilder text)
+		{
+			if (path.Length > 0 && !property.IsArray && property.Children.Count == 0)
+				text.AppendLine(path + " = " + Format(property.Value));
+			if (property.IsArray)
+				text.AppendLine(path + " (array of " + property.Children.Count + ")");
+			for (int i = 0; i < property.Children.Count; i++)
+			{
+				PropertyObject child = property.Children[i];
+				string childPath = property.IsArray ? path + "[" + i + "]" : (path.Length == 0 ? child.Name : path + "." + child.Name);
+				Dump(child, childPath, text);
+			}
+		}
+
+		static string Format(object value)
+		{
+			if (value is string)
+				return "\"" + value + "\"";
+			if (value is double)
+				return ((double)value).ToString(CultureInfo.InvariantCulture);
+			return Convert.ToString(value, CultureInfo.InvariantCulture);
+		}
+	}
+}

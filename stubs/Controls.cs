@@ -1,0 +1,239 @@
+// Stand-in for the host's sequence editor controls: ordinary WinForms controls bound to a
+// property specifier. RefreshControlValue shows the value of the selected steps; a user's change
+// writes it into each selected step through the panel's edit manager (which keeps the undo state),
+// raises CommittedValue and refreshes the panel, as the host does after an edit.
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using NationalInstruments.TestStand.Interop.API;
+
+namespace NationalInstruments.TestStand.SeqEdit.Support
+{
+	/// <summary>What every bound control shares: its specifier and the commit of a user's change.</summary>
+	public class PropertyBinding
+	{
+		readonly Control mControl;
+		public bool Refreshing;
+
+		public PropertyBinding(Control control)
+		{
+			mControl = control;
+		}
+
+		public IPropertySpecifier PropertySpecifier { get; set; }
+		public string CommandDescription { get; set; }
+
+		public StepSettingsPanel Panel
+		{
+			get { return StepSettingsPanel.FromControl(mControl); }
+		}
+
+		/// <summary>The value the selected steps share, or null when they differ or nothing is bound.</summary>
+		public object GetValue()
+		{
+			StepSettingsPanel panel = Panel;
+			if (PropertySpecifier == null || panel == null)
+				return null;
+			return panel.SelectedSteps.GetPropertyAccessor(PropertySpecifier).Value;
+		}
+
+		/// <summary>Shows a value without committing it.</summary>
+		public void Show(Action show)
+		{
+			Refreshing = true;
+			try
+			{
+				show();
+			}
+			finally
+			{
+				Refreshing = false;
+			}
+			StepSettingsPanel panel = Panel;
+			if (panel != null)
+				mControl.Enabled = !panel.SelectedSteps.EditManager.ReadOnly;
+		}
+
+		/// <summary>Writes a user's change into the selected steps; true when it was written.</summary>
+		public bool Commit(object newValue)
+		{
+			StepSettingsPanel panel = Panel;
+			if (Refreshing || PropertySpecifier == null || panel == null)
+				return false;
+			panel.SelectedSteps.EditManager.SetValue(panel.SelectedSteps, PropertySpecifier, newValue);
+			return true;
+		}
+
+		public void AfterCommit(EventHandler committedValue)
+		{
+			if (committedValue != null)
+				committedValue(mControl, EventArgs.Empty);
+			StepSettingsPanel panel = Panel;
+			if (panel != null)
+				panel.RefreshPanel(StepSettingsPanel.RefreshReasons.ValueCommitted);
+		}
+	}
+
+	public partial class TSLabel : Label
+	{
+	}
+
+	public partial class TSTextBox : TextBox
+	{
+		readonly PropertyBinding mBinding;
+
+		public TSTextBox()
+		{
+			mBinding = new PropertyBinding(this);
+		}
+
+		public event EventHandler CommittedValue;
+
+		public IPropertySpecifier PropertySpecifier
+		{
+			get { return mBinding.PropertySpecifier; }
+			set { mBinding.PropertySpecifier = value; }
+		}
+
+		public string CommandDescription
+		{
+			get { return mBinding.CommandDescription; }
+			set { mBinding.CommandDescription = value; }
+		}
+
+		/// <summary>The text shown when the selected steps' values differ.</summary>
+		public string DisplayString { get; set; }
+
+		public void RefreshControlValue()
+		{
+			object value = mBinding.GetValue();
+			mBinding.Show(() => Text = value == null ? (DisplayString ?? "") : Convert.ToString(value));
+		}
+
+		protected override void OnTextChanged(EventArgs e)
+		{
+			base.OnTextChanged(e);
+			if (mBinding.Commit(Text))
+				mBinding.AfterCommit(CommittedValue);
+		}
+	}
+
+	/// <summary>A frame around a text box.</summary>
+	public partial class TSTextBoxContainer : Panel
+	{
+		Control mChildControl;
+
+		public Control ChildControl
+		{
+			get { return mChildControl; }
+			set
+			{
+				mChildControl = value;
+				if (value != null)
+				{
+					value.Dock = DockStyle.Fill;
+					Controls.Add(value);
+				}
+			}
+		}
+	}
+
+	public partial class TSCheckBox : CheckBox
+	{
+		readonly PropertyBinding mBinding;
+
+		public TSCheckBox()
+		{
+			mBinding = new PropertyBinding(this);
+		}
+
+		public event EventHandler CommittedValue;
+
+		public IPropertySpecifier PropertySpecifier
+		{
+			get { return mBinding.PropertySpecifier; }
+			set { mBinding.PropertySpecifier = value; }
+		}
+
+		public string CommandDescription
+		{
+			get { return mBinding.CommandDescription; }
+			set { mBinding.CommandDescription = value; }
+		}
+
+		public void RefreshControlValue()
+		{
+			object value = mBinding.GetValue();
+			mBinding.Show(() =>
+			{
+				if (value == null)
+					CheckState = CheckState.Indeterminate;
+				else
+					Checked = Convert.ToBoolean(value);
+			});
+		}
+
+		protected override void OnCheckedChanged(EventArgs e)
+		{
+			base.OnCheckedChanged(e);
+			if (mBinding.Commit(Checked))
+				mBinding.AfterCommit(CommittedValue);
+		}
+	}
+
+	/// <summary>An expression box: a text box whose text is an expression, evaluated in Context.</summary>
+	public partial class TSExprTextBox : UserControl, ISupportInitialize
+	{
+		readonly PropertyBinding mBinding;
+		readonly TextBox mTextBox = new TextBox();
+
+		public TSExprTextBox()
+		{
+			mBinding = new PropertyBinding(this);
+			mTextBox.Multiline = true;
+			mTextBox.Dock = DockStyle.Fill;
+			mTextBox.TextChanged += delegate
+			{
+				if (mBinding.Commit(mTextBox.Text))
+					mBinding.AfterCommit(CommittedValue);
+			};
+			Controls.Add(mTextBox);
+		}
+
+		public event EventHandler CommittedValue;
+
+		public IPropertySpecifier PropertySpecifier
+		{
+			get { return mBinding.PropertySpecifier; }
+			set { mBinding.PropertySpecifier = value; }
+		}
+
+		public string CommandDescription
+		{
+			get { return mBinding.CommandDescription; }
+			set { mBinding.CommandDescription = value; }
+		}
+
+		/// <summary>The context the expression is evaluated and checked in.</summary>
+		public PropertyObject Context { get; set; }
+
+		/// <summary>The host's control state: accepted and ignored.</summary>
+		public AxHost.State OcxState { get; set; }
+
+		[Browsable(true)]
+		public override string Text
+		{
+			get { return mTextBox.Text; }
+			set { mTextBox.Text = value; }
+		}
+
+		public void RefreshControlValue()
+		{
+			object value = mBinding.GetValue();
+			mBinding.Show(() => mTextBox.Text = value == null ? "" : Convert.ToString(value));
+		}
+
+		public void BeginInit() { }
+		public void EndInit() { }
+	}
+}
