@@ -11,7 +11,6 @@ namespace NationalInstruments.TestStand.Interop { internal static class Namespac
 namespace NationalInstruments.TestStand.Interop.AdapterAPI { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.Interop.Controls { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.Interop.Controls.Ax { internal static class NamespaceMarker { } }
-namespace NationalInstruments.TestStand.Interop.UI { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.Interop.UI.Ax { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.Interop.UI.AxControls { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.PropertyLoaderUI { internal static class NamespaceMarker { } }

@@ -1,6 +1,9 @@
 using System.Windows.Forms;
 using Example;
 using NationalInstruments.TestStand.SeqEdit.Support;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
