@@ -270,6 +270,16 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		{
 			return MiscUtil.RString( Engine, ResourceStringCategory, rstring );
 		}		
+
+		/// <summary>
+		/// The stream options apply only when iterating over a stream, and the element types follow
+		/// the iteration type.
+		/// </summary>
+		private void UpdateEnabled()
+		{
+			mIterateOverStreamGroupBox.Visible = (mIterationTypeCombo.SelectedIndex == ITERATE_OVER_STREAM);
+			UpdateExpectedElementType();
+		}
 		#endregion
 		
 		#region From BaseInfoControl
