@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using NationalInstruments.TestStand.Interop.AdapterAPI;
 using NationalInstruments.TestStand.Interop.API;
 using NationalInstruments.TestStand.SeqEdit.Support;
 using NationalInstruments.TestStand.StepTypeControls;
@@ -28,9 +29,20 @@ namespace Example
 			Sequence.InsertStep(Engine.NewStep("", "Label"), 0);
 			Sequence.InsertStep(Step, 1);
 			Sequence.InsertStep(Engine.NewStep("", "Statement"), 2);
+			// Calls that run a sequence in a new thread and in a new execution, for the Wait step's lists.
+			Sequence.InsertStep(NewSequenceCall("New Thread Call", SeqCallMultithreadOptions.SeqCallMultithreadOptions_UseNewThread), 3);
+			Sequence.InsertStep(NewSequenceCall("New Execution Call", SeqCallMultithreadOptions.SeqCallMultithreadOptions_UseNewExecution), 4);
 			Context = new SequenceContext(Engine, Step);
 			EditManager = new EditManager(Context);
 			SelectedSteps = new StepCollection(EditManager, Step);
+		}
+
+		Step NewSequenceCall(string name, SeqCallMultithreadOptions option)
+		{
+			Step call = Engine.NewStep("", "Sequence Call");
+			call.Name = name;
+			call.Module = new SequenceCallModule { MultithreadingAndRemoteExecOption = option };
+			return call;
 		}
 
 		public StepTypeDefinition Definition { get; private set; }

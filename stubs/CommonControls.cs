@@ -96,6 +96,27 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 			mTextBox.Text = Convert.ToString(value);
 		}
 
+		readonly ExpressionEditComboBoxItems mComboBoxItems = new ExpressionEditComboBoxItems();
+
+		/// <summary>The values the box's drop-down offers.</summary>
+		public ExpressionEditComboBoxItems ComboBoxItems
+		{
+			get { return mComboBoxItems; }
+		}
+
+		/// <summary>Raised when the user opens the box's drop-down.</summary>
+		public event EventHandler DropDown;
+
+		/// <summary>What the host does when the user opens the box's drop-down.</summary>
+		public void PerformDropDown()
+		{
+			if (DropDown != null)
+				DropDown(this, EventArgs.Empty);
+		}
+
+		/// <summary>Item descriptions are resource keys: the stand-in keeps them as they are.</summary>
+		public void Localize(string category) { }
+
 		/// <summary>What the host does when the user clicks one of the box's buttons.</summary>
 		public void PerformButtonClick(object button)
 		{
@@ -105,6 +126,51 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 
 		public void BeginInit() { }
 		public void EndInit() { }
+	}
+}
+
+namespace NationalInstruments.TestStand.Interop.UI.Ax
+{
+	/// <summary>An entry of an expression box's drop-down: the expression it puts in the box and its description.</summary>
+	public partial class ExpressionEditComboBoxItem
+	{
+		public string Value { get; set; }
+		public string Description { get; set; }
+	}
+
+	public partial class ExpressionEditComboBoxItems : IEnumerable
+	{
+		readonly List<ExpressionEditComboBoxItem> mItems = new List<ExpressionEditComboBoxItem>();
+
+		public int Count
+		{
+			get { return mItems.Count; }
+		}
+
+		public ExpressionEditComboBoxItem this[int index]
+		{
+			get { return mItems[index]; }
+		}
+
+		public void Insert(int index, string value, string description)
+		{
+			mItems.Insert(index, new ExpressionEditComboBoxItem { Value = value, Description = description });
+		}
+
+		public void Insert(int index, string value, string description, object image)
+		{
+			Insert(index, value, description);
+		}
+
+		public void Clear()
+		{
+			mItems.Clear();
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return mItems.GetEnumerator();
+		}
 	}
 }
 
@@ -327,10 +393,11 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			mBinding.Show(() => Checked = value != null && Convert.ToBoolean(value) != NegateValue);
 		}
 
+		/// <summary>The button the user checks commits its value; a sibling unchecked on the way commits nothing.</summary>
 		protected override void OnCheckedChanged(EventArgs e)
 		{
 			base.OnCheckedChanged(e);
-			if (mBinding.Commit(Checked != NegateValue))
+			if (Checked && mBinding.Commit(Checked != NegateValue))
 				mBinding.AfterCommit(CommittedValue);
 		}
 	}

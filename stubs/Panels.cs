@@ -82,6 +82,12 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			mGotoLocationControls.Add(control);
 		}
 
+		/// <summary>Registers a control that is a goto target only while canGoto says so.</summary>
+		public void RegisterControlForGotoLocation(Control control, PropertyLocationTable.BoolDelegate canGoto)
+		{
+			mGotoLocationControls.Add(control);
+		}
+
 		/// <summary>The panel a control sits in.</summary>
 		public static StepSettingsPanel FromControl(Control control)
 		{
@@ -93,6 +99,12 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			}
 			return null;
 		}
+	}
+
+	public partial class PropertyLocationTable
+	{
+		/// <summary>Whether a registered control is a goto target for the selected steps.</summary>
+		public delegate bool BoolDelegate(StepCollection selectedSteps);
 	}
 
 	/// <summary>A settings panel of a step type.</summary>

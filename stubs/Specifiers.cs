@@ -108,6 +108,57 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			return IsPropertyEditable(stepObject);
 		}
 
+		/// <summary>True when SetValue may add or remove properties, not only change a value.</summary>
+		public virtual bool ChangesStructure
+		{
+			get { return false; }
+		}
+
+		/// <summary>A copy of a whole property object, kept as undo state.</summary>
+		public static PropertyObject ClonePropertyObject(PropertyObject propertyObject)
+		{
+			return propertyObject.CloneTree();
+		}
+
+		/// <summary>Gives a property object the subproperties and values of a copy made by ClonePropertyObject.</summary>
+		public static void ReplacePropertyObject(PropertyObject propertyObject, PropertyObject copy)
+		{
+			while (propertyObject.Children.Count > 0)
+				propertyObject.RemoveChild(propertyObject.Children[0]);
+			foreach (PropertyObject child in copy.Children)
+				propertyObject.AddChild(child.CloneTree());
+			propertyObject.Value = copy.Value;
+		}
+
+		/// <summary>Copies of the property and its dependent properties, kept as undo state.</summary>
+		protected object GetPropertyObjectValues(object stepObject)
+		{
+			List<PropertyObject> values = new List<PropertyObject>();
+			foreach (string lookup in AllLookupStrings())
+				values.Add(((PropertyObject)stepObject).Lookup(lookup).CloneTree());
+			return values;
+		}
+
+		/// <summary>Puts back the values that GetPropertyObjectValues kept.</summary>
+		protected void SetPropertyObjectValues(object stepObject, object state)
+		{
+			List<PropertyObject> values = (List<PropertyObject>)state;
+			List<string> lookups = AllLookupStrings();
+			for (int i = 0; i < lookups.Count; i++)
+			{
+				PropertyObject property = ((PropertyObject)stepObject).Lookup(lookups[i]);
+				ReplacePropertyObject(property, values[i]);
+			}
+		}
+
+		List<string> AllLookupStrings()
+		{
+			List<string> lookups = new List<string> { mLookupString };
+			if (mDependentLookupStrings != null)
+				lookups.AddRange(mDependentLookupStrings);
+			return lookups;
+		}
+
 		public virtual object GetDefaultValue(object rootPropertyObject)
 		{
 			StepTypeDefinition definition = StepTypeDefinition.Find(((PropertyObject)rootPropertyObject).TypeName);
@@ -175,6 +226,8 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		IList GetValues();
 		IList GetDefaultValues();
 		bool IsEditable { get; }
+		bool TryGetValue<T>(out T value);
+		void SetValue(object newValue);
 	}
 
 	class PropertyValueAccessor : IPropertyValueAccessor
@@ -206,6 +259,33 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 				foreach (Step step in mSteps.Steps)
 					mSpecifier.SetValue(step, value);
 			}
+		}
+
+		/// <summary>The value all selected steps share as a T; false when they differ or it is no T.</summary>
+		public bool TryGetValue<T>(out T value)
+		{
+			object shared = Value;
+			value = default(T);
+			if (shared == null)
+				return false;
+			try
+			{
+				value = (T)Convert.ChangeType(shared, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+				return true;
+			}
+			catch (InvalidCastException)
+			{
+				return false;
+			}
+			catch (FormatException)
+			{
+				return false;
+			}
+		}
+
+		public void SetValue(object newValue)
+		{
+			Value = newValue;
 		}
 
 		public IList GetValues()

@@ -1,0 +1,263 @@
+// Stand-in for the host's engine and editor support that the Wait, Batch, Thread Priority, Auto
+// Schedule and Processor Affinity panels call: step groups of a sequence, sequence call modules
+// (which steps run a sequence in a new thread or execution), the combo box's grouped step list,
+// the synchronization steps library loader and the additional results hints.
+using System;
+using System.Collections.Generic;
+using NationalInstruments.TestStand.Interop.AdapterAPI;
+using NationalInstruments.TestStand.Interop.API;
+using NationalInstruments.TestStand.SeqEdit.Support;
+
+namespace NationalInstruments.TestStand.Interop.API
+{
+	public enum StepGroups
+	{
+		StepGroup_Setup = 0,
+		StepGroup_Main = 1,
+		StepGroup_Cleanup = 2,
+	}
+
+	/// <summary>The step groups of a sequence: the steps InsertStep places are the Main group.</summary>
+	public partial class Sequence
+	{
+		readonly List<Step> mSetupSteps = new List<Step>();
+		readonly List<Step> mCleanupSteps = new List<Step>();
+
+		List<Step> Group(StepGroups stepGroup)
+		{
+			switch (stepGroup)
+			{
+				case StepGroups.StepGroup_Setup:
+					return mSetupSteps;
+				case StepGroups.StepGroup_Cleanup:
+					return mCleanupSteps;
+				default:
+					return mSteps;
+			}
+		}
+
+		public int GetNumSteps(StepGroups stepGroup)
+		{
+			return Group(stepGroup).Count;
+		}
+
+		public Step GetStep(int index, StepGroups stepGroup)
+		{
+			return Group(stepGroup)[index];
+		}
+
+		public bool StepNameExists(string name, StepGroups stepGroup)
+		{
+			return Group(stepGroup).Exists(step => step.Name == name);
+		}
+
+		public Step GetStepByName(string name, StepGroups stepGroup)
+		{
+			Step found = Group(stepGroup).Find(step => step.Name == name);
+			if (found == null)
+				throw new ArgumentException("The sequence has no step '" + name + "'.");
+			return found;
+		}
+	}
+
+	public partial class PropertyObject
+	{
+		/// <summary>Removes the property that a lookup names (with DeleteIfExists, nothing when it is missing).</summary>
+		public void DeleteSubProperty(string lookupString, int options)
+		{
+			PropertyObject property = (options & (int)PropertyOptions.PropOption_DeleteIfExists) != 0 ? Find(lookupString) : Lookup(lookupString);
+			if (property != null)
+				property.Parent.RemoveChild(property);
+		}
+
+		public void SetValBoolean(string lookupString, int options, bool newValue)
+		{
+			SetValBoolean(lookupString, (PropertyOptions)options, newValue);
+		}
+	}
+
+	/// <summary>A step's module and its id; a step that calls a sequence has a SequenceCallModule.</summary>
+	public partial class Step
+	{
+		static int sNextStepId;
+		string mUniqueStepId;
+
+		public object Module { get; set; }
+
+		public bool IsSequenceCall
+		{
+			get { return Module is SequenceCallModule; }
+		}
+
+		public string UniqueStepId
+		{
+			get { return mUniqueStepId ?? (mUniqueStepId = "ID#:" + (++sNextStepId).ToString(System.Globalization.CultureInfo.InvariantCulture)); }
+		}
+
+		public int SmallIconIndex
+		{
+			get { return 0; }
+		}
+	}
+
+	public partial class Engine
+	{
+		/// <summary>The handle of the engine's list of small icons: the stand-in has no icons.</summary>
+		public int SmallImageListEx
+		{
+			get { return 0; }
+		}
+	}
+}
+
+namespace NationalInstruments.TestStand.Interop.AdapterAPI
+{
+	public enum SeqCallMultithreadOptions
+	{
+		SeqCallMultithreadOptions_None = 0,
+		SeqCallMultithreadOptions_UseNewThread = 1,
+		SeqCallMultithreadOptions_UseNewExecution = 2,
+		SeqCallMultithreadOptions_UseRemoteComputer = 3,
+		SeqCallMultithreadOpt_UseNewThread = SeqCallMultithreadOptions_UseNewThread,
+		SeqCallMultithreadOpt_UseNewExecution = SeqCallMultithreadOptions_UseNewExecution,
+	}
+
+	/// <summary>The module of a step that calls a sequence: whether it runs in a new thread or execution.</summary>
+	public partial class SequenceCallModule
+	{
+		public SeqCallMultithreadOptions MultithreadingAndRemoteExecOption { get; set; }
+	}
+}
+
+namespace NationalInstruments.TestStand.SeqEdit.Support
+{
+	public partial class TSComboBoxItem
+	{
+		public TSComboBoxItem(string text, object value, int imageIndex) : this(text, value)
+		{
+			ImageIndex = imageIndex;
+		}
+
+		public int ImageIndex { get; set; }
+		public int IndentationLevel { get; set; }
+	}
+
+	/// <summary>A heading in a combo box's list: no value, not selectable.</summary>
+	public partial class TSComboBoxLabel : TSComboBoxItem
+	{
+		public TSComboBoxLabel(string text) : base(text, null)
+		{
+			Enabled = false;
+		}
+	}
+
+	public partial class StepSettingsPanel
+	{
+		/// <summary>The number of names that a panel's most recently used list keeps.</summary>
+		public int MRUListSize
+		{
+			get { return 10; }
+		}
+
+		protected static IPropertySpecifier GetPropertySpecifier(string lookupString)
+		{
+			return PropertyObjectCollectionBase.GetPropertySpecifier(lookupString);
+		}
+	}
+
+	public partial class StepCollection
+	{
+		/// <summary>The sequence that holds the selected steps.</summary>
+		public IPropertyValueAccessor SequenceAccessor
+		{
+			get { return new SequenceValueAccessor(this); }
+		}
+
+		class SequenceValueAccessor : IPropertyValueAccessor
+		{
+			readonly StepCollection mSteps;
+
+			public SequenceValueAccessor(StepCollection steps)
+			{
+				mSteps = steps;
+			}
+
+			public object Value
+			{
+				get { return mSteps.Count == 0 ? null : mSteps[0].Sequence; }
+				set { throw new NotSupportedException(); }
+			}
+
+			public System.Collections.IList GetValues()
+			{
+				List<object> values = new List<object>();
+				foreach (Step step in mSteps.Steps)
+					values.Add(step.Sequence);
+				return values;
+			}
+
+			public System.Collections.IList GetDefaultValues()
+			{
+				return GetValues();
+			}
+
+			public bool IsEditable
+			{
+				get { return false; }
+			}
+
+			public bool TryGetValue<T>(out T value)
+			{
+				value = (T)Value;
+				return Value != null;
+			}
+
+			public void SetValue(object newValue)
+			{
+				throw new NotSupportedException();
+			}
+		}
+	}
+
+	public partial class TSComboBox
+	{
+		public int ImageListHandle { get; set; }
+
+		/// <summary>The value that stands for no choice.</summary>
+		public object UnspecifiedValue { get; set; }
+
+		/// <summary>The text shown for no choice.</summary>
+		public string UnspecifiedValueText { get; set; }
+
+		/// <summary>Fills the list with the given items.</summary>
+		public void Initialize(List<TSComboBoxItem> items)
+		{
+			foreach (TSComboBoxItem item in items)
+				Items.Add(item);
+		}
+	}
+}
+
+namespace NationalInstruments.TestStand.TSUtils
+{
+	/// <summary>Loads the host's synchronization steps library: the stand-in has it in hand.</summary>
+	public partial class SyncStepsLibraryLoader
+	{
+		public void LoadIfNecessary(NationalInstruments.TestStand.Interop.API.Engine engine) { }
+	}
+
+	public static partial class MiscUtil
+	{
+		public static readonly SyncStepsLibraryLoader gSyncStepsLibraryLoader = new SyncStepsLibraryLoader();
+	}
+}
+
+namespace Win32Interop
+{
+	/// <summary>The host's additional results hints of a step's operation: the stand-in keeps none.</summary>
+	public static partial class WindowsFunction
+	{
+		public static void SetWaitAdditionalResultsHintsForOperation(Step step) { }
+		public static void SetBatchSyncAdditionalResultsHintsForOperation(Step step) { }
+	}
+}

@@ -1,0 +1,151 @@
+using System.Windows.Forms;
+using NationalInstruments.TestStand.Interop.Controls.Ax;
+using NationalInstruments.TestStand.SeqEdit.Support;
+using NationalInstruments.TestStand.StepTypeControls;
+using Xunit;
+
+namespace Tests
+{
+	public class WaitBatchTests
+	{
+		static T In<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true)[0];
+		}
+
+		static TSComboBoxItem Item(TSComboBox comboBox, string text)
+		{
+			foreach (TSComboBoxItem item in comboBox.Items)
+				if (item.Text == text)
+					return item;
+			return null;
+		}
+
+		[Fact]
+		public void WaitIntervalTimeLandsInTheStep()
+		{
+			PanelTest test = new PanelTest("Wait", "WaitTabInfo");
+			In<TSExprTextBox>(test.Find<Control>("mIntervalPanel"), "mTimeExprEdit").Text = "2.5";
+			Assert.Equal("2.5", test.Host.Step.GetValString("TimeExpr", 0));
+		}
+
+		[Fact]
+		public void WaitMultipleStoresItsOperationAndTime()
+		{
+			PanelTest test = new PanelTest("Wait", "WaitTabInfo");
+			test.Find<TSRadioButton>("mMultipleRadioButton").Checked = true;
+			In<TSExprTextBox>(test.Find<Control>("mMultiplePanel"), "mTimeExprEdit").Text = "0.5";
+			Assert.Equal(1.0, test.Host.Step.GetValNumber("WaitForTarget", 0));
+			Assert.Equal("0.5", test.Host.Step.GetValString("TimeExpr", 0));
+		}
+
+		[Fact]
+		public void WaitThreadListsNewThreadCallsAndStoresTheChoiceAndTimeout()
+		{
+			PanelTest test = new PanelTest("Wait", "WaitTabInfo");
+			test.Find<TSRadioButton>("mThreadRadioButton").Checked = true;
+			Control threadPanel = test.Find<Control>("mThreadPanel");
+			TSComboBox calls = In<TSComboBox>(threadPanel, "mSequenceComboBox");
+			Assert.NotNull(Item(calls, "New Thread Call"));
+			Assert.Null(Item(calls, "New Execution Call"));
+
+			calls.SelectedIndex = calls.Items.IndexOfValue(Item(calls, "New Thread Call").Value);
+			In<TSCheckBox>(threadPanel, "mTimeoutEnabledCheckBox").Checked = true;
+			In<TSExprTextBox>(threadPanel, "mTimeoutExprEdit").Text = "10";
+
+			Assert.Equal(2.0, test.Host.Step.GetValNumber("WaitForTarget", 0));
+			Assert.Equal(test.Host.Sequence.GetStep(3).UniqueStepId, test.Host.Step.GetValString("SeqCallName", 0));
+			Assert.True(test.Host.Step.GetValBoolean("TimeoutEnabled", 0));
+			Assert.Equal("10", test.Host.Step.GetValString("TimeoutExpr", 0));
+		}
+
+		[Fact]
+		public void WaitExecutionByReferenceLandsInTheStep()
+		{
+			PanelTest test = new PanelTest("Wait", "WaitTabInfo");
+			test.Find<TSRadioButton>("mExecutionRadioButton").Checked = true;
+			Control executionPanel = test.Find<Control>("mExecutionPanel");
+			Assert.NotNull(Item(In<TSComboBox>(executionPanel, "mSequenceComboBox"), "New Execution Call"));
+
+			In<TSRadioButton>(executionPanel, "mReferenceRadioButton").Checked = true;
+			In<TSExprTextBox>(executionPanel, "mReferenceExprEdit").Text = "Locals.Execution";
+
+			Assert.Equal(3.0, test.Host.Step.GetValNumber("WaitForTarget", 0));
+			Assert.False(test.Host.Step.GetValBoolean("SpecifyBySeqCall", 0));
+			Assert.Equal("Locals.Execution", test.Host.Step.GetValString("ExecutionRefExpr", 0));
+		}
+
+		[Fact]
+		public void WaitOperationSwitchShowsItsPanelClearsTheCallAndKeepsTheTimeoutResult()
+		{
+			PanelTest test = new PanelTest("Wait", "WaitTabInfo");
+			test.Host.Step.SetValString("SeqCallName", 0, "Old Call");
+			test.Find<TSRadioButton>("mThreadRadioButton").Checked = true;
+			Assert.True(test.Find<Control>("mThreadPanel").Visible);
+			Assert.False(test.Find<Control>("mIntervalPanel").Visible);
+			Assert.Equal("", test.Host.Step.GetValString("SeqCallName", 0));
+			Assert.Equal(-1.0, test.Host.Step.GetValNumber("SeqCallStepGroupIdx", 0));
+			Assert.True(test.Host.Step.Exists("Result.TimeoutOccurred", 0));
+
+			test.Find<TSRadioButton>("mIntervalRadioButton").Checked = true;
+			Assert.True(test.Find<Control>("mIntervalPanel").Visible);
+			Assert.False(test.Find<Control>("mThreadPanel").Visible);
+			Assert.False(test.Host.Step.Exists("Result.TimeoutOccurred", 0));
+
+			test.Host.EditManager.Undo();
+			Assert.Equal(2.0, test.Host.Step.GetValNumber("WaitForTarget", 0));
+			Assert.True(test.Host.Step.Exists("Result.TimeoutOccurred", 0));
+		}
+
+		[Fact]
+		public void ThreadPrioritySetAndGetLandInTheStep()
+		{
+			PanelTest test = new PanelTest("Thread Priority", "ThreadPriorityTabInfo");
+			test.Find<TSExprTextBox>("mNewPriorityExprEdit").Text = "2";
+			Assert.Equal("2", test.Host.Step.GetValString("SetPriorityExpr", 0));
+
+			test.Find<TSRadioButton>("mGetRadioButton").Checked = true;
+			test.Find<TSExprTextBox>("mLocationExprEdit").Text = "Locals.Priority";
+			Assert.Equal(1.0, test.Host.Step.GetValNumber("Operation", 0));
+			Assert.Equal("Locals.Priority", test.Host.Step.GetValString("GetPriorityExpr", 0));
+			Assert.True(test.Find<Control>("mGetPanel").Visible);
+			Assert.False(test.Find<Control>("mSetPanel").Visible);
+		}
+
+		[Fact]
+		public void BatchSyncEnterSectionLandsInTheStep()
+		{
+			PanelTest test = new PanelTest("Batch Synchronization", "BatchSyncTabInfo");
+			Control enter = test.Find<Control>("mEnterPanel");
+			In<TSExprTextBox>(enter, "mSectNameExprEdit").Text = "\"Section A\"";
+			TSComboBox type = In<TSComboBox>(enter, "mSectTypeComboBox");
+			type.SelectedIndex = type.Items.IndexOfValue(2.0);
+			Assert.Equal("\"Section A\"", test.Host.Step.GetValString("SectionNameExpr", 0));
+			Assert.Equal(2.0, test.Host.Step.GetValNumber("SectionType", 0));
+		}
+
+		[Fact]
+		public void BatchSyncExitSwitchesOperationAndPanel()
+		{
+			PanelTest test = new PanelTest("Batch Synchronization", "BatchSyncTabInfo");
+			test.Find<TSRadioButton>("mExitRadioButton").Checked = true;
+			Assert.Equal(1.0, test.Host.Step.GetValNumber("Operation", 0));
+			Assert.True(test.Find<Control>("mExitPanel").Visible);
+			Assert.False(test.Find<Control>("mEnterPanel").Visible);
+			In<TSExprTextBox>(test.Find<Control>("mExitPanel"), "mTimeoutExprEdit").Text = "5";
+			Assert.Equal("5", test.Host.Step.GetValString("TimeoutExpr", 0));
+		}
+
+		[Fact]
+		public void AutoScheduleDescriptionAndTimeoutLandInTheStep()
+		{
+			PanelTest test = new PanelTest("Auto Schedule", "AutoScheduleTabInfo");
+			test.Find<TSCheckBox>("mDisplayDescriptionCheckBox").Checked = true;
+			test.Find<TSCheckBox>("mTimeoutEnabledCheckBox").Checked = true;
+			test.Find<TSExprTextBox>("mTimeoutExprEdit").Text = "30";
+			Assert.True(test.Host.Step.GetValBoolean("DisplayRuntimeDescription", 0));
+			Assert.True(test.Host.Step.GetValBoolean("TimeoutEnabled", 0));
+			Assert.Equal("30", test.Host.Step.GetValString("TimeoutExpression", 0));
+		}
+	}
+}
