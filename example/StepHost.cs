@@ -29,9 +29,9 @@ namespace Example
 			Sequence.InsertStep(Engine.NewStep("", "Label"), 0);
 			Sequence.InsertStep(Step, 1);
 			Sequence.InsertStep(Engine.NewStep("", "Statement"), 2);
-			// Calls that run a sequence in a new thread and in a new execution, for the Wait step's lists.
-			Sequence.InsertStep(NewSequenceCall("New Thread Call", SeqCallMultithreadOptions.SeqCallMultithreadOptions_UseNewThread), 3);
-			Sequence.InsertStep(NewSequenceCall("New Execution Call", SeqCallMultithreadOptions.SeqCallMultithreadOptions_UseNewExecution), 4);
+			// The Setup group calls a sequence in a new thread and in a new execution, for the Wait step's lists.
+			Sequence.InsertStep(NewSequenceCall("New Thread Call", SeqCallMultithreadOptions.SeqCallMultithreadOptions_UseNewThread), 0, StepGroups.StepGroup_Setup);
+			Sequence.InsertStep(NewSequenceCall("New Execution Call", SeqCallMultithreadOptions.SeqCallMultithreadOptions_UseNewExecution), 1, StepGroups.StepGroup_Setup);
 			Context = new SequenceContext(Engine, Step);
 			EditManager = new EditManager(Context);
 			SelectedSteps = new StepCollection(EditManager, Step);

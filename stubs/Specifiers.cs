@@ -226,8 +226,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		IList GetValues();
 		IList GetDefaultValues();
 		bool IsEditable { get; }
-		bool TryGetValue<T>(out T value);
-		void SetValue(object newValue);
 	}
 
 	class PropertyValueAccessor : IPropertyValueAccessor
@@ -259,33 +257,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 				foreach (Step step in mSteps.Steps)
 					mSpecifier.SetValue(step, value);
 			}
-		}
-
-		/// <summary>The value all selected steps share as a T; false when they differ or it is no T.</summary>
-		public bool TryGetValue<T>(out T value)
-		{
-			object shared = Value;
-			value = default(T);
-			if (shared == null)
-				return false;
-			try
-			{
-				value = (T)Convert.ChangeType(shared, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
-				return true;
-			}
-			catch (InvalidCastException)
-			{
-				return false;
-			}
-			catch (FormatException)
-			{
-				return false;
-			}
-		}
-
-		public void SetValue(object newValue)
-		{
-			Value = newValue;
 		}
 
 		public IList GetValues()

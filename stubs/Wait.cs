@@ -17,7 +17,7 @@ namespace NationalInstruments.TestStand.Interop.API
 		StepGroup_Cleanup = 2,
 	}
 
-	/// <summary>The step groups of a sequence: the steps InsertStep places are the Main group.</summary>
+	/// <summary>The step groups of a sequence: the steps InsertStep(step, index) places are the Main group.</summary>
 	public partial class Sequence
 	{
 		readonly List<Step> mSetupSteps = new List<Step>();
@@ -34,6 +34,12 @@ namespace NationalInstruments.TestStand.Interop.API
 				default:
 					return mSteps;
 			}
+		}
+
+		public void InsertStep(Step step, int index, StepGroups stepGroup)
+		{
+			step.Sequence = this;
+			Group(stepGroup).Insert(index, step);
 		}
 
 		public int GetNumSteps(StepGroups stepGroup)
@@ -99,15 +105,6 @@ namespace NationalInstruments.TestStand.Interop.API
 			get { return 0; }
 		}
 	}
-
-	public partial class Engine
-	{
-		/// <summary>The handle of the engine's list of small icons: the stand-in has no icons.</summary>
-		public int SmallImageListEx
-		{
-			get { return 0; }
-		}
-	}
 }
 
 namespace NationalInstruments.TestStand.Interop.AdapterAPI
@@ -165,60 +162,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		}
 	}
 
-	public partial class StepCollection
-	{
-		/// <summary>The sequence that holds the selected steps.</summary>
-		public IPropertyValueAccessor SequenceAccessor
-		{
-			get { return new SequenceValueAccessor(this); }
-		}
-
-		class SequenceValueAccessor : IPropertyValueAccessor
-		{
-			readonly StepCollection mSteps;
-
-			public SequenceValueAccessor(StepCollection steps)
-			{
-				mSteps = steps;
-			}
-
-			public object Value
-			{
-				get { return mSteps.Count == 0 ? null : mSteps[0].Sequence; }
-				set { throw new NotSupportedException(); }
-			}
-
-			public System.Collections.IList GetValues()
-			{
-				List<object> values = new List<object>();
-				foreach (Step step in mSteps.Steps)
-					values.Add(step.Sequence);
-				return values;
-			}
-
-			public System.Collections.IList GetDefaultValues()
-			{
-				return GetValues();
-			}
-
-			public bool IsEditable
-			{
-				get { return false; }
-			}
-
-			public bool TryGetValue<T>(out T value)
-			{
-				value = (T)Value;
-				return Value != null;
-			}
-
-			public void SetValue(object newValue)
-			{
-				throw new NotSupportedException();
-			}
-		}
-	}
-
 	public partial class TSComboBox
 	{
 		public int ImageListHandle { get; set; }
@@ -259,5 +202,42 @@ namespace Win32Interop
 	{
 		public static void SetWaitAdditionalResultsHintsForOperation(Step step) { }
 		public static void SetBatchSyncAdditionalResultsHintsForOperation(Step step) { }
+	}
+}
+
+namespace NationalInstruments.TestStand
+{
+	using NationalInstruments.TestStand.SeqEdit.Support;
+
+	/// <summary>The value accessor's members that the panels call beyond Value (in the
+	/// namespace that holds the panels' namespace, so that every panel finds them).</summary>
+	public static partial class PropertyValueAccessorMembers
+	{
+		/// <summary>The value all selected steps share as a T; false when they differ or it is no T.</summary>
+		public static bool TryGetValue<T>(this IPropertyValueAccessor accessor, out T value)
+		{
+			object shared = accessor.Value;
+			value = default(T);
+			if (shared == null)
+				return false;
+			try
+			{
+				value = (T)Convert.ChangeType(shared, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+				return true;
+			}
+			catch (InvalidCastException)
+			{
+				return false;
+			}
+			catch (FormatException)
+			{
+				return false;
+			}
+		}
+
+		public static void SetValue(this IPropertyValueAccessor accessor, object newValue)
+		{
+			accessor.Value = newValue;
+		}
 	}
 }

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using NationalInstruments.TestStand.Interop.API;
 using NationalInstruments.TestStand.Interop.Controls.Ax;
 using NationalInstruments.TestStand.SeqEdit.Support;
 using NationalInstruments.TestStand.StepTypeControls;
@@ -54,7 +55,7 @@ namespace Tests
 			In<TSExprTextBox>(threadPanel, "mTimeoutExprEdit").Text = "10";
 
 			Assert.Equal(2.0, test.Host.Step.GetValNumber("WaitForTarget", 0));
-			Assert.Equal(test.Host.Sequence.GetStep(3).UniqueStepId, test.Host.Step.GetValString("SeqCallName", 0));
+			Assert.Equal(test.Host.Sequence.GetStep(0, StepGroups.StepGroup_Setup).UniqueStepId, test.Host.Step.GetValString("SeqCallName", 0));
 			Assert.True(test.Host.Step.GetValBoolean("TimeoutEnabled", 0));
 			Assert.Equal("10", test.Host.Step.GetValString("TimeoutExpr", 0));
 		}
