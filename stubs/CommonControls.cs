@@ -38,7 +38,10 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 			{
 				if (Change != null)
 					Change(this, EventArgs.Empty);
-				if (mBinding.Commit(mTextBox.Text))
+				bool refuse = false;
+				if (!mBinding.Refreshing)
+					CheckBeforeCommit(ref refuse);
+				if (!refuse && mBinding.Commit(mTextBox.Text))
 					mBinding.AfterCommit(CommittedValue);
 			};
 			Controls.Add(mTextBox);
@@ -126,6 +129,9 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 
 		public void BeginInit() { }
 		public void EndInit() { }
+
+		/// <summary>The checks of a typed expression before it is stored (the grid's stand-in adds them).</summary>
+		partial void CheckBeforeCommit(ref bool refuse);
 	}
 }
 
@@ -201,6 +207,14 @@ namespace NationalInstruments.TestStand.Interop.Controls.Ax
 					return;
 				if (Changed != null)
 					Changed(this, new _TSComboBoxEvents_ChangedEvent());
+				bool cancel = false;
+				if (mComboBox.SelectedIndex >= 0)
+					CommittingValueCheck(ref cancel);
+				if (cancel)
+				{
+					RefreshControlValue();
+					return;
+				}
 				if (mComboBox.SelectedIndex >= 0 && mBinding.Commit(SelectedItemValue))
 					mBinding.AfterCommit(CommittedValue);
 			};
@@ -266,6 +280,9 @@ namespace NationalInstruments.TestStand.Interop.Controls.Ax
 
 		public void BeginInit() { }
 		public void EndInit() { }
+
+		/// <summary>The check before a chosen value is stored (the grid's stand-in adds it).</summary>
+		partial void CommittingValueCheck(ref bool cancel);
 	}
 }
 

@@ -23,6 +23,9 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public IPropertySpecifier PropertySpecifier { get; set; }
 		public string CommandDescription { get; set; }
 
+		/// <summary>The objects the control edits, where a grid gives them; else the panel's selected steps.</summary>
+		public IPropertySource Source { get; set; }
+
 		public StepSettingsPanel Panel
 		{
 			get { return StepSettingsPanel.FromControl(mControl); }
@@ -32,6 +35,8 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public object GetValue()
 		{
 			StepSettingsPanel panel = Panel;
+			if (PropertySpecifier != null && Source != null)
+				return Source.GetPropertyAccessor(PropertySpecifier).Value;
 			if (PropertySpecifier == null || panel == null)
 				return null;
 			return panel.SelectedSteps.GetPropertyAccessor(PropertySpecifier).Value;
@@ -60,6 +65,12 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			StepSettingsPanel panel = Panel;
 			if (Refreshing || PropertySpecifier == null || panel == null)
 				return false;
+			if (Source != null)
+			{
+				if (!panel.SelectedSteps.EditManager.ReadOnly)
+					Source.GetPropertyAccessor(PropertySpecifier).SetValue(newValue, null);
+				return true;
+			}
 			panel.SelectedSteps.EditManager.SetValue(panel.SelectedSteps, PropertySpecifier, newValue);
 			return true;
 		}

@@ -10,7 +10,7 @@ namespace NationalInstruments.TestStand.Interop.API
 {
 	public enum DecimalPointLocalizationOptions
 	{
-		DecimalPointLocalizeNullStringsToSimpleMode = 0,
+		DecimalPointLocalizeNullStringsToSimpleMode = 0, NumericFormat = 1,
 	}
 
 	public partial class Engine

@@ -11,11 +11,18 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 	public interface ITranslator
 	{
 		string Translate(string key);
+		/// <summary>A key of a resource category, or with format arguments: the key as it is.</summary>
+		string Translate(string key, params object[] categoryOrArguments);
 	}
 
 	public class KeyTranslator : ITranslator
 	{
 		public string Translate(string key)
+		{
+			return key;
+		}
+
+		public string Translate(string key, params object[] categoryOrArguments)
 		{
 			return key;
 		}

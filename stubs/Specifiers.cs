@@ -226,6 +226,10 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		IList GetValues();
 		IList GetDefaultValues();
 		bool IsEditable { get; }
+		/// <summary>The default value all selected steps share, or null when they differ.</summary>
+		object DefaultValue { get; }
+		/// <summary>Sets the value on every selected step through the edit manager (undo).</summary>
+		void SetValue(object newValue, IUndoControl undoControl);
 	}
 
 	class PropertyValueAccessor : IPropertyValueAccessor
@@ -257,6 +261,29 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 				foreach (Step step in mSteps.Steps)
 					mSpecifier.SetValue(step, value);
 			}
+		}
+
+		public object DefaultValue
+		{
+			get
+			{
+				IList values = GetDefaultValues();
+				if (values.Count == 0)
+					return null;
+				foreach (object value in values)
+					if (!object.Equals(value, values[0]))
+						return null;
+				return values[0];
+			}
+		}
+
+		public void SetValue(object newValue, IUndoControl undoControl)
+		{
+			StepCollection steps = mSteps as StepCollection;
+			if (steps != null)
+				steps.EditManager.SetValue(steps, mSpecifier, newValue);
+			else
+				Value = newValue;
 		}
 
 		public IList GetValues()

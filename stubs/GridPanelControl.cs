@@ -1,0 +1,487 @@
+// Stand-in for the host's property grid (sequence editor support library): a plain WinForms grid.
+// A manager fills it with rows; each row has a label and a value cell; a cell binder makes the
+// cell's control (an expression box, a combo box, a text box with buttons) and binds it to the
+// cell's property specifier, so the cell shows the value of the selected steps and a user's edit
+// is written into them through the panel's edit manager.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using NationalInstruments.TestStand.Interop.API;
+
+namespace NationalInstruments.TestStand.SeqEdit.Support
+{
+	/// <summary>A column of the grid: the stand-in keeps its width.</summary>
+	public partial class PropertyPanelColumn
+	{
+		public int Width { get; set; }
+	}
+
+	/// <summary>The rows that are selected in the grid, by index.</summary>
+	public partial class PropertyPanelSelectedRows : IEnumerable
+	{
+		readonly List<int> mRows = new List<int>();
+
+		public int Count
+		{
+			get { return mRows.Count; }
+		}
+
+		public bool IsAnyRowSelected
+		{
+			get { return mRows.Count > 0; }
+		}
+
+		public int FirstSelectedRow
+		{
+			get { return mRows.Count == 0 ? -1 : CreateOrderedIndexList()[0]; }
+		}
+
+		public int LastSelectedRow
+		{
+			get { return mRows.Count == 0 ? -1 : CreateOrderedIndexList()[mRows.Count - 1]; }
+		}
+
+		public void Add(int row)
+		{
+			if (!mRows.Contains(row))
+				mRows.Add(row);
+		}
+
+		public void Clear()
+		{
+			mRows.Clear();
+		}
+
+		public int[] CreateOrderedIndexList()
+		{
+			List<int> rows = new List<int>(mRows);
+			rows.Sort();
+			return rows.ToArray();
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return mRows.GetEnumerator();
+		}
+	}
+
+	/// <summary>One row of the grid: its label, the binder of its value cell, its id and the cell's control.</summary>
+	public partial class PropertyListRowData
+	{
+		public string Label { get; set; }
+		public PropertyPanelCellBinder Binder { get; set; }
+		public int Id { get; set; }
+		public Control Control { get; set; }
+		public Label LabelControl { get; set; }
+	}
+
+	/// <summary>The root of a property list: the manager whose rows it holds.</summary>
+	public partial class PropertyListRootData
+	{
+		public PropertyListRootData(PropertyListPropertyPanelManager manager)
+		{
+			Manager = manager;
+		}
+
+		public PropertyListPropertyPanelManager Manager { get; private set; }
+	}
+
+	/// <summary>The grid: a label column and a value column, one line per row.</summary>
+	public partial class PropertyPanelControl : UserControl
+	{
+		readonly List<PropertyPanelColumn> mColumns = new List<PropertyPanelColumn> { new PropertyPanelColumn { Width = 100 }, new PropertyPanelColumn { Width = 200 } };
+		readonly PropertyPanelSelectedRows mSelectedRows = new PropertyPanelSelectedRows();
+		readonly List<PropertyListRowData> mRows = new List<PropertyListRowData>();
+		PropertyObject mContext;
+		bool mReadOnly;
+
+		public PropertyPanelControl()
+		{
+			AutoScroll = true;
+		}
+
+		public bool HierarchicalView { get; set; }
+		public bool GridLines { get; set; }
+		public bool MultiSelect { get; set; }
+		public bool AutoSizeFirstColumn { get; set; }
+		public Point ScrollPosition { get; set; }
+
+		public IList<PropertyPanelColumn> Columns
+		{
+			get { return mColumns; }
+		}
+
+		public PropertyPanelSelectedRows SelectedRows
+		{
+			get { return mSelectedRows; }
+		}
+
+		/// <summary>The rows shown, in order.</summary>
+		public IList<PropertyListRowData> Rows
+		{
+			get { return mRows; }
+		}
+
+		/// <summary>The manager that fills this grid.</summary>
+		public PropertyListPropertyPanelManager Manager { get; set; }
+
+		/// <summary>The settings panel the grid sits in.</summary>
+		public StepSettingsPanel Panel
+		{
+			get { return StepSettingsPanel.FromControl(this); }
+		}
+
+		public Engine Engine
+		{
+			get { return Panel == null ? null : Panel.Engine; }
+		}
+
+		public ITranslator Translator
+		{
+			get { return Panel == null ? new KeyTranslator() : Panel.Translator; }
+		}
+
+		public bool ReadOnly
+		{
+			get { return mReadOnly; }
+			set
+			{
+				mReadOnly = value;
+				RefreshCells();
+			}
+		}
+
+		/// <summary>The context expressions in the cells are checked in; setting it shows the rows.</summary>
+		public PropertyObject Context
+		{
+			get { return mContext; }
+			set
+			{
+				mContext = value;
+				if (Manager != null)
+					Manager.Refresh();
+			}
+		}
+
+		/// <summary>Lays out the rows as a label and a control each.</summary>
+		public void ShowRows(IList<PropertyListRowData> rows)
+		{
+			SuspendLayout();
+			foreach (PropertyListRowData row in mRows)
+			{
+				Controls.Remove(row.LabelControl);
+				Controls.Remove(row.Control);
+				row.LabelControl.Dispose();
+				row.Control.Dispose();
+			}
+			mRows.Clear();
+			int top = 0;
+			foreach (PropertyListRowData row in rows)
+			{
+				const int rowHeight = 23;
+				row.LabelControl = new Label { Text = row.Label, Left = 0, Top = top + 3, Width = mColumns[0].Width, Height = rowHeight - 3 };
+				row.Control = row.Binder.CreateControl(this);
+				row.Control.SetBounds(mColumns[0].Width, top, Math.Max(mColumns[1].Width, 80), rowHeight - 2);
+				Controls.Add(row.LabelControl);
+				Controls.Add(row.Control);
+				mRows.Add(row);
+				top += rowHeight;
+			}
+			ResumeLayout();
+			RefreshCells();
+		}
+
+		/// <summary>Shows the value of each cell and whether it can be edited.</summary>
+		public void RefreshCells()
+		{
+			foreach (PropertyListRowData row in mRows)
+				row.Binder.RefreshControl(row.Control, this);
+		}
+
+		/// <summary>The row whose cell holds a control.</summary>
+		public PropertyListRowData FindRowOfControl(Control control)
+		{
+			foreach (PropertyListRowData row in mRows)
+				if (row.Control == control)
+					return row;
+			return null;
+		}
+
+		/// <summary>The rest of a location (a PropertyObjectPartDescriptor) names the cell.</summary>
+		public object GetChildLocation(Stack childControls)
+		{
+			return childControls.Count == 0 ? null : childControls.Pop();
+		}
+
+		/// <summary>The control of the cell bound to the location, or null.</summary>
+		public Component GotoChildControl(object childLocation, ref int selectionStart, ref int selectionLength)
+		{
+			PropertyObjectPartDescriptor part = childLocation as PropertyObjectPartDescriptor;
+			if (part == null)
+				return null;
+			foreach (PropertyListRowData row in mRows)
+				if (row.Binder.IsBoundToLocation(part.PropertyLookupString, part.Element))
+				{
+					row.Control.Focus();
+					return row.Control;
+				}
+			return null;
+		}
+	}
+
+	/// <summary>Fills a grid with the rows that its GetProperties handlers add.</summary>
+	public partial class PropertyListPropertyPanelManager : ISupportsFindLocation
+	{
+		public delegate void GetPropertiesEventHandler(object sender, GetPropertiesEventArgs e);
+
+		public class GetPropertiesEventArgs : EventArgs
+		{
+			public GetPropertiesEventArgs(IList propertyList)
+			{
+				PropertyList = propertyList;
+			}
+
+			public IList PropertyList { get; private set; }
+		}
+
+		readonly PropertyPanelControl mControl;
+		readonly ArrayList mRows = new ArrayList();
+		IPropertySource mPropertySource;
+		bool mRefreshPending;
+
+		public PropertyListPropertyPanelManager(PropertyPanelControl control)
+		{
+			mControl = control;
+			control.Manager = this;
+		}
+
+		public event GetPropertiesEventHandler GetProperties;
+
+		public PropertyListRootData RootData { get; set; }
+
+		public PropertyPanelControl PropertyPanelControl
+		{
+			get { return mControl; }
+		}
+
+		/// <summary>The id of the value column.</summary>
+		public int ValueColumnId
+		{
+			get { return 1; }
+		}
+
+		/// <summary>The objects the cells edit: by default the steps selected in the grid's panel.</summary>
+		public IPropertySource PropertySource
+		{
+			get
+			{
+				if (mPropertySource == null && mControl.Panel != null)
+					mPropertySource = new StepsPropertySource(mControl.Panel.SelectedSteps);
+				return mPropertySource;
+			}
+			set { mPropertySource = value; }
+		}
+
+		/// <summary>Adds a row while GetProperties handlers run.</summary>
+		public PropertyListRowData AddRow(string label, PropertyPanelCellBinder binder, int id)
+		{
+			PropertyListRowData row = new PropertyListRowData { Label = label, Binder = binder, Id = id };
+			mRows.Add(row);
+			return row;
+		}
+
+		public PropertyListRowData FindRow(int id)
+		{
+			foreach (PropertyListRowData row in mControl.Rows)
+				if (row.Id == id)
+					return row;
+			return null;
+		}
+
+		/// <summary>Asks the handlers for the rows again and shows them.</summary>
+		public void Refresh()
+		{
+			mRefreshPending = false;
+			if (PropertySource == null)
+				return;
+			mRows.Clear();
+			if (GetProperties != null)
+				GetProperties(this, new GetPropertiesEventArgs(mRows));
+			List<PropertyListRowData> rows = new List<PropertyListRowData>();
+			foreach (object row in mRows)
+				rows.Add((PropertyListRowData)row);
+			mControl.ShowRows(rows);
+		}
+
+		/// <summary>Rebuilds the rows once the current event is over (the cell that raised it may be replaced).</summary>
+		public void DelayRefresh()
+		{
+			if (mRefreshPending)
+				return;
+			mRefreshPending = true;
+			if (mControl.IsHandleCreated)
+				mControl.BeginInvoke(new MethodInvoker(delegate { if (mRefreshPending) Refresh(); }));
+			else
+				Refresh();
+		}
+
+		public LocationSpec FindLocation(string lookupString, PropertyObjectElements element)
+		{
+			foreach (PropertyListRowData row in mControl.Rows)
+				if (row.Binder.IsBoundToLocation(lookupString, element))
+				{
+					LocationSpec location = new LocationSpec(mControl);
+					location.AppendLocation(new PropertyObjectPartDescriptor(lookupString, element));
+					return location;
+				}
+			return null;
+		}
+	}
+
+	/// <summary>The selected steps as the source of the grid's values; writes go through the edit manager.</summary>
+	public partial class StepsPropertySource : IPropertySource
+	{
+		readonly StepCollection mSteps;
+
+		public StepsPropertySource(StepCollection steps)
+		{
+			mSteps = steps;
+		}
+
+		public NationalInstruments.TestStand.TSUtils.ISelectedObjects SelectedObjects
+		{
+			get { return new SelectedObjectList(mSteps.Steps); }
+		}
+
+		public IPropertyValueAccessor GetPropertyAccessor(IPropertySpecifier propertySpecifier)
+		{
+			return mSteps.GetPropertyAccessor(propertySpecifier);
+		}
+	}
+
+	/// <summary>A list of selected objects.</summary>
+	public partial class SelectedObjectList : NationalInstruments.TestStand.TSUtils.ISelectedObjects
+	{
+		readonly ArrayList mObjects = new ArrayList();
+
+		public SelectedObjectList(IEnumerable objects)
+		{
+			foreach (object item in objects)
+				mObjects.Add(item);
+		}
+
+		public int Count
+		{
+			get { return mObjects.Count; }
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return mObjects.GetEnumerator();
+		}
+	}
+
+	/// <summary>A part of a property: its lookup string and element.</summary>
+	public partial class PropertyObjectPartDescriptor
+	{
+		public PropertyObjectPartDescriptor(string lookupString, PropertyObjectElements element)
+		{
+			PropertyLookupString = lookupString;
+			Element = element;
+		}
+
+		public string PropertyLookupString { get; private set; }
+		public PropertyObjectElements Element { get; private set; }
+
+		public override string ToString()
+		{
+			return PropertyLookupString;
+		}
+	}
+
+	/// <summary>Where a setting is shown: the control and the path below it.</summary>
+	public partial class LocationSpec
+	{
+		readonly List<object> mLocations = new List<object>();
+
+		public LocationSpec(object control)
+		{
+			Control = control;
+		}
+
+		public object Control { get; private set; }
+
+		public IList<object> Locations
+		{
+			get { return mLocations; }
+		}
+
+		public void AppendLocation(object location)
+		{
+			mLocations.Add(location);
+		}
+	}
+
+	/// <summary>A control that can tell where it shows a property.</summary>
+	public partial interface ISupportsFindLocation
+	{
+		LocationSpec FindLocation(string lookupString, PropertyObjectElements element);
+	}
+
+	/// <summary>A control that holds child controls the host can go to.</summary>
+	public partial interface ISupportsGotoChild
+	{
+		object GetChildLocation(Stack childControls);
+		Component GotoChildControl(object childLocation, ref int selectionStart, ref int selectionLength);
+	}
+
+	/// <summary>The settings panel's part in Go To Location.</summary>
+	public partial class StepSettingsPanel : TSContainer
+	{
+		readonly List<object> mGotoLocationItems = new List<object>();
+
+		/// <summary>Registers a grid manager or any other object that can find a location.</summary>
+		protected void RegisterControlForGotoLocation(ISupportsFindLocation item)
+		{
+			mGotoLocationItems.Add(item);
+		}
+
+		/// <summary>Asks each registered item for the location; null when none shows the property.</summary>
+		public virtual LocationSpec FindLocation(string lookupString, PropertyObjectElements element)
+		{
+			foreach (object item in mGotoLocationItems)
+			{
+				ISupportsFindLocation finder = item as ISupportsFindLocation;
+				LocationSpec location = finder == null ? null : finder.FindLocation(lookupString, element);
+				if (location != null)
+					return location;
+			}
+			return null;
+		}
+
+		public virtual object GetChildLocation(Stack childControls)
+		{
+			return childControls.Count == 0 ? null : childControls.Pop();
+		}
+
+		/// <summary>The child control named by the location (its name), or null.</summary>
+		public virtual Component GotoChildControl(object childLocation, ref int selectionStart, ref int selectionLength)
+		{
+			Control[] found = Controls.Find(Convert.ToString(childLocation), true);
+			if (found.Length == 0)
+				return null;
+			found[0].Focus();
+			return found[0];
+		}
+	}
+
+	/// <summary>What a control embedded in a settings panel reads from it.</summary>
+	public partial interface TSContainer
+	{
+		Engine Engine { get; }
+		ITranslator Translator { get; }
+	}
+}
