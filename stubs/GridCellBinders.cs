@@ -23,24 +23,6 @@ namespace NationalInstruments.TestStand.Interop.UI
 
 namespace NationalInstruments.TestStand.Interop.API
 {
-	/// <summary>The value types an expression may evaluate to (PropertyValueTypeFlags, -1: any).</summary>
-	public partial class EvaluationTypes
-	{
-		public EvaluationTypes(int validTypes)
-		{
-			ValidTypes = validTypes;
-		}
-
-		public int ValidTypes { get; set; }
-	}
-
-	public partial class Engine
-	{
-		public EvaluationTypes NewEvaluationTypes(int validTypes)
-		{
-			return new EvaluationTypes(validTypes);
-		}
-	}
 }
 
 namespace NationalInstruments.DragonNet
@@ -477,6 +459,22 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 					break;
 			}
 			return format.Substring(0, percent) + body + format.Substring(Math.Min(i + 1, format.Length));
+		}
+	}
+}
+
+namespace NationalInstruments.TestStand.SeqEdit.Support
+{
+	public static partial class GridAccessorExtensions
+	{
+		/// <summary>Sets the value of the selected objects with an undo record (the selected steps' edit manager keeps it).</summary>
+		public static void SetValue(this IPropertyValueAccessor accessor, object newValue, IUndoControl undoControl)
+		{
+			PropertyValueAccessor stepsAccessor = accessor as PropertyValueAccessor;
+			if (stepsAccessor != null)
+				stepsAccessor.SetValue(newValue, undoControl);
+			else
+				accessor.Value = newValue;
 		}
 	}
 }

@@ -279,7 +279,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			get
 			{
 				if (mPropertySource == null && mControl.Panel != null)
-					mPropertySource = new StepsPropertySource(mControl.Panel.SelectedSteps);
+					mPropertySource = mControl.Panel.SelectedSteps;
 				return mPropertySource;
 			}
 			set { mPropertySource = value; }
@@ -341,48 +341,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		}
 	}
 
-	/// <summary>The selected steps as the source of the grid's values; writes go through the edit manager.</summary>
-	public partial class StepsPropertySource : IPropertySource
-	{
-		readonly StepCollection mSteps;
-
-		public StepsPropertySource(StepCollection steps)
-		{
-			mSteps = steps;
-		}
-
-		public NationalInstruments.TestStand.TSUtils.ISelectedObjects SelectedObjects
-		{
-			get { return new SelectedObjectList(mSteps.Steps); }
-		}
-
-		public IPropertyValueAccessor GetPropertyAccessor(IPropertySpecifier propertySpecifier)
-		{
-			return mSteps.GetPropertyAccessor(propertySpecifier);
-		}
-	}
-
-	/// <summary>A list of selected objects.</summary>
-	public partial class SelectedObjectList : NationalInstruments.TestStand.TSUtils.ISelectedObjects
-	{
-		readonly ArrayList mObjects = new ArrayList();
-
-		public SelectedObjectList(IEnumerable objects)
-		{
-			foreach (object item in objects)
-				mObjects.Add(item);
-		}
-
-		public int Count
-		{
-			get { return mObjects.Count; }
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return mObjects.GetEnumerator();
-		}
-	}
 
 	/// <summary>A part of a property: its lookup string and element.</summary>
 	public partial class PropertyObjectPartDescriptor
@@ -449,33 +407,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			mGotoLocationItems.Add(item);
 		}
 
-		/// <summary>Asks each registered item for the location; null when none shows the property.</summary>
-		public virtual LocationSpec FindLocation(string lookupString, PropertyObjectElements element)
-		{
-			foreach (object item in mGotoLocationItems)
-			{
-				ISupportsFindLocation finder = item as ISupportsFindLocation;
-				LocationSpec location = finder == null ? null : finder.FindLocation(lookupString, element);
-				if (location != null)
-					return location;
-			}
-			return null;
-		}
-
-		public virtual object GetChildLocation(Stack childControls)
-		{
-			return childControls.Count == 0 ? null : childControls.Pop();
-		}
-
-		/// <summary>The child control named by the location (its name), or null.</summary>
-		public virtual Component GotoChildControl(object childLocation, ref int selectionStart, ref int selectionLength)
-		{
-			Control[] found = Controls.Find(Convert.ToString(childLocation), true);
-			if (found.Length == 0)
-				return null;
-			found[0].Focus();
-			return found[0];
-		}
 	}
 
 	/// <summary>What a control embedded in a settings panel reads from it.</summary>

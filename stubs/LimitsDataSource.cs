@@ -7,26 +7,6 @@ using NationalInstruments.TestStand.Interop.API;
 
 namespace NationalInstruments.TestStand.Interop.API
 {
-	public enum StepGroups
-	{
-		StepGroup_Setup = 0, StepGroup_Main = 1, StepGroup_Cleanup = 2,
-	}
-
-	public partial class Sequence
-	{
-		/// <summary>The stand-in's sequences hold their steps in the Main group.</summary>
-		public int GetNumSteps(StepGroups stepGroup)
-		{
-			return stepGroup == StepGroups.StepGroup_Main ? mSteps.Count : 0;
-		}
-
-		public Step GetStep(int index, StepGroups stepGroup)
-		{
-			if (stepGroup != StepGroups.StepGroup_Main)
-				throw new ArgumentOutOfRangeException("index");
-			return mSteps[index];
-		}
-	}
 
 	public partial class SequenceContext
 	{
@@ -50,10 +30,6 @@ namespace NationalInstruments.TestStand.Interop.API
 			return Lookup(lookupString).Children[index].Name;
 		}
 
-		public int GetNumElements()
-		{
-			return IsArray ? Children.Count : 0;
-		}
 
 		public int GetFlags(string lookupString, int options)
 		{
@@ -102,13 +78,6 @@ namespace NationalInstruments.TestStand.Interop.API
 
 namespace NationalInstruments.TestStand.TSUtils
 {
-	public static partial class MiscUtil
-	{
-		public static string IntToString(int value, bool useLocale)
-		{
-			return value.ToString(useLocale ? CultureInfo.CurrentCulture : CultureInfo.InvariantCulture);
-		}
-	}
 
 	/// <summary>Shows the wait cursor while it lives.</summary>
 	public sealed partial class AutoWaitCursor : IDisposable

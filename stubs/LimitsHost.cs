@@ -237,40 +237,15 @@ namespace NationalInstruments.TestStand.Interop.API
 
 namespace NationalInstruments.TestStand.Interop.UI.Ax
 {
-	public delegate void _ExpressionEditEvents_CheckExpressionEventHandler(object sender, _ExpressionEditEvents_CheckExpressionEvent e);
-
-	/// <summary>The check of a typed expression: a handler sets an error to refuse it.</summary>
-	public partial class _ExpressionEditEvents_CheckExpressionEvent : EventArgs
+	/// <summary>The check of a typed expression: a handler sets an error code to refuse it.</summary>
+	public partial class _ExpressionEditEvents_CheckExpressionEvent
 	{
 		public TSError errorCode;
-		public int errorStartPosition;
-		public int errorEndPosition;
-		public string errorDescription = "";
 	}
 
-	/// <summary>A button of the expression box.</summary>
-	public partial class ExpressionEditButton
-	{
-		public int Kind;
-		public int hWnd;
-		public string IconPath;
-	}
-
-	public partial class _ExpressionEditEvents_ButtonClickEvent
-	{
-		public ExpressionEditButton btn
-		{
-			get { return button as ExpressionEditButton; }
-		}
-	}
 
 	public partial class AxExpressionEdit
 	{
-		readonly TSExprComboBoxItems mComboBoxItems = new TSExprComboBoxItems();
-		readonly List<ExpressionEditButton> mButtons = new List<ExpressionEditButton>();
-
-		/// <summary>Raised before a typed expression is stored: a handler sets errorCode to refuse it.</summary>
-		public event _ExpressionEditEvents_CheckExpressionEventHandler CheckExpressionEvent;
 
 		/// <summary>The check of the grid cell that holds the box: an error message, or null.</summary>
 		public Func<string, string> CellCheck { get; set; }
@@ -278,11 +253,6 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 		/// <summary>The error of the last typed expression that was refused ("" when none).</summary>
 		public string ErrorDescription { get; private set; } = "";
 
-		/// <summary>The values (quoted literals) the box offers to pick.</summary>
-		public TSExprComboBoxItems ComboBoxItems
-		{
-			get { return mComboBoxItems; }
-		}
 
 		public NationalInstruments.TestStand.Interop.UI.ExpressionEditStyles Style { get; set; }
 
@@ -292,11 +262,6 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 			set { mTextBox.Multiline = value; }
 		}
 
-		/// <summary>The buttons added with SetCustomIcon.</summary>
-		public IList<ExpressionEditButton> Buttons
-		{
-			get { return mButtons; }
-		}
 
 		/// <summary>The objects the box reads and writes (the selected steps when null).</summary>
 		public IPropertySource PropertySource
@@ -305,14 +270,6 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 			set { mBinding.Source = value; }
 		}
 
-		/// <summary>Adds a button of the given kind with an icon.</summary>
-		public void SetCustomIcon(string iconPath, int kind)
-		{
-			mButtons.Add(new ExpressionEditButton { Kind = kind, IconPath = iconPath, hWnd = (int)Handle });
-		}
-
-		/// <summary>Menu texts are resource keys: the stand-in keeps them as they are.</summary>
-		public void Localize(string category) { }
 
 		/// <summary>Shows a text without storing it.</summary>
 		public void ShowText(string text)
@@ -362,43 +319,6 @@ namespace NationalInstruments.TestStand.Interop.Controls.Ax
 
 namespace NationalInstruments.TestStand.SeqEdit.Support
 {
-	/// <summary>An entry of an expression box's list: the literal it stores and its text.</summary>
-	public partial class TSExprComboBoxItem
-	{
-		public string Value { get; set; }
-		public string Text { get; set; }
-	}
-
-	public partial class TSExprComboBoxItems : IEnumerable
-	{
-		readonly List<TSExprComboBoxItem> mItems = new List<TSExprComboBoxItem>();
-
-		public int Count
-		{
-			get { return mItems.Count; }
-		}
-
-		public TSExprComboBoxItem this[int index]
-		{
-			get { return mItems[index]; }
-		}
-
-		public void Insert(int index, string value, string text, object image)
-		{
-			mItems.Insert(index, new TSExprComboBoxItem { Value = value, Text = text });
-		}
-
-		public void Clear()
-		{
-			mItems.Clear();
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return mItems.GetEnumerator();
-		}
-	}
-
 	public partial class TSTextBox
 	{
 		/// <summary>The objects the box reads and writes (the selected steps when null).</summary>
@@ -535,21 +455,5 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		{
 			return MessageBox.Show(owner, text, caption, buttons, icon);
 		}
-	}
-
-	/// <summary>The objects a grid or control edits (mnlt's part adds its own members).</summary>
-	public partial interface IPropertySource
-	{
-		NationalInstruments.TestStand.TSUtils.ISelectedObjects SelectedObjects { get; }
-		IPropertyValueAccessor GetPropertyAccessor(IPropertySpecifier propertySpecifier);
-	}
-}
-
-namespace NationalInstruments.TestStand.TSUtils
-{
-	/// <summary>The selected objects of a property source.</summary>
-	public partial interface ISelectedObjects : IEnumerable
-	{
-		int Count { get; }
 	}
 }

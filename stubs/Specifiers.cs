@@ -228,8 +228,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		bool IsEditable { get; }
 		/// <summary>The default value all selected steps share, or null when they differ.</summary>
 		object DefaultValue { get; }
-		/// <summary>Sets the value on every selected step through the edit manager (undo).</summary>
-		void SetValue(object newValue, IUndoControl undoControl);
 	}
 
 	class PropertyValueAccessor : IPropertyValueAccessor
