@@ -131,7 +131,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			
 			if (selectedSteps.GetPropertyAccessor("Operation").TryGetValue(out operation))
 			{
-				if ((int)operation == (int)NotificationSettingsPanel.NotificationOperation.Clear)
+				if ((int)operation == (int)NotificationSettingsPanel.NotificationOptions.Clear)
 				{
 					return true;
 				}

@@ -295,7 +295,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			
 			if (selectedSteps.GetPropertyAccessor("Operation").TryGetValue(out operation))
 			{
-				if ((int)operation == (int)NotificationSettingsPanel.NotificationOperation.Create)
+				if ((int)operation == (int)NotificationSettingsPanel.NotificationOptions.Create)
 				{
 					return true;
 				}
