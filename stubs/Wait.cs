@@ -68,10 +68,10 @@ namespace NationalInstruments.TestStand.Interop.API
 
 	public partial class PropertyObject
 	{
-		/// <summary>Removes the property that a lookup names (with DeleteIfExists, nothing when it is missing).</summary>
+		/// <summary>Removes the property that a lookup names (with DeleteIfExists or DoNothingIfMissing, nothing when it is missing).</summary>
 		public void DeleteSubProperty(string lookupString, int options)
 		{
-			PropertyObject property = (options & (int)PropertyOptions.PropOption_DeleteIfExists) != 0 ? Find(lookupString) : Lookup(lookupString);
+			PropertyObject property = (options & (int)(PropertyOptions.PropOption_DeleteIfExists | PropertyOptions.PropOption_DoNothingIfMissing)) != 0 ? Find(lookupString) : Lookup(lookupString);
 			if (property != null)
 				property.Parent.RemoveChild(property);
 		}
