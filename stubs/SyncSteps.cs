@@ -1,8 +1,10 @@
 // Stand-in for the host's parts that the synchronization step panels (lock, semaphore,
 // rendezvous, queue, notification) call beyond the shared ones: the additional results hints the
 // host keeps for each operation, the host's operation numbers and value type flags, deleting a
-// result by options, and go-to-location registration of bound radio buttons and grid managers.
+// result by options, go-to-location registration of bound radio buttons and grid managers, grid
+// rows added once that each refresh shows, and recently used names in an expression box's list.
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using NationalInstruments.TestStand.Interop.API;
 using NationalInstruments.TestStand.SeqEdit.Support;
@@ -81,12 +83,45 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		}
 	}
 
+	public partial class PropertyListPropertyPanelManager
+	{
+		List<PropertyListRowData> mFixedRows;
+
+		/// <summary>Adds a row once, outside GetProperties: every Refresh shows it again.</summary>
+		public PropertyListRowData AddRow(string label, PropertyPanelCellBinder binder)
+		{
+			if (mFixedRows == null)
+			{
+				mFixedRows = new List<PropertyListRowData>();
+				GetProperties += delegate(object sender, GetPropertiesEventArgs e)
+				{
+					foreach (PropertyListRowData fixedRow in mFixedRows)
+						e.PropertyList.Add(fixedRow);
+				};
+			}
+			PropertyListRowData row = new PropertyListRowData { Label = label, Binder = binder, Id = mFixedRows.Count };
+			mFixedRows.Add(row);
+			return row;
+		}
+	}
+
 	public partial class StepTypeSettingsPanel
 	{
 		/// <summary>Registers a bound control as a goto target.</summary>
 		protected void RegisterControlForGotoLocation(IPropertyBindable control)
 		{
 			RegisterControlForGotoLocation((Control)control);
+		}
+	}
+}
+
+namespace NationalInstruments.TestStand.Interop.UI.Ax
+{
+	public partial class ExpressionEditComboBoxItems
+	{
+		public void Insert(int index, string value)
+		{
+			Insert(index, value, null);
 		}
 	}
 }

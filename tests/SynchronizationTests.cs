@@ -303,7 +303,7 @@ namespace Tests
 			enqueueName.PerformDropDown();
 
 			Assert.Equal(1, enqueueName.ComboBoxItems.Count);
-			Assert.Equal("\"A\"", enqueueName.ComboBoxItems[0]);
+			Assert.Equal("\"A\"", enqueueName.ComboBoxItems[0].Value);
 		}
 	}
 }
