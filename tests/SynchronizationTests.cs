@@ -174,6 +174,24 @@ namespace Tests
 			Assert.True(step.Exists("Result.TimeoutOccurred", 0));
 		}
 
+		[Fact]
+		public void QueueGetStatusOutputsLandInTheStep()
+		{
+			PanelTest test = Open("Queue", "QueueTabInfo");
+			Choose(test, "mGetstatusRadioButton");
+			In<TSExprTextBox>(test, "mGetStatusPanel", "mQueueNameExprEdit").Text = "Locals.QueueRef";
+			PropertyPanelControl grid = In<PropertyPanelControl>(test, "mGetStatusPanel", "mPropertyPanelControl");
+			Assert.Equal(6, grid.Rows.Count);
+			grid.Rows[3].Control.Text = "Locals.Max";
+			grid.Rows[5].Control.Text = "Locals.Elements";
+
+			var step = test.Host.Step;
+			Assert.Equal(4.0, step.GetValNumber("Operation", 0));
+			Assert.Equal("Locals.QueueRef", step.GetValString("NameOrRefExpr", 0));
+			Assert.Equal("Locals.Max", step.GetValString("MaxNumElementsOutExpr", 0));
+			Assert.Equal("Locals.Elements", step.GetValString("DataExpr", 0));
+		}
+
 		// ---- the rules the jobs rest on ----
 
 		[Theory]
