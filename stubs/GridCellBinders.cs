@@ -285,7 +285,8 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			}
 			box.Context = grid.Context;
 			IPropertySource source = GetSource(grid);
-			if (source != null)
+			// The cell the user is typing in keeps the text as typed.
+			if (source != null && !box.ContainsFocus)
 				box.ShowText(GetText(source));
 			base.RefreshControl(control, grid);
 		}
@@ -380,7 +381,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public override void RefreshControl(Control control, PropertyPanelControl grid)
 		{
 			foreach (Control child in control.Controls)
-				if (child is TSTextBox)
+				if (child is TSTextBox && !child.ContainsFocus)
 					((TSTextBox)child).RefreshControlValue();
 			base.RefreshControl(control, grid);
 		}

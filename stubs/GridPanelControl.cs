@@ -166,29 +166,48 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			}
 		}
 
-		/// <summary>Lays out the rows as a label and a control each.</summary>
+		/// <summary>
+		/// Lays out the rows as a label and a control each. A row whose binder was shown before keeps
+		/// its control (the user may be typing in it); the controls of rows that are gone are removed.
+		/// </summary>
 		public void ShowRows(IList<PropertyListRowData> rows)
 		{
+			const int rowHeight = 23;
 			SuspendLayout();
+			Dictionary<PropertyPanelCellBinder, PropertyListRowData> old = new Dictionary<PropertyPanelCellBinder, PropertyListRowData>();
 			foreach (PropertyListRowData row in mRows)
+				old[row.Binder] = row;
+			mRows.Clear();
+			int top = 0;
+			foreach (PropertyListRowData row in rows)
+			{
+				PropertyListRowData shown;
+				if (old.TryGetValue(row.Binder, out shown))
+				{
+					old.Remove(row.Binder);
+					row.LabelControl = shown.LabelControl;
+					row.Control = shown.Control;
+					row.LabelControl.Text = row.Label;
+				}
+				else
+				{
+					row.LabelControl = new Label();
+					row.Control = row.Binder.CreateControl(this);
+					Controls.Add(row.LabelControl);
+					Controls.Add(row.Control);
+				}
+				row.LabelControl.SetBounds(0, top + 3, mColumns[0].Width, rowHeight - 3);
+				row.LabelControl.Text = row.Label;
+				row.Control.SetBounds(mColumns[0].Width, top, Math.Max(mColumns[1].Width, 80), rowHeight - 2);
+				mRows.Add(row);
+				top += rowHeight;
+			}
+			foreach (PropertyListRowData row in old.Values)
 			{
 				Controls.Remove(row.LabelControl);
 				Controls.Remove(row.Control);
 				row.LabelControl.Dispose();
 				row.Control.Dispose();
-			}
-			mRows.Clear();
-			int top = 0;
-			foreach (PropertyListRowData row in rows)
-			{
-				const int rowHeight = 23;
-				row.LabelControl = new Label { Text = row.Label, Left = 0, Top = top + 3, Width = mColumns[0].Width, Height = rowHeight - 3 };
-				row.Control = row.Binder.CreateControl(this);
-				row.Control.SetBounds(mColumns[0].Width, top, Math.Max(mColumns[1].Width, 80), rowHeight - 2);
-				Controls.Add(row.LabelControl);
-				Controls.Add(row.Control);
-				mRows.Add(row);
-				top += rowHeight;
 			}
 			ResumeLayout();
 			RefreshCells();

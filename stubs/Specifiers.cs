@@ -75,6 +75,8 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public virtual object GetValue(object stepObject)
 		{
 			PropertyObject property = GetProperty(stepObject);
+			if (mElement == PropertyObjectElements.PropObjElement_NumericFormat)
+				return property.NumericFormat;
 			return mElement == PropertyObjectElements.PropObjElement_Name ? property.Name : property.Value;
 		}
 
@@ -83,6 +85,8 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			PropertyObject property = GetProperty(stepObject);
 			if (mElement == PropertyObjectElements.PropObjElement_Name)
 				property.Name = Convert.ToString(newValue);
+			else if (mElement == PropertyObjectElements.PropObjElement_NumericFormat)
+				property.NumericFormat = Convert.ToString(newValue);
 			else if (property.ValueType == PropertyValueTypes.PropValType_Number)
 				property.Value = Convert.ToDouble(newValue, System.Globalization.CultureInfo.InvariantCulture);
 			else if (property.ValueType == PropertyValueTypes.PropValType_Boolean)
