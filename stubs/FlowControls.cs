@@ -2,7 +2,7 @@
 // the flow control and Go To panels call them: the step list combo box (the steps of the sequence
 // that holds the selected step), the Go To target specifier, property descriptors, the selected
 // steps as a property source, and the expression edit control's read-only state, custom buttons,
-// evaluation and check event.
+// evaluation and the check event (raised before a typed expression is stored).
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -151,15 +151,6 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 			if (found == null)
 				throw new COMException("Unknown variable or property name '" + Text + "'.");
 			return found;
-		}
-
-		/// <summary>What the host does when it checks the expression: raises CheckExpressionEvent.</summary>
-		public _ExpressionEditEvents_CheckExpressionEvent CheckExpression()
-		{
-			_ExpressionEditEvents_CheckExpressionEvent e = new _ExpressionEditEvents_CheckExpressionEvent();
-			if (CheckExpressionEvent != null)
-				CheckExpressionEvent(this, e);
-			return e;
 		}
 	}
 }
