@@ -17,6 +17,20 @@ namespace NationalInstruments.TestStand.Interop.API
 		StepGroup_Cleanup = 2,
 	}
 
+	/// <summary>The integer representations a numeric value may have.</summary>
+	public enum PropertyRepresentations
+	{
+		I4 = 1,
+		I8 = 2,
+		PropRep_Int64 = I8,
+	}
+
+	public partial class EvaluationTypes
+	{
+		/// <summary>The representations the expression's number may have.</summary>
+		public PropertyRepresentations[] AllowedRepresentations { get; set; }
+	}
+
 	/// <summary>The step groups of a sequence: the steps InsertStep(step, index) places are the Main group.</summary>
 	public partial class Sequence
 	{

@@ -138,6 +138,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ProcessorAffinitySetThreadMaskLandsInTheStep()
+		{
+			PanelTest test = new PanelTest("Processor Affinity", "ProcessorAffinityTabInfo");
+			test.Find<TSRadioButton>("mSetThreadRadioButton").Checked = true;
+			test.Find<TSExprTextBox>("mExprEditBox").Text = "0x3";
+			Assert.Equal(4.0, test.Host.Step.GetValNumber("Operation", 0));
+			Assert.Equal("0x3", test.Host.Step.GetValString("Expr", 0));
+			Assert.Equal("SET_THREAD_AFFINITY_LBL", test.Find<TSLabel>("mAffinityDescriptionLbl").Text);
+		}
+
+		[Fact]
 		public void AutoScheduleDescriptionAndTimeoutLandInTheStep()
 		{
 			PanelTest test = new PanelTest("Auto Schedule", "AutoScheduleTabInfo");
