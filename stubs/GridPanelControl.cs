@@ -16,7 +16,21 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 	/// <summary>A column of the grid: the stand-in keeps its width.</summary>
 	public partial class PropertyPanelColumn
 	{
-		public int Width { get; set; }
+		int mWidth;
+
+		/// <summary>Called when the width changes (the grid lays out its rows again).</summary>
+		public EventHandler WidthChanged;
+
+		public int Width
+		{
+			get { return mWidth; }
+			set
+			{
+				mWidth = value;
+				if (WidthChanged != null)
+					WidthChanged(this, EventArgs.Empty);
+			}
+		}
 	}
 
 	/// <summary>The rows that are selected in the grid, by index.</summary>
@@ -101,6 +115,21 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public PropertyPanelControl()
 		{
 			AutoScroll = true;
+			foreach (PropertyPanelColumn column in mColumns)
+				column.WidthChanged = delegate { LayoutRows(); };
+		}
+
+		/// <summary>Places each row's label and cell by the column widths.</summary>
+		public void LayoutRows()
+		{
+			const int rowHeight = 23;
+			int top = 0;
+			foreach (PropertyListRowData row in mRows)
+			{
+				row.LabelControl.SetBounds(0, top + 3, mColumns[0].Width, rowHeight - 3);
+				row.Control.SetBounds(mColumns[0].Width, top, Math.Max(mColumns[1].Width, 80), rowHeight - 2);
+				top += rowHeight;
+			}
 		}
 
 		public bool HierarchicalView { get; set; }
@@ -172,13 +201,11 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		/// </summary>
 		public void ShowRows(IList<PropertyListRowData> rows)
 		{
-			const int rowHeight = 23;
 			SuspendLayout();
 			Dictionary<PropertyPanelCellBinder, PropertyListRowData> old = new Dictionary<PropertyPanelCellBinder, PropertyListRowData>();
 			foreach (PropertyListRowData row in mRows)
 				old[row.Binder] = row;
 			mRows.Clear();
-			int top = 0;
 			foreach (PropertyListRowData row in rows)
 			{
 				PropertyListRowData shown;
@@ -196,12 +223,10 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 					Controls.Add(row.LabelControl);
 					Controls.Add(row.Control);
 				}
-				row.LabelControl.SetBounds(0, top + 3, mColumns[0].Width, rowHeight - 3);
 				row.LabelControl.Text = row.Label;
-				row.Control.SetBounds(mColumns[0].Width, top, Math.Max(mColumns[1].Width, 80), rowHeight - 2);
 				mRows.Add(row);
-				top += rowHeight;
 			}
+			LayoutRows();
 			foreach (PropertyListRowData row in old.Values)
 			{
 				Controls.Remove(row.LabelControl);
