@@ -22,7 +22,7 @@ namespace NationalInstruments.TestStand.TSUtils
 	}
 
 	/// <summary>The property objects a source edits.</summary>
-	public interface ISelectedObjects : IEnumerable
+	public partial interface ISelectedObjects : IEnumerable
 	{
 		int Count { get; }
 	}
@@ -54,14 +54,14 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 	}
 
 	/// <summary>The objects that a control edits, with the means to read and change them.</summary>
-	public interface IPropertySource
+	public partial interface IPropertySource
 	{
 		IEditManager EditManager { get; }
 		ISelectedObjects SelectedObjects { get; }
+		IPropertyValueAccessor GetPropertyAccessor(IPropertySpecifier propertySpecifier);
 		ModifyingMethodInvoker<TSelectedObject> GetModifyingMethodInvoker<TSelectedObject>(IModifyingMethodSpecifier<TSelectedObject> methodSpecifier);
 		ModifyingMethodInvoker GetModifyingMethodInvoker(IModifyingMethodSpecifier methodSpecifier);
 		NonModifyingMethodInvoker GetNonModifyingMethodInvoker(INonModifyingMethodSpecifier methodSpecifier);
-		IPropertyValueAccessor GetPropertyAccessor(IPropertySpecifier propertySpecifier);
 		IPropertyObjectAccessor GetPropertyObjectAccessor(string propertyLookupString);
 	}
 
@@ -179,6 +179,11 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public object DefaultValue
 		{
 			get { return Common(GetDefaultValues()); }
+		}
+
+		public void SetValue(object newValue, IUndoControl undoControl)
+		{
+			Value = newValue;
 		}
 
 		static object Common(IList values)
@@ -348,11 +353,6 @@ namespace NationalInstruments.TestStand.Interop.API
 			get { return ElementPrototype; }
 		}
 
-		public int GetNumElements()
-		{
-			return Children.Count;
-		}
-
 		/// <summary>Cuts the array to a length or lengthens it with copies of its element prototype.</summary>
 		public void SetNumElements(int numElements, int options)
 		{
@@ -360,6 +360,11 @@ namespace NationalInstruments.TestStand.Interop.API
 				RemoveChild(Children[Children.Count - 1]);
 			while (Children.Count < numElements)
 				AddChild(ElementPrototype.CloneTree());
+		}
+
+		public int GetNumElements()
+		{
+			return IsArray ? Children.Count : 0;
 		}
 
 		public PropertyObject GetPropertyObjectByOffset(int arrayOffset, int options)

@@ -5,12 +5,12 @@ using System.Collections;
 using System.Collections.Generic;
 using NationalInstruments.TestStand.SeqEdit.Support;
 
-namespace DragonNet
+namespace NationalInstruments.DragonNet
 {
 	/// <summary>A part of a grid cell (its value, or one of its buttons).</summary>
 	public enum ElementId
 	{
-		Value = 0,
+		None = 0,
 		FirstIndirectButton = 20,
 	}
 
@@ -45,6 +45,22 @@ namespace DragonNet
 		public class ColumnCollection : IEnumerable<Column>
 		{
 			readonly List<Column> mColumns = new List<Column>();
+			bool mPlaceholders;
+
+			public ColumnCollection()
+			{
+			}
+
+			/// <summary>
+			/// Starts with placeholder columns of these widths (a label and a value column), which
+			/// the first column added replaces.
+			/// </summary>
+			public ColumnCollection(params int[] placeholderWidths)
+			{
+				for (int i = 0; i < placeholderWidths.Length; i++)
+					mColumns.Add(new Column("", placeholderWidths[i], 0, true, i));
+				mPlaceholders = placeholderWidths.Length > 0;
+			}
 
 			/// <summary>Raised when a column is added or removed.</summary>
 			public event EventHandler Changed;
@@ -56,6 +72,9 @@ namespace DragonNet
 
 			public Column Add(Column column)
 			{
+				if (mPlaceholders)
+					mColumns.Clear();
+				mPlaceholders = false;
 				mColumns.Add(column);
 				if (Changed != null)
 					Changed(this, EventArgs.Empty);

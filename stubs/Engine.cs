@@ -10,7 +10,7 @@ namespace NationalInstruments.TestStand.Interop.API
 {
 	public enum DecimalPointLocalizationOptions
 	{
-		DecimalPointLocalizeNullStringsToSimpleMode = 0, NumericFormat = 1,
+		DecimalPointLocalizeNullStringsToSimpleMode = 0, NumericFormat = 1, DecimalPointLocalizationOptions_InvariantToLocal = 2,
 	}
 
 	public partial class Engine

@@ -27,12 +27,6 @@ namespace NationalInstruments.TestStand.Interop.API
 
 namespace NationalInstruments.DragonNet
 {
-	/// <summary>The id of an element of a grid cell, such as one of its buttons.</summary>
-	public enum ElementId
-	{
-		None = 0,
-	}
-
 	/// <summary>Which elements (image, text, buttons) a grid cell shows: the stand-in keeps them.</summary>
 	public partial class TIWElementArgs
 	{

@@ -106,7 +106,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 	/// <summary>The grid: a label column and a value column, one line per row.</summary>
 	public partial class PropertyPanelControl : UserControl
 	{
-		readonly List<PropertyPanelColumn> mColumns = new List<PropertyPanelColumn> { new PropertyPanelColumn { Width = 100 }, new PropertyPanelColumn { Width = 200 } };
+		readonly NationalInstruments.DragonNet.HeaderManager.ColumnCollection mColumns = new NationalInstruments.DragonNet.HeaderManager.ColumnCollection(100, 200);
 		readonly PropertyPanelSelectedRows mSelectedRows = new PropertyPanelSelectedRows();
 		readonly List<PropertyListRowData> mRows = new List<PropertyListRowData>();
 		PropertyObject mContext;
@@ -138,7 +138,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public bool AutoSizeFirstColumn { get; set; }
 		public Point ScrollPosition { get; set; }
 
-		public IList<PropertyPanelColumn> Columns
+		public NationalInstruments.DragonNet.HeaderManager.ColumnCollection Columns
 		{
 			get { return mColumns; }
 		}

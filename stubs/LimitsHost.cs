@@ -225,14 +225,6 @@ namespace NationalInstruments.TestStand.Interop.API
 		}
 	}
 
-	public partial class Step
-	{
-		/// <summary>The step type: its default properties.</summary>
-		public object StepType
-		{
-			get { return StepTypeDefinition.Find(TypeName).Properties; }
-		}
-	}
 }
 
 namespace NationalInstruments.TestStand.Interop.UI.Ax

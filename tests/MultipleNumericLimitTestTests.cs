@@ -1,0 +1,92 @@
+using System.Linq;
+using System.Windows.Forms;
+using NationalInstruments.TestStand.Interop.API;
+using NationalInstruments.TestStand.SeqEdit.Support;
+using Xunit;
+
+namespace Tests
+{
+	public class MultipleNumericLimitTestTests
+	{
+		const string StepType = "Multiple Numeric Limit Test";
+
+		static PanelTest Limits()
+		{
+			return new PanelTest(StepType, "NI_MultipleNumericLimitTestLimitsTabInfo");
+		}
+
+		static void Click(PanelTest test, string button)
+		{
+			test.Find<PropertyPanelControlEditButton>(button).PerformClick();
+		}
+
+		static int[] Lengths(PropertyObject step)
+		{
+			return new[] { "Result.Measurement", "DataSourceArray", "NumericArray" }.Select(a => step.GetPropertyObject(a, 0).GetNumElements()).ToArray();
+		}
+
+		static T LimitCell<T>(PanelTest test, string label) where T : Control
+		{
+			return (T)test.Find<PropertyPanelControl>("mLimitsPropPanelControl").Rows.First(row => row.Label == label).Control;
+		}
+
+		[Fact]
+		public void AddingAMeasurementAddsARowAndAnElementToEachArray()
+		{
+			PanelTest test = Limits();
+			Click(test, "mAddMeasurementButton");
+			Click(test, "mAddMeasurementButton");
+
+			Assert.Equal(new[] { 2, 2, 2 }, Lengths(test.Host.Step));
+			Assert.Equal(2.0, test.Host.Step.GetValNumber("ExpectedNumMeas", 0));
+			Assert.Equal("MEASUREMENT 1", test.Host.Step.GetPropertyObject("Result.Measurement[1]", 0).Name);
+			Assert.Equal(2, ((PropertyArrayPropertyPanelManager)test.Find<PropertyPanelControl>("mMeasurementsPropertyPanelControl").Manager).Rows.Count);
+		}
+
+		[Fact]
+		public void EditingTheSelectedMeasurementsLimitsLandsInThatElement()
+		{
+			PanelTest test = Limits();
+			Click(test, "mAddMeasurementButton");
+			Click(test, "mAddMeasurementButton");
+			test.Find<PropertyPanelControlWithAssociatedDeleteButton>("mMeasurementsPropertyPanelControl").SelectSingleRow(1);
+			LimitCell<TSExprTextBox>(test, "COMPARISON").Text = "\"GTLT\"";
+			LimitCell<TSExprTextBox>(test, "LOW_LIMIT").Text = "2.5";
+
+			Assert.Equal("GTLT", test.Host.Step.GetValString("Result.Measurement[1].Comp", 0));
+			Assert.Equal(2.5, test.Host.Step.GetValNumber("Result.Measurement[1].Limits.Low", 0));
+			Assert.Equal(9.0, test.Host.Step.GetValNumber("Result.Measurement[0].Limits.Low", 0));
+		}
+
+		[Fact]
+		public void DeletingAMeasurementRemovesItFromAllThreeArrays()
+		{
+			PanelTest test = Limits();
+			for (int i = 0; i < 3; i++)
+				Click(test, "mAddMeasurementButton");
+			test.Find<PropertyPanelControlWithAssociatedDeleteButton>("mMeasurementsPropertyPanelControl").SelectSingleRow(1);
+			Click(test, "mRemoveMeasurementButton");
+
+			Assert.Equal(new[] { 2, 2, 2 }, Lengths(test.Host.Step));
+			Assert.Equal(new[] { "MEASUREMENT 0", "MEASUREMENT 2" }, test.Host.Step.GetPropertyObject("Result.Measurement", 0).Children.Select(m => m.Name));
+			Assert.Equal(2.0, test.Host.Step.GetValNumber("ExpectedNumMeas", 0));
+		}
+
+		[Fact]
+		public void TheDataSourceTabsPerMeasurementExpressionLandsInTheStep()
+		{
+			Example.StepHost host = new Example.StepHost(StepType);
+			StepSettingsPanel limits = host.OpenPanel(Example.StepHost.CreateTabInfo("NI_MultipleNumericLimitTestLimitsTabInfo"));
+			((Button)limits.Controls.Find("mAddMeasurementButton", true)[0]).PerformClick();
+			((Button)limits.Controls.Find("mAddMeasurementButton", true)[0]).PerformClick();
+			StepSettingsPanel dataSource = host.OpenPanel(Example.StepHost.CreateTabInfo("NI_MultipleNumericLimitTestDataSourceTabInfo"));
+			((CheckBox)dataSource.Controls.Find("mUseIndividualDataSources", true)[0]).Checked = true;
+			Assert.Equal("Step.NumericArray[1]", host.Step.GetValString("DataSourceArray[1]", 0));
+
+			PropertyPanelControl grid = (PropertyPanelControl)dataSource.Controls.Find("mDataSourcesPropertyPanelControl", true)[0];
+			((PropertyArrayPropertyPanelManager)grid.Manager).GetCellControl(1, 2).Text = "Locals.Voltages[3]";
+			Assert.Equal("Locals.Voltages[3]", host.Step.GetValString("DataSourceArray[1]", 0));
+			Assert.Equal("Step.NumericArray[0]", host.Step.GetValString("DataSourceArray[0]", 0));
+		}
+	}
+}
