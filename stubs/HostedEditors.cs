@@ -35,8 +35,14 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public void RefreshContents(StepSettingsPanel.RefreshReasons refreshReason)
 		{
 			LastRefreshReason = refreshReason;
-			mStepNameLabel.Text = GetType().Name + ": " + Host.SelectedSteps[0].Name;
+			mStepNameLabel.Text = GetType().Name + ": " + Host.SelectedSteps[0].Name + StateText;
 			Enabled = !Host.SelectedSteps.EditManager.ReadOnly;
+		}
+
+		/// <summary>What an editor adds to the step's name in its label.</summary>
+		protected virtual string StateText
+		{
+			get { return ""; }
 		}
 
 		public void RefreshAppearance()

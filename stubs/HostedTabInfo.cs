@@ -39,11 +39,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		protected abstract StepSettingsPanel DoCreatePanel();
 	}
 
-	/// <summary>A location in a panel that a find returns.</summary>
-	public partial class LocationSpec
-	{
-	}
-
 	public partial class StepSettingsPanel
 	{
 		/// <summary>The location of a property in the panel; the base panel finds none.</summary>

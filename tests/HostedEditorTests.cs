@@ -26,11 +26,15 @@ namespace Tests
 		[InlineData("Additional Results", "AdditionalResultsTabInfo", "mAdditionalResultsUserControl", true, false)]
 		public void PanelForwardsTheHostsCallsToItsEditor(string stepType, string tabInfo, string editorName, bool forwardsAppearance, bool registersGoto)
 		{
-			PanelTest test = new PanelTest(stepType, tabInfo);
+			AssertPanelForwardsToEditor(new PanelTest(stepType, tabInfo), editorName, forwardsAppearance, registersGoto);
+		}
+
+		internal static void AssertPanelForwardsToEditor(PanelTest test, string editorName, bool forwardsAppearance, bool registersGoto)
+		{
 			HostedStepEditor editor = test.Find<HostedStepEditor>(editorName);
 			Assert.Same(test.Panel, editor.Host);
 			Assert.Equal(StepSettingsPanel.RefreshReasons.Initial, editor.LastRefreshReason);
-			Assert.Equal(editor.GetType().Name + ": " + stepType, test.Find<System.Windows.Forms.Label>("mStepNameLabel").Text);
+			Assert.StartsWith(editor.GetType().Name + ": " + test.Host.Step.Name, test.Find<System.Windows.Forms.Label>("mStepNameLabel").Text);
 			Assert.True(editor.Enabled);
 			Assert.Equal(registersGoto, test.Panel.GotoLocationControls.Contains(editor));
 
