@@ -34,8 +34,23 @@ namespace NationalInstruments.DragonNet
 				Id = id;
 			}
 
+			int mWidth;
+
 			public string Text { get; set; }
-			public int Width { get; set; }
+
+			public int Width
+			{
+				get { return mWidth; }
+				set
+				{
+					mWidth = value;
+					if (WidthChanged != null)
+						WidthChanged();
+				}
+			}
+
+			/// <summary>Called when the width changes (the grid lays out its cells again).</summary>
+			public Action WidthChanged { get; set; }
 			public int MinWidth { get; set; }
 			public bool Visible { get; set; }
 			public int Id { get; private set; }

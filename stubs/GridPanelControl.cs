@@ -115,7 +115,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public PropertyPanelControl()
 		{
 			AutoScroll = true;
-			foreach (PropertyPanelColumn column in mColumns)
+			foreach (NationalInstruments.DragonNet.HeaderManager.Column column in mColumns)
 				column.WidthChanged = delegate { LayoutRows(); };
 		}
 
