@@ -13,26 +13,6 @@ using NationalInstruments.TestStand.Interop.API;
 
 namespace NationalInstruments.TestStand.SeqEdit.Support
 {
-	/// <summary>A column of the grid: the stand-in keeps its width.</summary>
-	public partial class PropertyPanelColumn
-	{
-		int mWidth;
-
-		/// <summary>Called when the width changes (the grid lays out its rows again).</summary>
-		public EventHandler WidthChanged;
-
-		public int Width
-		{
-			get { return mWidth; }
-			set
-			{
-				mWidth = value;
-				if (WidthChanged != null)
-					WidthChanged(this, EventArgs.Empty);
-			}
-		}
-	}
-
 	/// <summary>The rows that are selected in the grid, by index.</summary>
 	public partial class PropertyPanelSelectedRows : IEnumerable
 	{
