@@ -124,7 +124,10 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		protected override void OnTextChanged(EventArgs e)
 		{
 			base.OnTextChanged(e);
-			if (mBinding.Commit(Text))
+			object value = Text;
+			if (Numeric && !TryParseNumber(Text, out value))
+				return;
+			if (mBinding.Commit(value))
 				mBinding.AfterCommit(CommittedValue);
 		}
 	}

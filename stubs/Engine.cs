@@ -29,7 +29,15 @@ namespace NationalInstruments.TestStand.Interop.API
 			step.Name = stepTypeName;
 			step.TypeName = definition.Name;
 			foreach (PropertyObject property in definition.Properties.Children)
-				step.AddChild(property.CloneTree());
+			{
+				// Properties under TS go beside the built-in ones.
+				PropertyObject existing = step.FindChild(property.Name);
+				if (existing != null && property.Name == "TS")
+					foreach (PropertyObject child in property.Children)
+						existing.AddChild(child.CloneTree());
+				else
+					step.AddChild(property.CloneTree());
+			}
 			return step;
 		}
 	}
@@ -199,7 +207,8 @@ namespace NationalInstruments.TestStand.Interop.API
 		}
 
 		/// <summary>
-		/// "Path: Type = default". Type is Number, String, Boolean, Container, Reference, or an array
+		/// "Path: Type = default". Type is Number, String, Boolean, Container, Reference, NamedType (the
+	/// default names the type, such as LabVIEWModule), or an array
 		/// "Type[]" with an optional initial size "Type[2]". "A[].B" names a property of each element.
 		/// </summary>
 		static void AddProperty(PropertyObject root, string path, string spec)
@@ -229,7 +238,9 @@ namespace NationalInstruments.TestStand.Interop.API
 			string name = parts[parts.Length - 1];
 
 			PropertyObject element = new PropertyObject(name, type);
-			if (defaultText != null)
+			if (type == PropertyValueTypes.PropValType_NamedType)
+				element = PropertyObject.NewNamedType(name, defaultText);
+			else if (defaultText != null)
 				element.Value = ParseValue(type, defaultText);
 			if (size < 0)
 			{

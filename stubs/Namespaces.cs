@@ -8,7 +8,6 @@ namespace NationalInstruments.TestStand { internal static class NamespaceMarker 
 namespace NationalInstruments.TestStand.Controls { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.IOConfigurationUI { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.Interop { internal static class NamespaceMarker { } }
-namespace NationalInstruments.TestStand.Interop.AdapterAPI { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.Interop.Controls { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.Interop.Controls.Ax { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.Interop.UI.Ax { internal static class NamespaceMarker { } }

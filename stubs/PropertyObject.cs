@@ -8,10 +8,11 @@ using System.Text;
 
 namespace NationalInstruments.TestStand.Interop.API
 {
+	/// <summary>Value types. A string is the only odd value: the path input post-step tests bit 0 for a string.</summary>
 	public enum PropertyValueTypes
 	{
-		PropValType_Number = 1, PropValType_String = 2, PropValType_Boolean = 3, PropValType_Container = 4,
-		PropValType_Reference = 5, PropValType_NamedType = 6, PropValType_Enum = 7,
+		PropValType_Number = 2, PropValType_String = 1, PropValType_Boolean = 4, PropValType_Container = 6,
+		PropValType_Reference = 8, PropValType_NamedType = 10, PropValType_Enum = 12,
 		PropValTypeContainer = PropValType_Container,
 	}
 

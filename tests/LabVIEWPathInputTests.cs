@@ -1,0 +1,154 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Example;
+using NationalInstruments.TestStand.Interop.API;
+using NationalInstruments.TestStand.SeqEdit.Support;
+using Xunit;
+
+namespace Tests
+{
+	public class LabVIEWPathInputTests
+	{
+		[Fact]
+		public void CheckSystemStatusSettingsLandInTheStep()
+		{
+			PanelTest test = new PanelTest("Check System Status", "NI_LV_CheckSystemStatusTabInfo");
+			test.Find<TSExprTextBox>("mHostNameExprEdit").Text = "rig7";
+			test.Find<TSCheckBox>("mHostByExprCheckBox").Checked = true;
+			test.Find<TSTextBox>("mPortNumberEdit").Text = "3400";
+			test.Find<TSTextBox>("mTimeoutEdit").Text = "5000";
+			test.Find<TSExprTextBox>("mServerReadyExprEdit").Text = "Locals.Ready";
+
+			Step step = test.Host.Step;
+			Assert.Equal("rig7", step.GetValString("RemoteHost", 0));
+			Assert.True(step.GetValBoolean("RemoteHostByExpr", 0));
+			Assert.Equal(3400, step.GetValNumber("PortNumber", 0));
+			Assert.Equal(5000, step.GetValNumber("Timeout", 0));
+			Assert.Equal("Locals.Ready", step.GetValString("ServerCheckExpr", 0));
+		}
+
+		[Fact]
+		public void DeployLibraryPathExpressionAndOperationLandInTheStep()
+		{
+			PanelTest test = new PanelTest("Deploy Library", "NI_LV_DeployLibraryTabInfo");
+			test.Find<TSRadioButton>("mUndeployRadioButton").Checked = true;
+			PathControl path = test.Find<PathControl>("mPathControl");
+			path.RelativePath = @"C:\Libs\My.lvlib";
+			Assert.Equal(1, test.Host.Step.GetValNumber("Operation", 0));
+			Assert.Equal("\"C:\\\\Libs\\\\My.lvlib\"", test.Host.Step.GetValString("Libraries[0].LibraryPath", 0));
+			Assert.Equal(@"C:\Libs\My.lvlib", path.RelativePath);
+
+			test.Find<TSCheckBox>("mByExprCheckBox").Checked = true;
+			TSExprTextBox expr = test.Find<TSExprTextBox>("mPathExpr");
+			Assert.True(expr.Visible && !path.Visible);
+			expr.Text = "FileGlobals.LibDir + \"My.lvlib\"";
+			Assert.True(test.Host.Step.GetValBoolean("Libraries[0].LibraryPathByExpr", 0));
+			Assert.Equal("FileGlobals.LibDir + \"My.lvlib\"", test.Host.Step.GetValString("Libraries[0].LibraryPath", 0));
+		}
+
+		[Fact]
+		public void RunVIAsynchronouslyRemoteSettingsLandInTheStep()
+		{
+			PanelTest test = new PanelTest("Run VI Asynchronously", "NI_LV_RunVIAsynchronouslyTabInfo");
+			test.Find<TSExprTextBox>("mHostNameExprEdit").Text = "rig";
+			test.Find<TSTextBox>("mPortNumberEdit").Text = "3400";
+			test.Find<TSTextBox>("mTimeoutEdit").Text = "5000";
+			test.Find<TSRadioButton>("mUseContextOfNewThreadRadioButton").Checked = true;
+
+			Step step = test.Host.Step;
+			Assert.Equal("rig", step.GetValString("RemoteHost", 0));
+			Assert.Equal(3400, step.GetValNumber("PortNumber", 0));
+			Assert.Equal(5000, step.GetValNumber("Timeout", 0));
+			Assert.Equal("rig|3400|5000", step.GetValString("VIModule.ViCall.RemoteHost", 0));
+			Assert.True(step.GetValBoolean("VIModule.Attributes.UseContextOfNewThread", 0));
+		}
+
+		[Fact]
+		public void RunVIAsynchronouslyVIIsSpecifiedThroughItsButton()
+		{
+			PanelTest test = new PanelTest("Run VI Asynchronously", "NI_LV_RunVIAsynchronouslyTabInfo");
+			Timer answer = new Timer { Interval = 50 };
+			answer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					Control[] value = form.Controls.Find("Value", true);
+					if (value.Length == 0)
+						continue;
+					answer.Stop();
+					value[0].Text = "/vis/Acquire.vi";
+					((Button)form.Controls.Find("OK", true)[0]).PerformClick();
+					return;
+				}
+			};
+			answer.Start();
+			test.Find<TSButton>("mSpecifyVIButton").PerformClick();
+			answer.Dispose();
+
+			Assert.Equal("/vis/Acquire.vi", test.Host.Step.GetValString("VIModule.VIPath", 0));
+			Assert.Equal("Acquire.vi", test.Find<TSTextBox>("mVIPathTextBox").Text);
+			Assert.Equal(3, test.Host.Sequence.GetNumSteps());
+			Assert.Equal(1, test.Host.SequenceFile.ChangeCount);
+		}
+
+		[Fact]
+		public void RunGVIAsynchronouslyAndPathInputOpenTheirTabs()
+		{
+			Assert.NotNull(new PanelTest("Run GVI Asynchronously", "NI_LVNXG_RunGVIAsynchronouslyTabInfo").Panel);
+			Assert.NotNull(new PanelTest("Path Input", "NI_PathInputTabInfo").Panel);
+		}
+
+		static StepHost PathInput(bool isDirectory, bool useCurrentFile, string path, string fileNameExpr)
+		{
+			StepHost host = new StepHost("Path Input");
+			host.Step.SetValBoolean("IsDirectory", 0, isDirectory);
+			host.Step.SetValBoolean("UseCurrentFile", 0, useCurrentFile);
+			host.Step.SetValString("Path", 0, path);
+			host.Step.SetValString("FileNameExpr", 0, fileNameExpr);
+			host.Step.SetValString("PathVariableExpr", 0, "Locals.FilePath");
+			host.Context.SetValString("Locals.FilePath", PropertyOptions.PropOption_InsertIfMissing, "");
+			host.Context.SetValString("Locals.Ext", PropertyOptions.PropOption_InsertIfMissing, ".csv");
+			host.SequenceFile.Path = Path.Combine(Path.Combine("seqs", "line1"), "test.seq");
+			return host;
+		}
+
+		[Fact]
+		public void PostStepWritesThePathAsGiven()
+		{
+			StepHost host = PathInput(false, false, "data/in.csv", "");
+			host.RunSubstep("post");
+			Assert.Equal("data/in.csv", host.Context.GetValString("Locals.FilePath", 0));
+		}
+
+		[Fact]
+		public void PostStepWritesTheCurrentFileOrItsFolderJoinedWithTheFileName()
+		{
+			StepHost host = PathInput(false, true, "unused", "");
+			host.RunSubstep("post");
+			Assert.Equal(host.SequenceFile.Path, host.Context.GetValString("Locals.FilePath", 0));
+
+			host = PathInput(true, true, "unused", "\"log\" + Locals.Ext");
+			host.RunSubstep("post");
+			Assert.Equal(Path.Combine(Path.Combine("seqs", "line1"), "log.csv"), host.Context.GetValString("Locals.FilePath", 0));
+		}
+
+		[Fact]
+		public void PostStepInDirectoryModeAppendsTheEvaluatedFileName()
+		{
+			StepHost host = PathInput(true, false, "data", "\"log\" + Locals.Ext");
+			host.RunSubstep("post");
+			Assert.Equal(Path.Combine("data", "log.csv"), host.Context.GetValString("Locals.FilePath", 0));
+		}
+
+		[Fact]
+		public void PostStepRejectsAFileNameThatIsNotAString()
+		{
+			StepHost host = PathInput(true, false, "data", "42");
+			TargetInvocationException error = Assert.Throws<TargetInvocationException>(() => host.RunSubstep("post"));
+			Assert.Contains("EXPECTED STRING", error.InnerException.Message);
+			Assert.Equal("", host.Context.GetValString("Locals.FilePath", 0));
+		}
+	}
+}
