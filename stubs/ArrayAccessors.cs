@@ -405,13 +405,10 @@ namespace NationalInstruments.TestStand.Interop.API
 			GetPropertyObjectByOffset(arrayOffset, 0).SetValString("", options, newValue);
 		}
 
-		/// <summary>A copy of the property, renamed when a name is given.</summary>
-		public PropertyObject Clone(string newName, int options)
+		/// <summary>A copy of the property at a lookup string ("" for this property).</summary>
+		public PropertyObject Clone(string lookupString, int options)
 		{
-			PropertyObject copy = CloneTree();
-			if (!string.IsNullOrEmpty(newName))
-				copy.Name = newName;
-			return copy;
+			return Lookup(lookupString).CloneTree();
 		}
 	}
 

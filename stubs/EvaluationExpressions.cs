@@ -10,11 +10,6 @@ using System.Text;
 
 namespace NationalInstruments.TestStand.Interop.API
 {
-	public enum StepGroups
-	{
-		StepGroup_Setup = 0, StepGroup_Main = 1, StepGroup_Cleanup = 2,
-	}
-
 	public partial class Engine
 	{
 		public Expression NewExpression()
@@ -23,47 +18,15 @@ namespace NationalInstruments.TestStand.Interop.API
 		}
 	}
 
-	/// <summary>The type of a property: its value type and, for an array, its element type.</summary>
-	public partial class PropertyObjectType
+	/// <summary>
+	/// Evaluates an expression text against a context: a property path gives that property itself,
+	/// so a caller can write into it; anything else gives a new property holding the value.
+	/// </summary>
+	public static class ExpressionEvaluator
 	{
-		public PropertyValueTypes ValueType { get; set; }
-		public PropertyObjectType ElementType { get; set; }
-	}
-
-	public partial class PropertyObject
-	{
-		public PropertyObjectType Type
+		public static PropertyObject Evaluate(string text, PropertyObject context)
 		{
-			get
-			{
-				PropertyObjectType type = new PropertyObjectType { ValueType = ValueType };
-				if (IsArray && ElementPrototype != null)
-					type.ElementType = ElementPrototype.Type;
-				return type;
-			}
-		}
-	}
-
-	/// <summary>An expression text, evaluated against a context property object.</summary>
-	public partial class Expression
-	{
-		readonly Engine mEngine;
-
-		public Expression(Engine engine)
-		{
-			mEngine = engine;
-			Text = "";
-		}
-
-		public string Text { get; set; }
-
-		/// <summary>
-		/// The value of the expression: a property path gives that property itself, so a caller
-		/// can write into it; anything else gives a new property holding the value.
-		/// </summary>
-		public PropertyObject Evaluate(PropertyObject context, int options)
-		{
-			ExpressionParser parser = new ExpressionParser(Text ?? "", context);
+			ExpressionParser parser = new ExpressionParser(text ?? "", context);
 			PropertyObject result = parser.ParseSum();
 			parser.ExpectEnd();
 			return result;
@@ -254,35 +217,6 @@ namespace NationalInstruments.TestStand.Interop.API
 
 	public partial class Sequence
 	{
-		readonly Dictionary<StepGroups, List<Step>> mOtherGroups = new Dictionary<StepGroups, List<Step>>();
-
-		/// <summary>The steps of a group; the Main group is the list the sequence shows.</summary>
-		List<Step> Group(StepGroups group)
-		{
-			if (group == StepGroups.StepGroup_Main)
-				return mSteps;
-			List<Step> steps;
-			if (!mOtherGroups.TryGetValue(group, out steps))
-				mOtherGroups[group] = steps = new List<Step>();
-			return steps;
-		}
-
-		public int GetNumSteps(StepGroups group)
-		{
-			return Group(group).Count;
-		}
-
-		public Step GetStep(int index, StepGroups group)
-		{
-			return Group(group)[index];
-		}
-
-		public void InsertStep(Step step, int index, StepGroups group)
-		{
-			step.Sequence = this;
-			Group(group).Insert(index, step);
-		}
-
 		public void DeleteStep(int index, StepGroups group)
 		{
 			Group(group).RemoveAt(index);

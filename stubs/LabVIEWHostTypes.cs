@@ -26,15 +26,16 @@ namespace NationalInstruments.TestStand.Interop.UI
 		TextTypes_TSExpr = 0, TextTypes_UnquotedString = 1,
 		Expression = TextTypes_TSExpr, Normal = TextTypes_UnquotedString,
 	}
+}
 
+namespace NationalInstruments.TestStand.Interop.UI.Ax
+{
 	/// <summary>A button of an expression edit, known by its kind.</summary>
 	public partial class ExpressionEditButton
 	{
-		public int Kind { get; set; }
 		public bool Visible { get; set; } = true;
+
 		public string ToolTipText { get; set; }
-		public string IconName { get; set; }
-		public int hWnd { get; set; }
 	}
 
 	public partial class ExpressionEditButtons
@@ -47,20 +48,9 @@ namespace NationalInstruments.TestStand.Interop.UI
 			foreach (ExpressionEditButton button in mButtons)
 				if (button.Kind == kind)
 					return button;
-			ExpressionEditButton added = new ExpressionEditButton { Kind = kind };
+			ExpressionEditButton added = new ExpressionEditButton(kind);
 			mButtons.Add(added);
 			return added;
-		}
-	}
-}
-
-namespace NationalInstruments.TestStand.Interop.UI.Ax
-{
-	public partial class _ExpressionEditEvents_ButtonClickEvent
-	{
-		public ExpressionEditButton btn
-		{
-			get { return button as ExpressionEditButton; }
 		}
 	}
 
@@ -75,66 +65,22 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 
 		/// <summary>Whether the text is an expression or plain text.</summary>
 		public TextTypes TextType { get; set; }
-
-		/// <summary>Adds a button of a kind with an icon.</summary>
-		public void SetCustomIcon(string iconName, int kind)
-		{
-			mButtons.GetItem(kind, SpecifyExpressionEditButton.SpecifyExpressionEditButton_ByKind).IconName = iconName;
-		}
 	}
 }
 
 namespace NationalInstruments.TestStand.SeqEdit.Support
 {
-	/// <summary>Names a property (and which part of it) by lookup string.</summary>
-	public partial class PropertyObjectPartDescriptor
-	{
-		public PropertyObjectPartDescriptor(string propertyLookupString, PropertyObjectElements propertyObjectPart)
-		{
-			PropertyLookupString = propertyLookupString;
-			PropertyObjectPart = propertyObjectPart;
-		}
-
-		public string PropertyLookupString { get; private set; }
-		public PropertyObjectElements PropertyObjectPart { get; private set; }
-	}
-
 	/// <summary>Saves and restores whole properties for undo.</summary>
-	public partial class PropertySpecifierBase
+	public static partial class PropertySpecifierBase
 	{
 		public static PropertyObject ClonePropertyObject(PropertyObject property)
 		{
-			return property.CloneTree();
+			return StepPropertySpecifier.ClonePropertyObject(property);
 		}
 
-		/// <summary>Gives a property the contents of another (its value and subproperties).</summary>
 		public static void ReplacePropertyObject(PropertyObject property, PropertyObject contents)
 		{
-			property.Value = contents.Value;
-			property.Flags = contents.Flags;
-			foreach (PropertyObject child in new List<PropertyObject>(property.Children))
-				property.RemoveChild(child);
-			foreach (PropertyObject child in contents.Children)
-				property.AddChild(child.CloneTree());
-		}
-	}
-
-	public partial class StepPropertySpecifier : PropertySpecifierBase
-	{
-		/// <summary>True when setting the value can add or remove properties.</summary>
-		public virtual bool ChangesStructure
-		{
-			get { return false; }
-		}
-
-		protected object GetPropertyObjectValues(object stepObject)
-		{
-			return GetProperty(stepObject).CloneTree();
-		}
-
-		protected void SetPropertyObjectValues(object stepObject, object stateObject)
-		{
-			ReplacePropertyObject(GetProperty(stepObject), (PropertyObject)stateObject);
+			StepPropertySpecifier.ReplacePropertyObject(property, contents);
 		}
 	}
 
@@ -148,121 +94,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		}
 
 		public PropertyObjectPartDescriptor PrimaryPropertyObjectPartDescriptor { get; private set; }
-	}
-
-	public static partial class PropertyValueAccessorExtensions
-	{
-		/// <summary>The value the selected steps share, when they share one of type T.</summary>
-		public static bool TryGetValue<T>(this IPropertyValueAccessor accessor, out T value)
-		{
-			object shared = accessor.Value;
-			if (shared is T)
-			{
-				value = (T)shared;
-				return true;
-			}
-			value = default(T);
-			return false;
-		}
-	}
-
-	public static partial class TranslatorExtensions
-	{
-		/// <summary>A resource string of a category: the stand-in gives back its key.</summary>
-		public static string Translate(this ITranslator translator, string key, string category)
-		{
-			return translator.Translate(key);
-		}
-	}
-
-	public partial class StepSettingsPanel
-	{
-		/// <summary>Registers a control that goto lands on when canGoto says so.</summary>
-		protected void RegisterControlForGotoLocation(Control control, Func<StepCollection, bool> canGoto)
-		{
-			RegisterControlForGotoLocation(control);
-		}
-	}
-
-	public partial interface IModifyingMethodSpecifier
-	{
-		bool Invoke(int index, PropertyObject rootPropertyObject, ref object invokeData, object[] arguments);
-	}
-
-	public partial interface IModifyingMethodSpecifier<T> : IModifyingMethodSpecifier
-	{
-		object GetStateForUndo(T rootPropertyObject, object[] arguments);
-		void RestoreStateForUndo(T rootPropertyObject, object stateObject);
-		bool UseUndoStateForRedo();
-	}
-
-	public partial interface INonModifyingMethodSpecifier
-	{
-		void Invoke(int index, PropertyObject rootPropertyObject, ref object returnValue, ref object invokeData, params object[] arguments);
-	}
-
-	/// <summary>Runs a modifying method on each selected step.</summary>
-	public partial class ModifyingMethodInvoker
-	{
-		readonly StepCollection mSteps;
-		readonly IModifyingMethodSpecifier mSpecifier;
-
-		public ModifyingMethodInvoker(StepCollection steps, IModifyingMethodSpecifier specifier)
-		{
-			mSteps = steps;
-			mSpecifier = specifier;
-		}
-
-		/// <summary>True when the method changed any step.</summary>
-		public bool Invoke(object control, params object[] arguments)
-		{
-			if (mSteps.EditManager.ReadOnly)
-				return false;
-			bool changed = false;
-			for (int i = 0; i < mSteps.Count; i++)
-			{
-				object invokeData = null;
-				changed |= mSpecifier.Invoke(i, mSteps[i], ref invokeData, arguments);
-			}
-			return changed;
-		}
-	}
-
-	/// <summary>Runs a method that changes nothing on each selected step.</summary>
-	public partial class NonModifyingMethodInvoker
-	{
-		readonly StepCollection mSteps;
-		readonly INonModifyingMethodSpecifier mSpecifier;
-
-		public NonModifyingMethodInvoker(StepCollection steps, INonModifyingMethodSpecifier specifier)
-		{
-			mSteps = steps;
-			mSpecifier = specifier;
-		}
-
-		public object Invoke(params object[] arguments)
-		{
-			object returnValue = null;
-			for (int i = 0; i < mSteps.Count; i++)
-			{
-				object invokeData = null;
-				mSpecifier.Invoke(i, mSteps[i], ref returnValue, ref invokeData, arguments);
-			}
-			return returnValue;
-		}
-	}
-
-	public partial class StepCollection
-	{
-		public ModifyingMethodInvoker GetModifyingMethodInvoker(IModifyingMethodSpecifier specifier)
-		{
-			return new ModifyingMethodInvoker(this, specifier);
-		}
-
-		public NonModifyingMethodInvoker GetNonModifyingMethodInvoker(INonModifyingMethodSpecifier specifier)
-		{
-			return new NonModifyingMethodInvoker(this, specifier);
-		}
 	}
 
 	/// <summary>The host's path input editor, which the path input panel only hosts.</summary>
@@ -295,11 +126,6 @@ namespace NationalInstruments.TestStand.TSUtils
 			return "\"" + (text ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
 		}
 
-		public static string IntToString(int value, bool localize)
-		{
-			return localize ? value.ToString() : value.ToString(System.Globalization.CultureInfo.InvariantCulture);
-		}
-
 		/// <summary>The host's computer browser: the stand-in asks for the computer name.</summary>
 		public static bool DisplayBrowserForComputerDialog(IWin32Window owner, ref string computerName)
 		{
@@ -315,49 +141,6 @@ namespace NationalInstruments.TestStand.TSUtils
 		}
 	}
 
-	/// <summary>The host's image list: the stand-in's is empty, so a named image is null.</summary>
-	public static partial class TSImages
-	{
-		static readonly ImageList sImageList = new ImageList();
-
-		public static ImageList ImageList
-		{
-			get { return sImageList; }
-		}
-	}
-
-	/// <summary>Evaluates an expression text of the editor.</summary>
-	public partial class ExpressionWrapper
-	{
-		public ExpressionWrapper(Engine engine, int options)
-		{
-			Expression = engine.NewExpression();
-		}
-
-		public Expression Expression { get; private set; }
-
-		public string Text
-		{
-			get { return Expression.Text; }
-			set { Expression.Text = value; }
-		}
-
-		/// <summary>True when the text is one string literal and nothing else.</summary>
-		public bool IsStringLiteral()
-		{
-			string text = (Text ?? "").Trim();
-			if (text.Length < 2 || text[0] != '"' || text[text.Length - 1] != '"')
-				return false;
-			for (int i = 1; i < text.Length - 1; i++)
-			{
-				if (text[i] == '\\')
-					i++;
-				else if (text[i] == '"')
-					return false;
-			}
-			return true;
-		}
-	}
 }
 
 namespace NationalInstruments.TestStand.SeqEdit.Support
@@ -392,11 +175,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public bool HighlightNonDefaultValues { get; set; }
 	}
 
-	public partial class TSRadioButton
-	{
-		/// <summary>Whether the button is checked when the step holds the default value.</summary>
-		public bool DefaultValue { get; set; }
-	}
 }
 
 namespace NationalInstruments.TestStand.Interop.API
@@ -420,9 +198,5 @@ namespace NationalInstruments.TestStand.Interop.API
 			SetValString(lookupString, (PropertyOptions)(options & ~CoerceFromString), newValue);
 		}
 
-		public void SetValBoolean(string lookupString, int options, bool newValue)
-		{
-			SetValBoolean(lookupString, (PropertyOptions)options, newValue);
-		}
 	}
 }

@@ -31,12 +31,6 @@ namespace NationalInstruments.TestStand.Interop.API
 			get { return FindChild("Attributes") != null; }
 		}
 
-		/// <summary>A copy of the property at a lookup string.</summary>
-		public PropertyObject Clone(string lookupString, int options)
-		{
-			return Lookup(lookupString).CloneTree();
-		}
-
 		/// <summary>Puts a property in place of the one at a lookup string, keeping that name.</summary>
 		public void SetPropertyObject(string lookupString, PropertyOptions options, PropertyObject newValue)
 		{

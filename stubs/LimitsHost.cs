@@ -23,7 +23,7 @@ namespace NationalInstruments.TestStand.Interop.API
 		TS_UserError_ExpressionKeywordEnumItemInvalid = -18100,
 	}
 
-	/// <summary>An expression: the stand-in evaluates number, string and boolean literals.</summary>
+	/// <summary>An expression: literals, and what ExpressionEvaluator knows.</summary>
 	public partial class Expression
 	{
 		public Expression(Engine engine)
@@ -39,7 +39,7 @@ namespace NationalInstruments.TestStand.Interop.API
 		{
 			object value = Literal.Parse(Text);
 			if (value == null)
-				throw new PropertyObjectException("The stand-in evaluates only literals: '" + Text + "'.");
+				return ExpressionEvaluator.Evaluate(Text, context);
 			PropertyValueTypes type = value is string ? PropertyValueTypes.PropValType_String
 				: value is bool ? PropertyValueTypes.PropValType_Boolean : PropertyValueTypes.PropValType_Number;
 			return new PropertyObject("", type) { Value = value };
