@@ -121,6 +121,19 @@ namespace NationalInstruments.TestStand.Interop.API
 	}
 }
 
+namespace NationalInstruments.TestStand.Interop.UI
+{
+	/// <summary>The value types an expression box may require.</summary>
+	[Flags]
+	public enum ExpressionType
+	{
+		Number = 0x1,
+		String = 0x2,
+		Boolean = 0x4,
+		ObjectReference = 0x8,
+	}
+}
+
 namespace NationalInstruments.TestStand.Interop.AdapterAPI
 {
 	public enum SeqCallMultithreadOptions
@@ -216,6 +229,7 @@ namespace Win32Interop
 	{
 		public static void SetWaitAdditionalResultsHintsForOperation(Step step) { }
 		public static void SetBatchSyncAdditionalResultsHintsForOperation(Step step) { }
+		public static void SetBatchSpecAdditionalResultsHintsForOperation(Step step) { }
 	}
 }
 

@@ -1,6 +1,8 @@
+using System.Linq;
 using System.Windows.Forms;
 using NationalInstruments.TestStand.Interop.API;
 using NationalInstruments.TestStand.Interop.Controls.Ax;
+using NationalInstruments.TestStand.Interop.UI.Ax;
 using NationalInstruments.TestStand.SeqEdit.Support;
 using NationalInstruments.TestStand.StepTypeControls;
 using Xunit;
@@ -111,6 +113,70 @@ namespace Tests
 			Assert.Equal("Locals.Priority", test.Host.Step.GetValString("GetPriorityExpr", 0));
 			Assert.True(test.Find<Control>("mGetPanel").Visible);
 			Assert.False(test.Find<Control>("mSetPanel").Visible);
+		}
+
+		[Fact]
+		public void BatchCreateNameAndLifetimeLandInTheStep()
+		{
+			PanelTest test = new PanelTest("Batch Specification", "BatchTabInfo");
+			Control create = test.Find<Control>("mCreatePanel");
+			In<TSExprTextBox>(create, "mBatchNameExprEdit").Text = "\"Batch A\"";
+			TSComboBox lifetime = In<TSComboBox>(create, "mLifetimeComboBox");
+			Assert.False(In<TSExprTextBox>(create, "mLifetimeExprEdit").Visible);
+			lifetime.SelectedIndex = lifetime.Items.IndexOfValue(2.0);
+			In<TSExprTextBox>(create, "mLifetimeExprEdit").Text = "Locals.Owner";
+			Assert.Equal("\"Batch A\"", test.Host.Step.GetValString("NameOrRefExpr", 0));
+			Assert.Equal(2.0, test.Host.Step.GetValNumber("Lifetime", 0));
+			Assert.Equal("Locals.Owner", test.Host.Step.GetValString("LifetimeRefExpr", 0));
+		}
+
+		[Fact]
+		public void BatchAddAndRemoveThreadLandInTheStep()
+		{
+			PanelTest test = new PanelTest("Batch Specification", "BatchTabInfo");
+			test.Find<TSRadioButton>("mEnqueueRadioButton").Checked = true;
+			In<TSExprTextBox>(test.Find<Control>("mAddPanel"), "mOrderExprEdit").Text = "2";
+			Assert.Equal(1.0, test.Host.Step.GetValNumber("Operation", 0));
+			Assert.Equal("2", test.Host.Step.GetValString("OrderNumExpr", 0));
+
+			test.Find<TSRadioButton>("mDequeueRadioButton").Checked = true;
+			In<TSExprTextBox>(test.Find<Control>("mRemovePanel"), "mThreadRefExprEdit").Text = "Locals.Thread";
+			Assert.Equal(2.0, test.Host.Step.GetValNumber("Operation", 0));
+			Assert.Equal("Locals.Thread", test.Host.Step.GetValString("ThreadRefExpr", 0));
+			Assert.True(test.Find<Control>("mRemovePanel").Visible);
+			Assert.False(test.Find<Control>("mAddPanel").Visible);
+		}
+
+		[Fact]
+		public void BatchGetStatusOutputsLandInTheStep()
+		{
+			PanelTest test = new PanelTest("Batch Specification", "BatchTabInfo");
+			test.Find<TSRadioButton>("mGetstatusRadioButton").Checked = true;
+			PropertyPanelControl grid = In<PropertyPanelControl>(test.Find<Control>("mGetStatusPanel"), "mPropertyPanelControl");
+			Assert.Equal(new[] { "BATCH_EXISTS", "NUM_THR_WAIT", "NUM_THR_BATCH", "BATCH_SYNC" }, grid.Rows.Select(row => row.Label).ToArray());
+			((TSExprTextBox)grid.Rows.First(row => row.Label == "NUM_THR_BATCH").Control).Text = "Locals.Count";
+			Assert.Equal(3.0, test.Host.Step.GetValNumber("Operation", 0));
+			Assert.Equal("Locals.Count", test.Host.Step.GetValString("NumThreadsInBatchExpr", 0));
+		}
+
+		[Fact]
+		public void BatchNamesCommittedAreOfferedInTheNameLists()
+		{
+			PanelTest test = new PanelTest("Batch Specification", "BatchTabInfo");
+			TSExprTextBox name = In<TSExprTextBox>(test.Find<Control>("mCreatePanel"), "mBatchNameExprEdit");
+			name.Text = "\"Batch A\"";
+			name.Focus();
+			InvokeLeave(name);
+			name.Text = "\"Batch B\"";
+			InvokeLeave(name);
+			TSExprTextBox addName = In<TSExprTextBox>(test.Find<Control>("mAddPanel"), "mBatchNameExprEdit");
+			addName.PerformDropDown();
+			Assert.Equal(new[] { "\"Batch B\"", "\"Batch A\"" }, addName.ComboBoxItems.Cast<ExpressionEditComboBoxItem>().Select(item => item.Value).ToArray());
+		}
+
+		static void InvokeLeave(Control control)
+		{
+			typeof(Control).GetMethod("OnLeave", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { System.EventArgs.Empty });
 		}
 
 		[Fact]
