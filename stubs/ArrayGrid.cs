@@ -531,15 +531,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		/// <summary>Asks the panel how the cell's expression is checked.</summary>
 		public event GetEvaluationArgsEventHandler GetEvaluationArgs;
 
-		/// <summary>The evaluation args of the cell, as the panel sets them.</summary>
-		public ExpressionEvaluationArgs GetCellEvaluationArgs()
-		{
-			GetEvaluationArgsEventArgs args = new GetEvaluationArgsEventArgs(ExprTextBoxProperties.EvaluationArgs);
-			if (GetEvaluationArgs != null)
-				GetEvaluationArgs(this, args);
-			return args.EvaluationArgs;
-		}
-
 		public virtual void GetImages(NationalInstruments.DragonNet.TIWImageArgs args, IPropertySource propertySource)
 		{
 		}

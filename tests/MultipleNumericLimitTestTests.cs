@@ -88,5 +88,56 @@ namespace Tests
 			Assert.Equal("Locals.Voltages[3]", host.Step.GetValString("DataSourceArray[1]", 0));
 			Assert.Equal("Step.NumericArray[0]", host.Step.GetValString("DataSourceArray[0]", 0));
 		}
+
+		[Fact]
+		public void AddingFirstMakesTheDataSourceAndNumericArraysAsLongAsTheMeasurements()
+		{
+			PanelTest test = Limits();
+			Click(test, "mAddMeasurementButton");
+			PropertyObject dataSources = test.Host.Step.GetPropertyObject("DataSourceArray", 0);
+			for (int i = 0; i < 3; i++)
+				dataSources.SetNumElements(dataSources.GetNumElements() + 1, 0);
+			dataSources.SetValStringByOffset(0, 0, "Locals.First");
+			test.Host.Step.GetPropertyObject("NumericArray", 0).SetNumElements(0, 0);
+			Click(test, "mAddMeasurementButton");
+
+			Assert.Equal(new[] { 2, 2, 2 }, Lengths(test.Host.Step));
+			Assert.Equal("Locals.First", test.Host.Step.GetValString("DataSourceArray[0]", 0));
+		}
+
+		[Theory]
+		[InlineData(false, "Locals.Arr", "")]
+		[InlineData(true, "Locals.Arr", "Locals.Arr[1]")]
+		[InlineData(true, "", "Step.NumericArray[1]")]
+		public void ANewDataSourceIndexesTheStepsDataSourceOnlyWithIndividualDataSources(bool individual, string dataSource, string expected)
+		{
+			PanelTest test = Limits();
+			Click(test, "mAddMeasurementButton");
+			test.Host.Step.SetValBoolean("UseIndividualDataSources", 0, individual);
+			test.Host.Step.SetValString("DataSource", 0, dataSource);
+			Click(test, "mAddMeasurementButton");
+
+			Assert.Equal(expected, test.Host.Step.GetValString("DataSourceArray[1]", 0));
+			Assert.Equal(0.0, test.Host.Step.GetValNumber("NumericArray[1]", 0));
+		}
+
+		[Fact]
+		public void MovingAndUndoKeepTheThreeArraysAligned()
+		{
+			PanelTest test = Limits();
+			test.Host.Step.SetValBoolean("UseIndividualDataSources", 0, true);
+			Click(test, "mAddMeasurementButton");
+			Click(test, "mAddMeasurementButton");
+			test.Find<PropertyPanelControlWithAssociatedDeleteButton>("mMeasurementsPropertyPanelControl").SelectSingleRow(1);
+			Click(test, "mMoveUpMeasurementButton");
+
+			Assert.Equal("MEASUREMENT 1", test.Host.Step.GetPropertyObject("Result.Measurement[0]", 0).Name);
+			Assert.Equal("Step.NumericArray[1]", test.Host.Step.GetValString("DataSourceArray[0]", 0));
+
+			test.Host.EditManager.Undo();
+			test.Host.EditManager.Undo();
+			Assert.Equal(new[] { 1, 1, 1 }, Lengths(test.Host.Step));
+			Assert.Equal("MEASUREMENT 0", test.Host.Step.GetPropertyObject("Result.Measurement[0]", 0).Name);
+		}
 	}
 }
