@@ -1,7 +1,8 @@
-// The host's part: Example.exe <step type> [--edit | --post]
+// The host's part: Example.exe <step type> [--edit | --post [Lookup=value ...]]
 // Opens the step type's settings panels in one window; when the window closes, prints every
 // property of the step. --edit / --post run the type's Edit or Post substep on the step instead
-// and print the result and the step.
+// (after setting each Lookup=value, in the step or, for Locals. and the like, in the context)
+// and print the result, the step and the context's variables.
 using System;
 using System.Windows.Forms;
 
@@ -14,7 +15,7 @@ namespace Example
 		{
 			if (args.Length == 0)
 			{
-				Console.Error.WriteLine("usage: Example.exe <step type> [--edit | --post]");
+				Console.Error.WriteLine("usage: Example.exe <step type> [--edit | --post [Lookup=value ...]]");
 				Console.Error.WriteLine("step types: " + string.Join(", ", NationalInstruments.TestStand.Interop.API.StepTypeDefinition.Names));
 				return 2;
 			}
@@ -22,6 +23,8 @@ namespace Example
 			StepHost host = new StepHost(args[0]);
 			if (args.Length > 1)
 			{
+				for (int i = 2; i < args.Length; i++)
+					host.Set(args[i]);
 				object result = host.RunSubstep(args[1].TrimStart('-'));
 				Console.WriteLine(args[1].TrimStart('-') + " substep returned: " + result);
 			}
@@ -29,6 +32,11 @@ namespace Example
 				Application.Run(host.CreateWindow());
 			Console.WriteLine("Step \"" + host.Step.Name + "\" of type " + host.Definition.Name + ":");
 			Console.Write(StepHost.Dump(host.Step));
+			if (args.Length > 1)
+			{
+				Console.WriteLine("Context:");
+				Console.Write(StepHost.Dump(host.Context));
+			}
 			return 0;
 		}
 	}

@@ -127,6 +127,23 @@ namespace Example
 			return arguments.Length == 2 ? arguments[1] : result;
 		}
 
+		/// <summary>
+		/// Sets "Lookup=value" before a substep runs: a property of the step (parsed as its type), else
+		/// a variable of the context such as Locals.Path, made as a string when it is missing.
+		/// </summary>
+		public void Set(string assignment)
+		{
+			int equals = assignment.IndexOf('=');
+			string lookup = assignment.Substring(0, equals), text = assignment.Substring(equals + 1);
+			PropertyObject property = Step.Find(lookup) ?? Context.Ensure(lookup, PropertyValueTypes.PropValType_String);
+			if (property.ValueType == PropertyValueTypes.PropValType_Number)
+				property.Value = double.Parse(text, CultureInfo.InvariantCulture);
+			else if (property.ValueType == PropertyValueTypes.PropValType_Boolean)
+				property.Value = bool.Parse(text);
+			else
+				property.Value = text;
+		}
+
 		/// <summary>Every property of a property object, one "Lookup = value" line each.</summary>
 		public static string Dump(PropertyObject root)
 		{
