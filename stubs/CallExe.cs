@@ -1,0 +1,317 @@
+// Stand-in for the host's sequence editor support library and engine: what the Call Executable
+// and FTP Files panels call beyond the core stand-in: the panel base's modeless forms, the remote
+// host control, the property object file, the goto-location and specifier helpers, and the
+// engine's resource strings and string encoding.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Text;
+using System.Windows.Forms;
+using NationalInstruments.TestStand.Interop.API;
+using NationalInstruments.TestStand.SeqEdit.Support;
+
+namespace NationalInstruments.TestStand.Interop.API
+{
+	public enum InternalOptions
+	{
+		InternalOption_EncodePropValString, InternalOption_DecodePropValString,
+	}
+
+	public partial class Engine
+	{
+		/// <summary>A resource string: the stand-in gives back its key.</summary>
+		public string GetResourceString(string category, string key, object defaultValue, out object found)
+		{
+			found = false;
+			return key;
+		}
+
+		public PropertyObject NewPropertyObject(PropertyValueTypes valueType, bool asArray, string typeName, int options)
+		{
+			return new PropertyObject("", valueType) { IsArray = asArray, TypeName = typeName ?? "" };
+		}
+
+		/// <summary>
+		/// Encodes or decodes the string value of a property object in place. The stand-in's
+		/// encoding is base64 of the UTF-8 text.
+		/// </summary>
+		public void SetInternalOption(InternalOptions option, object value)
+		{
+			PropertyObject property = (PropertyObject)value;
+			string text = property.GetValString("", 0);
+			if (option == InternalOptions.InternalOption_EncodePropValString)
+				property.SetValString("", 0, Convert.ToBase64String(Encoding.UTF8.GetBytes(text)));
+			else
+				property.SetValString("", 0, Encoding.UTF8.GetString(Convert.FromBase64String(text)));
+		}
+	}
+
+	/// <summary>A file of property objects (a sequence file or a station file).</summary>
+	public partial class PropertyObjectFile : PropertyObject
+	{
+	}
+}
+
+namespace NationalInstruments.TestStand.SeqEdit.Support
+{
+	/// <summary>Goto-location conditions: a control is a target only while its delegate says so.</summary>
+	public partial class PropertyLocationTable
+	{
+		public delegate bool BoolDelegate(StepCollection selectedSteps);
+	}
+
+	public partial class StepSettingsPanel
+	{
+		readonly List<ModelessForm> mModelessForms = new List<ModelessForm>();
+
+		class ModelessForm
+		{
+			public string TitleKey;
+			public Type PanelType;
+			public StepSettingsForm Form;
+		}
+
+		/// <summary>The conditions registered with RegisterControlForGotoLocation.</summary>
+		public readonly Dictionary<Control, PropertyLocationTable.BoolDelegate> GotoLocationConditions = new Dictionary<Control, PropertyLocationTable.BoolDelegate>();
+
+		protected void RegisterControlForGotoLocation(Control control, PropertyLocationTable.BoolDelegate isTarget)
+		{
+			RegisterControlForGotoLocation(control);
+			GotoLocationConditions[control] = isTarget;
+		}
+
+		/// <summary>Focuses the child control that a location names and gives it back.</summary>
+		public virtual Component GotoChildControl(object childLocation, ref int selectionStart, ref int selectionLength)
+		{
+			Control[] found = Controls.Find(Convert.ToString(childLocation), true);
+			if (found.Length == 0)
+				return null;
+			found[0].Focus();
+			return found[0];
+		}
+
+		/// <summary>Refreshes the panel's contents, as the host does after an edit.</summary>
+		public void RefreshContents()
+		{
+			RefreshPanel(RefreshReasons.PossiblyExposedDataChanged);
+		}
+
+		/// <summary>The form this panel is shown in when a panel opened it with ShowForm.</summary>
+		public StepSettingsForm StepSettingsForm { get; private set; }
+
+		/// <summary>Registers a modeless form that shows a panel of the given type; gives back its id for ShowForm.</summary>
+		public int NewModelessForm(string titleKey, Type panelType)
+		{
+			mModelessForms.Add(new ModelessForm { TitleKey = titleKey, PanelType = panelType });
+			return mModelessForms.Count - 1;
+		}
+
+		/// <summary>
+		/// Shows a modeless form registered with NewModelessForm: a window holding a new panel of its
+		/// type that edits this panel's selected steps. A form still open is brought to the front.
+		/// </summary>
+		public void ShowForm(int formId)
+		{
+			ModelessForm modeless = mModelessForms[formId];
+			if (modeless.Form == null || modeless.Form.IsDisposed)
+			{
+				StepSettingsPanel panel = (StepSettingsPanel)Activator.CreateInstance(modeless.PanelType);
+				modeless.Form = new StepSettingsForm(this, panel, Translator.Translate(modeless.TitleKey));
+				panel.StepSettingsForm = modeless.Form;
+				panel.ConnectToHost(Engine, SelectedSteps);
+			}
+			modeless.Form.Show();
+			modeless.Form.Activate();
+		}
+	}
+
+	/// <summary>A modeless window that holds a settings panel opened from another panel.</summary>
+	public partial class StepSettingsForm : Form
+	{
+		public StepSettingsForm(StepSettingsPanel owningSettingsPanel, StepSettingsPanel panel, string title)
+		{
+			OwningSettingsPanel = owningSettingsPanel;
+			Panel = panel;
+			Text = title;
+			ClientSize = panel.Size;
+			panel.Dock = DockStyle.Fill;
+			Controls.Add(panel);
+		}
+
+		/// <summary>The panel that opened this form.</summary>
+		public StepSettingsPanel OwningSettingsPanel { get; private set; }
+
+		/// <summary>The panel this form holds.</summary>
+		public StepSettingsPanel Panel { get; private set; }
+	}
+
+	/// <summary>The host's remote host editor: a host name expression and whether it is an expression.</summary>
+	public partial class RemoteHostControl : UserControl
+	{
+		readonly TSExprTextBox mRemoteHostExprTextBox = new TSExprTextBox();
+		readonly TSCheckBox mSpecifyByExprCheckBox = new TSCheckBox();
+
+		public RemoteHostControl()
+		{
+			mRemoteHostExprTextBox.Name = "mRemoteHostExprTextBox";
+			mRemoteHostExprTextBox.SetBounds(4, 4, 240, 19);
+			mRemoteHostExprTextBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+			mSpecifyByExprCheckBox.Name = "mSpecifyByExprCheckBox";
+			mSpecifyByExprCheckBox.SetBounds(4, 28, 240, 17);
+			Controls.Add(mRemoteHostExprTextBox);
+			Controls.Add(mSpecifyByExprCheckBox);
+		}
+
+		public TSExprTextBox RemoteHostExprTextBox
+		{
+			get { return mRemoteHostExprTextBox; }
+		}
+
+		public TSCheckBox SpecifyByExprCheckBox
+		{
+			get { return mSpecifyByExprCheckBox; }
+		}
+
+		/// <summary>Shows the host and the by-expression option of the selected steps.</summary>
+		public void RefreshContents(PropertyObject context)
+		{
+			mRemoteHostExprTextBox.Context = context;
+			mRemoteHostExprTextBox.RefreshControlValue();
+			mSpecifyByExprCheckBox.RefreshControlValue();
+		}
+	}
+
+	/// <summary>Holds the file that the edited steps belong to.</summary>
+	public partial class PropertyObjectFileHolder
+	{
+		public PropertyObjectFile FileObject { get; set; }
+	}
+
+	public partial class EditManager
+	{
+		readonly PropertyObjectFileHolder mFileHolder = new PropertyObjectFileHolder();
+
+		public PropertyObjectFileHolder FileHolder
+		{
+			get { return mFileHolder; }
+		}
+	}
+
+	public partial class StepPropertySpecifier
+	{
+		/// <summary>The step type's own properties (their default values) of the step.</summary>
+		public PropertyObject GetStepType(object stepObject)
+		{
+			return StepTypeDefinition.Find(((PropertyObject)stepObject).TypeName).Properties;
+		}
+
+		/// <summary>A copy of the property, kept for undo.</summary>
+		public object GetPropertyObjectValues(object stepObject)
+		{
+			return GetProperty(stepObject).CloneTree();
+		}
+
+		/// <summary>Puts back a copy that GetPropertyObjectValues took.</summary>
+		public void SetPropertyObjectValues(object stepObject, object values)
+		{
+			PropertyObject property = GetProperty(stepObject);
+			PropertyObject copy = (PropertyObject)values;
+			property.Value = copy.Value;
+			foreach (PropertyObject child in new List<PropertyObject>(property.Children))
+				property.RemoveChild(child);
+			foreach (PropertyObject child in copy.CloneTree().Children)
+				property.AddChild(child);
+		}
+	}
+
+	public static partial class PropertyValueAccessorExtensions
+	{
+		/// <summary>The value all selected steps share, when they share one of type T.</summary>
+		public static bool TryGetValue<T>(this IPropertyValueAccessor accessor, out T value)
+		{
+			object shared = accessor.Value;
+			if (shared is T)
+			{
+				value = (T)shared;
+				return true;
+			}
+			value = default(T);
+			return false;
+		}
+	}
+
+	public partial class TSTextBox
+	{
+		public Control Label { get; set; }
+		public bool Numeric { get; set; }
+		public bool HighlightNonDefaultValues { get; set; }
+
+		/// <summary>Shows a value and commits it, as if the user had typed it.</summary>
+		public void SetControlValue(object value)
+		{
+			Text = Convert.ToString(value);
+		}
+
+		/// <summary>A text box in a container shows and hides its container with it.</summary>
+		protected override void SetVisibleCore(bool value)
+		{
+			base.SetVisibleCore(value);
+			if (Parent is TSTextBoxContainer)
+				Parent.Visible = value;
+		}
+	}
+
+	public partial class TSExprTextBox
+	{
+		/// <summary>The icon and id of the box's custom button (its click raises ButtonClick).</summary>
+		public void SetCustomIcon(string iconName, int buttonId)
+		{
+			CustomIconName = iconName;
+			CustomButtonId = buttonId;
+		}
+
+		public string CustomIconName { get; private set; }
+		public int CustomButtonId { get; private set; }
+	}
+}
+
+namespace NationalInstruments.TestStand.TSUtils
+{
+	public static partial class MiscUtil
+	{
+		/// <summary>Escapes backslashes, quotes and control characters for a string literal expression.</summary>
+		public static string EscapeSpecialChars(string text, bool unused)
+		{
+			StringBuilder escaped = new StringBuilder();
+			foreach (char c in text ?? "")
+			{
+				if (c == '\\' || c == '"') escaped.Append('\\').Append(c);
+				else if (c == '\n') escaped.Append("\\n");
+				else if (c == '\r') escaped.Append("\\r");
+				else if (c == '\t') escaped.Append("\\t");
+				else escaped.Append(c);
+			}
+			return escaped.ToString();
+		}
+
+		/// <summary>The reverse of EscapeSpecialChars.</summary>
+		public static string UnescapeSpecialChars(string text, bool unused)
+		{
+			StringBuilder plain = new StringBuilder();
+			text = text ?? "";
+			for (int i = 0; i < text.Length; i++)
+			{
+				char c = text[i];
+				if (c == '\\' && i + 1 < text.Length)
+				{
+					char next = text[++i];
+					plain.Append(next == 'n' ? '\n' : next == 'r' ? '\r' : next == 't' ? '\t' : next);
+				}
+				else
+					plain.Append(c);
+			}
+			return plain.ToString();
+		}
+	}
+}

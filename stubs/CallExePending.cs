@@ -1,0 +1,196 @@
+// Stand-in for the host: parts of types that other stand-in files own, with only what the Call
+// Executable panels and src/PelteTo.cs call, until the owners' parts land.
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Windows.Forms;
+using NationalInstruments.TestStand.Interop.API;
+
+namespace NationalInstruments.TestStand.Interop.API
+{
+	public enum PropertyRepresentations
+	{
+		PropRep_Int64,
+	}
+
+	public partial class EvaluationTypes
+	{
+		public PropertyRepresentations[] AllowedRepresentations { get; set; }
+	}
+
+	public partial class PropertyObject
+	{
+		public string GetValString(string lookupString, int options)
+		{
+			return GetValString(lookupString, (PropertyOptions)options);
+		}
+	}
+
+	public partial class Engine
+	{
+		public EvaluationTypes NewEvaluationTypes(int valueTypes)
+		{
+			return new EvaluationTypes();
+		}
+	}
+}
+
+namespace NationalInstruments.TestStand.SeqEdit.Support
+{
+	public partial class TSExprTextBox
+	{
+		public void SetValidEvaluationTypes(EvaluationTypes types) { }
+	}
+
+	public partial class ExpressionWrapper
+	{
+		public ExpressionWrapper(Engine engine) { }
+
+		public string Text { get; set; }
+
+		public bool IsStringLiteral()
+		{
+			string text = (Text ?? "").Trim();
+			if (text.Length < 2 || text[0] != '"' || text[text.Length - 1] != '"')
+				return false;
+			for (int i = 1; i < text.Length - 1; i++)
+			{
+				if (text[i] == '\\')
+					i++;
+				else if (text[i] == '"')
+					return false;
+			}
+			return true;
+		}
+
+		public string GetStringConstant()
+		{
+			string text = Text.Trim();
+			return text.Substring(1, text.Length - 2);
+		}
+
+		public string GetStringConstant(int options)
+		{
+			return GetStringConstant();
+		}
+	}
+
+	public partial class TSErrorProvider
+	{
+		public TSErrorProvider(IContainer container) { }
+		public int BlinkingRate { get; set; }
+		public string ControlName { get; set; }
+		public void SetIconPadding(Control control, int padding) { }
+		public void SetIconAlignment(Control control, ErrorIconAlignment alignment) { }
+		public void SetError(Control control, string text, bool unused) { Errors[control] = text; }
+		public string GetError(Control control) { string text; Errors.TryGetValue(control, out text); return text ?? ""; }
+		public readonly System.Collections.Generic.Dictionary<Control, string> Errors = new System.Collections.Generic.Dictionary<Control, string>();
+	}
+
+	public partial class PathControl : UserControl
+	{
+		readonly TextBox mText = new TextBox();
+		readonly PropertyBinding mBinding;
+
+		public PathControl()
+		{
+			mBinding = new PropertyBinding(this);
+			mText.Dock = DockStyle.Top;
+			mText.TextChanged += delegate
+			{
+				if (mBinding.Commit(mText.Text))
+					mBinding.AfterCommit(null);
+			};
+			Controls.Add(mText);
+			AbsolutePathTextBox = new TextBox();
+		}
+
+		public IPropertySpecifier PropertySpecifier
+		{
+			get { return mBinding.PropertySpecifier; }
+			set { mBinding.PropertySpecifier = value; }
+		}
+		public string CommandDescription { get; set; }
+		public bool EnableErrorProvider { get; set; }
+		public bool HighlightNonDefaultValues { get; set; }
+		public Control Label { get; set; }
+		public string MRULookupString { get; set; }
+		public string RelativePath { get; set; }
+		public bool UseProcessModelMRUList { get; set; }
+		public bool ComboBoxReadOnly { get; set; }
+		public bool ReadOnly { get; set; }
+		public bool IsCommand { get; set; }
+		public string BrowseButtonToolTip { get; set; }
+		public SequenceFile CurrentSequenceFile { get; set; }
+		public TextBox AbsolutePathTextBox { get; private set; }
+		public FileDialogOptionsClass FileDialogOptions { get; } = new FileDialogOptionsClass();
+
+		public override string Text
+		{
+			get { return mText.Text; }
+			set { mText.Text = value; }
+		}
+
+		public void RefreshControlValue()
+		{
+			object value = mBinding.GetValue();
+			mBinding.Show(() => mText.Text = Convert.ToString(value));
+		}
+
+		public class FileDialogOptionsClass
+		{
+			public string Filter { get; set; }
+			public int DefaultFilterIndex { get; set; }
+			public string Title { get; set; }
+			public string OKButtonText { get; set; }
+			public int AdditionalFlags { get; set; }
+		}
+	}
+
+	public partial class StepSettingsPanel
+	{
+		public virtual LocationSpec FindLocation(string lookupString, PropertyObjectElements element)
+		{
+			return null;
+		}
+
+		public virtual object GetChildLocation(Stack childControls)
+		{
+			return null;
+		}
+	}
+
+	public partial class LocationSpec
+	{
+	}
+
+	public partial class ConfigurableStepUserControl : UserControl
+	{
+		public void Initialize(StepSettingsPanel panel) { }
+		public void RefreshContents(StepSettingsPanel.RefreshReasons reason) { }
+		public void RegisterForGotoLocation() { }
+		public LocationSpec FindLocation(string lookupString, PropertyObjectElements element) { return null; }
+		public object GetChildLocation(Stack childControls) { return null; }
+		public Component GotoChildControl(object childLocation, ref int selectionStart, ref int selectionLength) { return null; }
+		public string GetHelpFilePath() { return ""; }
+		public int GetHelpFileId() { return 0; }
+	}
+
+	public abstract partial class StepTypeEditPanelTabInfoEx : StepTypeEditPanelTabInfo
+	{
+		public Step Step { get; set; }
+		protected abstract StepSettingsPanel DoCreatePanel();
+		public override StepSettingsPanel CreatePanel()
+		{
+			return DoCreatePanel();
+		}
+	}
+
+	public static partial class AutoPropsUtilities
+	{
+		public static PropertyObject GetAutoPropsStepSettings(Step step)
+		{
+			return null;
+		}
+	}
+}
