@@ -20,18 +20,6 @@ namespace NationalInstruments.TestStand.Interop.API
 
 	public partial class Engine
 	{
-		/// <summary>A resource string: the stand-in gives back its key.</summary>
-		public string GetResourceString(string category, string key, object defaultValue, out object found)
-		{
-			found = false;
-			return key;
-		}
-
-		public PropertyObject NewPropertyObject(PropertyValueTypes valueType, bool asArray, string typeName, int options)
-		{
-			return new PropertyObject("", valueType) { IsArray = asArray, TypeName = typeName ?? "" };
-		}
-
 		/// <summary>
 		/// Encodes or decodes the string value of a property object in place. The stand-in's
 		/// encoding is base64 of the UTF-8 text.
@@ -55,12 +43,6 @@ namespace NationalInstruments.TestStand.Interop.API
 
 namespace NationalInstruments.TestStand.SeqEdit.Support
 {
-	/// <summary>Goto-location conditions: a control is a target only while its delegate says so.</summary>
-	public partial class PropertyLocationTable
-	{
-		public delegate bool BoolDelegate(StepCollection selectedSteps);
-	}
-
 	public partial class StepSettingsPanel
 	{
 		readonly List<ModelessForm> mModelessForms = new List<ModelessForm>();
@@ -70,25 +52,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			public string TitleKey;
 			public Type PanelType;
 			public StepSettingsForm Form;
-		}
-
-		/// <summary>The conditions registered with RegisterControlForGotoLocation.</summary>
-		public readonly Dictionary<Control, PropertyLocationTable.BoolDelegate> GotoLocationConditions = new Dictionary<Control, PropertyLocationTable.BoolDelegate>();
-
-		protected void RegisterControlForGotoLocation(Control control, PropertyLocationTable.BoolDelegate isTarget)
-		{
-			RegisterControlForGotoLocation(control);
-			GotoLocationConditions[control] = isTarget;
-		}
-
-		/// <summary>Focuses the child control that a location names and gives it back.</summary>
-		public virtual Component GotoChildControl(object childLocation, ref int selectionStart, ref int selectionLength)
-		{
-			Control[] found = Controls.Find(Convert.ToString(childLocation), true);
-			if (found.Length == 0)
-				return null;
-			found[0].Focus();
-			return found[0];
 		}
 
 		/// <summary>Refreshes the panel's contents, as the host does after an edit.</summary>
@@ -206,39 +169,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			return StepTypeDefinition.Find(((PropertyObject)stepObject).TypeName).Properties;
 		}
 
-		/// <summary>A copy of the property, kept for undo.</summary>
-		public object GetPropertyObjectValues(object stepObject)
-		{
-			return GetProperty(stepObject).CloneTree();
-		}
-
-		/// <summary>Puts back a copy that GetPropertyObjectValues took.</summary>
-		public void SetPropertyObjectValues(object stepObject, object values)
-		{
-			PropertyObject property = GetProperty(stepObject);
-			PropertyObject copy = (PropertyObject)values;
-			property.Value = copy.Value;
-			foreach (PropertyObject child in new List<PropertyObject>(property.Children))
-				property.RemoveChild(child);
-			foreach (PropertyObject child in copy.CloneTree().Children)
-				property.AddChild(child);
-		}
-	}
-
-	public static partial class PropertyValueAccessorExtensions
-	{
-		/// <summary>The value all selected steps share, when they share one of type T.</summary>
-		public static bool TryGetValue<T>(this IPropertyValueAccessor accessor, out T value)
-		{
-			object shared = accessor.Value;
-			if (shared is T)
-			{
-				value = (T)shared;
-				return true;
-			}
-			value = default(T);
-			return false;
-		}
 	}
 
 	public partial class TSTextBox
@@ -262,18 +192,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		}
 	}
 
-	public partial class TSExprTextBox
-	{
-		/// <summary>The icon and id of the box's custom button (its click raises ButtonClick).</summary>
-		public void SetCustomIcon(string iconName, int buttonId)
-		{
-			CustomIconName = iconName;
-			CustomButtonId = buttonId;
-		}
-
-		public string CustomIconName { get; private set; }
-		public int CustomButtonId { get; private set; }
-	}
 }
 
 namespace NationalInstruments.TestStand.TSUtils

@@ -18,30 +18,10 @@ namespace NationalInstruments.TestStand.Interop.API
 		public PropertyRepresentations[] AllowedRepresentations { get; set; }
 	}
 
-	public partial class PropertyObject
-	{
-		public string GetValString(string lookupString, int options)
-		{
-			return GetValString(lookupString, (PropertyOptions)options);
-		}
-	}
-
-	public partial class Engine
-	{
-		public EvaluationTypes NewEvaluationTypes(int valueTypes)
-		{
-			return new EvaluationTypes();
-		}
-	}
 }
 
 namespace NationalInstruments.TestStand.SeqEdit.Support
 {
-	public partial class TSExprTextBox
-	{
-		public void SetValidEvaluationTypes(EvaluationTypes types) { }
-	}
-
 	public partial class ExpressionWrapper
 	{
 		public ExpressionWrapper(Engine engine) { }
@@ -144,53 +124,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			public string Title { get; set; }
 			public string OKButtonText { get; set; }
 			public int AdditionalFlags { get; set; }
-		}
-	}
-
-	public partial class StepSettingsPanel
-	{
-		public virtual LocationSpec FindLocation(string lookupString, PropertyObjectElements element)
-		{
-			return null;
-		}
-
-		public virtual object GetChildLocation(Stack childControls)
-		{
-			return null;
-		}
-	}
-
-	public partial class LocationSpec
-	{
-	}
-
-	public partial class ConfigurableStepUserControl : UserControl
-	{
-		public void Initialize(StepSettingsPanel panel) { }
-		public void RefreshContents(StepSettingsPanel.RefreshReasons reason) { }
-		public void RegisterForGotoLocation() { }
-		public LocationSpec FindLocation(string lookupString, PropertyObjectElements element) { return null; }
-		public object GetChildLocation(Stack childControls) { return null; }
-		public Component GotoChildControl(object childLocation, ref int selectionStart, ref int selectionLength) { return null; }
-		public string GetHelpFilePath() { return ""; }
-		public int GetHelpFileId() { return 0; }
-	}
-
-	public abstract partial class StepTypeEditPanelTabInfoEx : StepTypeEditPanelTabInfo
-	{
-		public Step Step { get; set; }
-		protected abstract StepSettingsPanel DoCreatePanel();
-		public override StepSettingsPanel CreatePanel()
-		{
-			return DoCreatePanel();
-		}
-	}
-
-	public static partial class AutoPropsUtilities
-	{
-		public static PropertyObject GetAutoPropsStepSettings(Step step)
-		{
-			return null;
 		}
 	}
 }
