@@ -24,25 +24,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 {
 	public partial class ExpressionWrapper
 	{
-		public ExpressionWrapper(Engine engine) { }
-
-		public string Text { get; set; }
-
-		public bool IsStringLiteral()
-		{
-			string text = (Text ?? "").Trim();
-			if (text.Length < 2 || text[0] != '"' || text[text.Length - 1] != '"')
-				return false;
-			for (int i = 1; i < text.Length - 1; i++)
-			{
-				if (text[i] == '\\')
-					i++;
-				else if (text[i] == '"')
-					return false;
-			}
-			return true;
-		}
-
+		/// <summary>The text between the quotes of a string literal, still escaped.</summary>
 		public string GetStringConstant()
 		{
 			string text = Text.Trim();
@@ -57,14 +39,9 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 
 	public partial class TSErrorProvider
 	{
-		public TSErrorProvider(IContainer container) { }
+		public TSErrorProvider(IContainer container) : base(container) { }
 		public int BlinkingRate { get; set; }
 		public string ControlName { get; set; }
-		public void SetIconPadding(Control control, int padding) { }
-		public void SetIconAlignment(Control control, ErrorIconAlignment alignment) { }
-		public void SetError(Control control, string text, bool unused) { Errors[control] = text; }
-		public string GetError(Control control) { string text; Errors.TryGetValue(control, out text); return text ?? ""; }
-		public readonly System.Collections.Generic.Dictionary<Control, string> Errors = new System.Collections.Generic.Dictionary<Control, string>();
 	}
 
 	public partial class PathControl : UserControl
