@@ -39,6 +39,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 
 	public partial class TSErrorProvider
 	{
+		public TSErrorProvider() { }
 		public TSErrorProvider(IContainer container) : base(container) { }
 		public int BlinkingRate { get; set; }
 		public string ControlName { get; set; }
@@ -72,7 +73,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public bool HighlightNonDefaultValues { get; set; }
 		public Control Label { get; set; }
 		public string MRULookupString { get; set; }
-		public string RelativePath { get; set; }
 		public bool UseProcessModelMRUList { get; set; }
 		public bool ComboBoxReadOnly { get; set; }
 		public bool ReadOnly { get; set; }
@@ -82,7 +82,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public TextBox AbsolutePathTextBox { get; private set; }
 		public FileDialogOptionsClass FileDialogOptions { get; } = new FileDialogOptionsClass();
 
-		public override string Text
+		public string RelativePath
 		{
 			get { return mText.Text; }
 			set { mText.Text = value; }

@@ -31,11 +31,11 @@ namespace Tests
 		public void ExecutableArgumentsAndWorkingDirectoryLandInTheStep()
 		{
 			PanelTest test = Open("CallExecutableTabInfo");
-			Find<PathControl>(test.Panel, "mExePathCtrl").Text = @"C:\Tools\run.exe";
+			Find<PathControl>(test.Panel, "mExePathCtrl").RelativePath = @"C:\Tools\run.exe";
 			Find<TSExprTextBox>(test.Panel, "mArgExprEdit").Text = "\"-v\"";
 			Select(test, "mInitWinStateComboBox", "WINSTATE_HIDDEN");
 			Select(test, "mWorkingDirectoryOptionComboBox", CallExecutableSettingsPanel.WORKING_DIR_SPECIFIC);
-			Find<PathControl>(test.Panel, "mWorkingDirPathControl").Text = @"C:\Work";
+			Find<PathControl>(test.Panel, "mWorkingDirPathControl").RelativePath = @"C:\Work";
 
 			Step step = test.Host.Step;
 			Assert.Equal(@"C:\Tools\run.exe", step.GetValString("Executable", 0));
@@ -91,7 +91,7 @@ namespace Tests
 		{
 			PanelTest test = Open("CallExecutableInputTabInfo");
 			Select(test, "mInputMethodComboBox", (double)CallExecutableInputOptionsPanel.InputMethod.LocalFile);
-			Find<PathControl>(test.Panel, "mInputPathControl").Text = "in.txt";
+			Find<PathControl>(test.Panel, "mInputPathControl").RelativePath = "in.txt";
 
 			Assert.Equal(3.0, test.Host.Step.GetValNumber("StdInput.Type", 0));
 			Assert.Equal("\"in.txt\"", test.Host.Step.GetValString("StdInput.Source", 0));
