@@ -6,20 +6,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using NationalInstruments.TestStand.Interop.API;
 
-namespace NationalInstruments.TestStand.Interop.API
-{
-	public enum PropertyRepresentations
-	{
-		PropRep_Int64,
-	}
-
-	public partial class EvaluationTypes
-	{
-		public PropertyRepresentations[] AllowedRepresentations { get; set; }
-	}
-
-}
-
 namespace NationalInstruments.TestStand.SeqEdit.Support
 {
 	public partial class ExpressionWrapper
