@@ -173,8 +173,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 
 	public partial class TSTextBox
 	{
-		public Control Label { get; set; }
-		public bool Numeric { get; set; }
 		public bool HighlightNonDefaultValues { get; set; }
 
 		/// <summary>Shows a value and commits it, as if the user had typed it.</summary>

@@ -31,62 +31,15 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public string ControlName { get; set; }
 	}
 
-	public partial class PathControl : UserControl
+	public partial class PathControl
 	{
-		readonly TextBox mText = new TextBox();
-		readonly PropertyBinding mBinding;
-
-		public PathControl()
-		{
-			mBinding = new PropertyBinding(this);
-			mText.Dock = DockStyle.Top;
-			mText.TextChanged += delegate
-			{
-				if (mBinding.Commit(mText.Text))
-					mBinding.AfterCommit(null);
-			};
-			Controls.Add(mText);
-			AbsolutePathTextBox = new TextBox();
-		}
-
-		public IPropertySpecifier PropertySpecifier
-		{
-			get { return mBinding.PropertySpecifier; }
-			set { mBinding.PropertySpecifier = value; }
-		}
-		public string CommandDescription { get; set; }
-		public bool EnableErrorProvider { get; set; }
-		public bool HighlightNonDefaultValues { get; set; }
-		public Control Label { get; set; }
-		public string MRULookupString { get; set; }
-		public bool UseProcessModelMRUList { get; set; }
-		public bool ComboBoxReadOnly { get; set; }
-		public bool ReadOnly { get; set; }
+		/// <summary>The path is a command (the host browses for programs).</summary>
 		public bool IsCommand { get; set; }
-		public string BrowseButtonToolTip { get; set; }
-		public SequenceFile CurrentSequenceFile { get; set; }
-		public TextBox AbsolutePathTextBox { get; private set; }
-		public FileDialogOptionsClass FileDialogOptions { get; } = new FileDialogOptionsClass();
+	}
 
-		public string RelativePath
-		{
-			get { return mText.Text; }
-			set { mText.Text = value; }
-		}
-
-		public void RefreshControlValue()
-		{
-			object value = mBinding.GetValue();
-			mBinding.Show(() => mText.Text = Convert.ToString(value));
-		}
-
-		public class FileDialogOptionsClass
-		{
-			public string Filter { get; set; }
-			public int DefaultFilterIndex { get; set; }
-			public string Title { get; set; }
-			public string OKButtonText { get; set; }
-			public int AdditionalFlags { get; set; }
-		}
+	public partial class FileDialogOptions
+	{
+		/// <summary>The filter (1-based) the file dialog starts with.</summary>
+		public int DefaultFilterIndex { get; set; }
 	}
 }
