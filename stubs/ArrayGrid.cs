@@ -92,9 +92,11 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		readonly List<Label> mHeaders = new List<Label>();
 		PropertyObjectArrayAccessor mArrayAccessor;
 
+		/// <summary>A panel that sets no root data of its own gets the plain one.</summary>
 		public PropertyArrayPropertyPanelManager(PropertyPanelControl propertyPanelControl)
 			: base(propertyPanelControl)
 		{
+			RootData = new PropertyArrayRootData(this);
 		}
 
 		public new PropertyArrayRootData RootData { get; set; }
@@ -102,9 +104,11 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		/// <summary>The lookup string of the array below each step.</summary>
 		public string ArrayLookupString { get; set; }
 
+		/// <summary>Binds the cells of a column, given by its id or by the column itself.</summary>
 		public void AddColumn(object columnId, PropertyPanelCellBinder binder)
 		{
-			mColumnBinders[Convert.ToInt32(columnId)] = binder;
+			NationalInstruments.DragonNet.HeaderManager.Column column = columnId as NationalInstruments.DragonNet.HeaderManager.Column;
+			mColumnBinders[column != null ? column.Id : Convert.ToInt32(columnId)] = binder;
 		}
 
 		internal PropertyPanelCellBinder GetColumnBinder(int columnId)

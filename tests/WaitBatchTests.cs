@@ -214,6 +214,55 @@ namespace Tests
 			Assert.Equal("SET_THREAD_AFFINITY_LBL", test.Find<TSLabel>("mAffinityDescriptionLbl").Text);
 		}
 
+		static string[] Resources(PanelTest test)
+		{
+			return test.Host.Step.GetPropertyObject("ResourceExpressions", 0).Children.Select(element => (string)element.Value).ToArray();
+		}
+
+		static PanelTest ResourcesABC()
+		{
+			PanelTest test = new PanelTest("Use Auto Scheduled Resource", "AutoScheduleResourceTabInfo");
+			PropertyPanelControlWithAssociatedDeleteButton grid = test.Find<PropertyPanelControlWithAssociatedDeleteButton>("mLocksPropertyPanelControl");
+			foreach (string name in new[] { "\"A\"", "\"B\"", "\"C\"" })
+			{
+				test.Find<PropertyPanelControlEditButton>("mAddLockButton").PerformClick();
+				((PropertyArrayPropertyPanelManager)grid.Manager).GetCellControl(grid.SelectedRows.FirstSelectedRow, 1).Text = name;
+			}
+			return test;
+		}
+
+		[Fact]
+		public void UseAutoScheduledResourceLockExpressionsLandInTheStepArray()
+		{
+			PanelTest test = ResourcesABC();
+			test.Find<TSExprTextBox>("mAcquiredLockExprEdit").Text = "Locals.Acquired";
+			Assert.Equal(new[] { "\"A\"", "\"B\"", "\"C\"" }, Resources(test));
+			Assert.Equal("Locals.Acquired", test.Host.Step.GetValString("SelectedResourceExpression", 0));
+		}
+
+		[Fact]
+		public void UseAutoScheduledResourceRemoveAndMoveReorderTheArray()
+		{
+			PanelTest test = ResourcesABC();
+			PropertyPanelControlWithAssociatedDeleteButton grid = test.Find<PropertyPanelControlWithAssociatedDeleteButton>("mLocksPropertyPanelControl");
+			Assert.False(test.Find<PropertyPanelControlEditButton>("mMoveDownLockButton").Enabled);
+
+			grid.SelectSingleRow(0);
+			Assert.False(test.Find<PropertyPanelControlEditButton>("mMoveUpLockButton").Enabled);
+			test.Find<PropertyPanelControlEditButton>("mMoveDownLockButton").PerformClick();
+			Assert.Equal(new[] { "\"B\"", "\"A\"", "\"C\"" }, Resources(test));
+			Assert.Equal(1, grid.SelectedRows.FirstSelectedRow);
+
+			grid.SelectSingleRow(2);
+			test.Find<PropertyPanelControlEditButton>("mMoveUpLockButton").PerformClick();
+			Assert.Equal(new[] { "\"B\"", "\"C\"", "\"A\"" }, Resources(test));
+
+			grid.SelectSingleRow(0);
+			test.Find<PropertyPanelControlEditButton>("mRemoveLockButton").PerformClick();
+			Assert.Equal(new[] { "\"C\"", "\"A\"" }, Resources(test));
+			Assert.Equal(0, grid.SelectedRows.FirstSelectedRow);
+		}
+
 		[Fact]
 		public void AutoScheduleDescriptionAndTimeoutLandInTheStep()
 		{
