@@ -35,6 +35,24 @@ namespace NationalInstruments.TestStand.Interop.API
 		}
 	}
 
+	public partial class Engine
+	{
+		/// <summary>The host's file dialog: the paths the user picks, false when cancelled.</summary>
+		public bool DisplayFileDialog(string title, string okButtonText, string initialPath, out string[] selectedPaths, out string[] absolutePaths,
+			int dialogOptions, string defaultExtension, int showFlags, string fileFilter, object file, ref object filterIndex, ref object maxIndex)
+		{
+			using (OpenFileDialog dialog = new OpenFileDialog { Title = title ?? "", FileName = initialPath ?? "", CheckFileExists = false })
+			{
+				if (!string.IsNullOrEmpty(fileFilter))
+					dialog.Filter = fileFilter.TrimEnd('|');
+				bool ok = dialog.ShowDialog() == DialogResult.OK;
+				selectedPaths = ok ? dialog.FileNames : new string[0];
+				absolutePaths = selectedPaths;
+				return ok;
+			}
+		}
+	}
+
 	/// <summary>A file of property objects (a sequence file or a station file).</summary>
 	public partial class PropertyObjectFile : PropertyObject
 	{
@@ -46,6 +64,9 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 	public partial class StepSettingsPanel
 	{
 		readonly List<ModelessForm> mModelessForms = new List<ModelessForm>();
+
+		/// <summary>True once the host has initialized the panel.</summary>
+		protected bool mInitialized;
 
 		class ModelessForm
 		{
@@ -146,6 +167,40 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 	}
 
 	/// <summary>Holds the file that the edited steps belong to.</summary>
+	/// <summary>An item of a list of values, with the text shown for it.</summary>
+	public partial class EnumerationItem : TSComboBoxItem
+	{
+		public EnumerationItem(string text, object value) : base(text, value) { }
+	}
+
+	public static partial class EnumerationInfoHelper
+	{
+		/// <summary>Translates the items' texts: the stand-in keeps the resource keys.</summary>
+		public static EnumerationItem[] Translate(EnumerationItem[] items, string category)
+		{
+			return items;
+		}
+	}
+
+	/// <summary>A grid cell holding a combo box of fixed items whose values are stored.</summary>
+	public partial class ComboBoxPropertyPanelCellBinder : VariableComboBoxPropertyPanelCellBinder
+	{
+		public ComboBoxPropertyPanelCellBinder(IPropertySpecifier propertySpecifier, string commandDescription)
+			: base(propertySpecifier, commandDescription)
+		{
+		}
+	}
+
+	/// <summary>A grid cell holding a combo box of True and False.</summary>
+	public partial class BoolComboBoxPropertyPanelCellBinder : VariableComboBoxPropertyPanelCellBinder
+	{
+		public BoolComboBoxPropertyPanelCellBinder(IPropertySpecifier propertySpecifier, string commandDescription)
+			: base(propertySpecifier, commandDescription)
+		{
+			ComboBoxProperties.ComboBoxItems = new[] { new TSComboBoxItem(bool.TrueString, true), new TSComboBoxItem(bool.FalseString, false) };
+		}
+	}
+
 	public partial class PropertyObjectFileHolder
 	{
 		public PropertyObjectFile FileObject { get; set; }
@@ -228,6 +283,31 @@ namespace NationalInstruments.TestStand.TSUtils
 					plain.Append(c);
 			}
 			return plain.ToString();
+		}
+	}
+}
+
+namespace NationalInstruments.TestStand.SeqEdit.Support
+{
+	public static partial class TSImages
+	{
+		/// <summary>The editor's icons that the FTP Files panel takes by key: blank images of the icon size.</summary>
+		static TSImages()
+		{
+			foreach (string key in new[] { @"NI_SequenceEditor\StepSettings\ni_hostbrowse.ico", "delete.ico", "insert.ico", @"NI_UIControls\edit_copy.ico" })
+				sImageList.Images.Add(key, new System.Drawing.Bitmap(16, 16));
+		}
+	}
+}
+
+namespace NationalInstruments.TestStand.SeqEdit.Support
+{
+	public partial class PropertyArrayPropertyPanelManager
+	{
+		/// <summary>Binds the cells of a grid column, given by the column itself.</summary>
+		public void AddColumn(NationalInstruments.DragonNet.HeaderManager.Column column, PropertyPanelCellBinder binder)
+		{
+			AddColumn(column.Id, binder);
 		}
 	}
 }

@@ -2,7 +2,6 @@
 // exists for the compiler only once it holds a type, so each holds this empty marker until
 // the stand-in types that src/ calls fill it.
 
-namespace DragonNet { internal static class NamespaceMarker { } }
 namespace NationalInstruments { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.Controls { internal static class NamespaceMarker { } }

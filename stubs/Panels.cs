@@ -58,6 +58,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			Engine = engine;
 			SelectedSteps = selectedSteps;
 			Initialize();
+			mInitialized = true;
 			RegisterForGotoLocation();
 			RefreshPanel(RefreshReasons.Initial);
 		}

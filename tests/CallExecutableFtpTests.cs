@@ -208,5 +208,66 @@ namespace Tests
 			Select(test, "mInputMethodComboBox", (double)CallExecutableInputOptionsPanel.InputMethod.String);
 			Assert.Equal("\"\"", step.GetValString("StdInput.Source", 0));
 		}
+
+		// ---- FTP Files ----
+
+		static PropertyArrayPropertyPanelManager FtpGrid(PanelTest test)
+		{
+			return (PropertyArrayPropertyPanelManager)Find<PropertyPanelControl>(test.Panel, "mFiles").Manager;
+		}
+
+		static TSTextBox LocalPath(PanelTest test, int row)
+		{
+			return FtpGrid(test).GetCellControl(row, FTPUtil.ID_LOCAL_PATH).Controls.OfType<TSTextBox>().Single();
+		}
+
+		static void Click(PanelTest test, string button)
+		{
+			Find<PropertyPanelControlEditButton>(test.Panel, button).PerformClick();
+		}
+
+		[Fact]
+		public void FtpFilesRowsAndServerLandInTheStep()
+		{
+			PanelTest test = new PanelTest("FTP Files", "NI_FTPFilesTabInfo");
+			Find<RemoteHostControl>(test.Panel, "mRemoteHostControl").RemoteHostExprTextBox.Text = "\"ftp.example\"";
+			Click(test, "mAddButton");
+			Click(test, "mAddButton");
+			TSComboBox direction = (TSComboBox)FtpGrid(test).GetCellControl(1, FTPUtil.ID_DIRECTION);
+			direction.SelectedIndex = direction.Items.IndexOfValue(false);
+			LocalPath(test, 1).Text = @"C:\data\b.txt";
+			FtpGrid(test).GetCellControl(1, FTPUtil.ID_REMOTE_PATH).Text = "/in/b.txt";
+			LocalPath(test, 0).Text = "a.txt";
+			Find<PropertyPanelControlWithAssociatedDeleteButton>(test.Panel, "mFiles").SelectSingleRow(0);
+			Click(test, "mRemoveButton");
+
+			PropertyObject step = test.Host.Step;
+			Assert.Equal("\"ftp.example\"", step.GetValString("RemoteHost", 0));
+			Assert.Equal(1, step.GetPropertyObject("FilesToFTP", 0).GetNumElements());
+			Assert.False(step.GetValBoolean("FilesToFTP[0].Download", 0));
+			Assert.Equal(@"C:\data\b.txt", step.GetValString("FilesToFTP[0].LocalPath", 0));
+			Assert.Equal("/in/b.txt", step.GetValString("FilesToFTP[0].RemotePath", 0));
+		}
+
+		[Fact]
+		public void FtpCopyAndRemoveNeedASelectedRowAndCopyAppendsIt()
+		{
+			PanelTest test = new PanelTest("FTP Files", "NI_FTPFilesTabInfo");
+			Click(test, "mAddButton");
+			FtpGrid(test).GetCellControl(0, FTPUtil.ID_REMOTE_PATH).Text = "/out/a.txt";
+			Find<PropertyPanelControlWithAssociatedDeleteButton>(test.Panel, "mFiles").SelectedRows.Clear();
+			test.Panel.RefreshAppearance();
+			Assert.False(Find<PropertyPanelControlEditButton>(test.Panel, "mCopyPasteButton").Enabled);
+			Assert.False(Find<PropertyPanelControlEditButton>(test.Panel, "mRemoveButton").Enabled);
+
+			Find<PropertyPanelControlWithAssociatedDeleteButton>(test.Panel, "mFiles").SelectSingleRow(0);
+			Assert.True(Find<PropertyPanelControlEditButton>(test.Panel, "mCopyPasteButton").Enabled);
+			Click(test, "mCopyPasteButton");
+
+			Assert.Equal(2, test.Host.Step.GetPropertyObject("FilesToFTP", 0).GetNumElements());
+			Assert.Equal("/out/a.txt", test.Host.Step.GetValString("FilesToFTP[1].RemotePath", 0));
+			test.Host.EditManager.Undo();
+			Assert.Equal(1, test.Host.Step.GetPropertyObject("FilesToFTP", 0).GetNumElements());
+		}
 	}
 }
