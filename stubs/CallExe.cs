@@ -299,15 +299,3 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		}
 	}
 }
-
-namespace NationalInstruments.TestStand.SeqEdit.Support
-{
-	public partial class PropertyArrayPropertyPanelManager
-	{
-		/// <summary>Binds the cells of a grid column, given by the column itself.</summary>
-		public void AddColumn(NationalInstruments.DragonNet.HeaderManager.Column column, PropertyPanelCellBinder binder)
-		{
-			AddColumn(column.Id, binder);
-		}
-	}
-}
