@@ -1,10 +1,7 @@
-// Stand-in for the host: parts of types that other stand-in files own, with only what the Call
-// Executable panels and src/PelteTo.cs call, until the owners' parts land.
-using System;
-using System.Collections;
+// Stand-in for the host's sequence editor support library: members of types that other stand-in
+// files own (expression wrapper, error provider, path control) that only the Call Executable
+// panels call.
 using System.ComponentModel;
-using System.Windows.Forms;
-using NationalInstruments.TestStand.Interop.API;
 
 namespace NationalInstruments.TestStand.SeqEdit.Support
 {
