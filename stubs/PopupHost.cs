@@ -1,0 +1,152 @@
+// Stand-in for the host's engine, support library and controls as the Message Popup panels call
+// them: edits grouped between BeginEdit and EndEdit, the host's file dialog (a plain open file
+// dialog), binary values, error messages, goto registration by lookup string, the error provider's
+// designer settings, and what the expression and combo boxes tell of the selected steps' values.
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using NationalInstruments.TestStand.Interop.API;
+using NationalInstruments.TestStand.SeqEdit.Support;
+
+namespace NationalInstruments.TestStand.Interop.API
+{
+	[Flags]
+	public enum tagTSFileDialogCtrlOption
+	{
+		tsOpenFileMustExist = 0x1000, tsPathMustExist = 0x800, tsHideReadonlyCheckbox = 0x4,
+	}
+
+	[Flags]
+	public enum tagTSFileDialogOption
+	{
+		tsOmitAutoExtension = 0x1,
+	}
+
+	public partial class Engine
+	{
+		/// <summary>The host's file dialog: the stand-in shows an open file dialog.</summary>
+		public bool DisplayFileDialog(string title, string okButtonText, string initialPath, out string[] selectedPaths, out string[] absolutePaths,
+			int dialogCtrlOptions, string defaultExtension, int dialogOptions, string fileFilter, object fileTypeIndex, ref object selectedIndex, ref object maxIndex)
+		{
+			using (OpenFileDialog dialog = new OpenFileDialog())
+			{
+				dialog.Title = title;
+				dialog.CheckFileExists = (dialogCtrlOptions & (int)tagTSFileDialogCtrlOption.tsOpenFileMustExist) != 0;
+				dialog.CheckPathExists = (dialogCtrlOptions & (int)tagTSFileDialogCtrlOption.tsPathMustExist) != 0;
+				dialog.Filter = (fileFilter ?? "").TrimEnd('|');
+				dialog.AddExtension = (dialogOptions & (int)tagTSFileDialogOption.tsOmitAutoExtension) == 0;
+				if (dialog.ShowDialog() != DialogResult.OK)
+				{
+					selectedPaths = absolutePaths = new string[0];
+					return false;
+				}
+				selectedPaths = new[] { dialog.FileName };
+				absolutePaths = new[] { System.IO.Path.GetFileName(dialog.FileName) };
+				return true;
+			}
+		}
+	}
+
+	public partial class PropertyObject
+	{
+		/// <summary>Sets binary data: the stand-in keeps the bytes as the property's value.</summary>
+		public void SetValBinary(string lookupString, PropertyOptions options, byte[] newValue)
+		{
+			Lookup(lookupString).Value = newValue;
+		}
+	}
+}
+
+namespace NationalInstruments.TestStand.SeqEdit.Support
+{
+	public partial class EditManager
+	{
+		int mEditDepth;
+
+		/// <summary>True when the file may be edited (the stand-in asks nobody).</summary>
+		public bool ConfirmIsEditable()
+		{
+			return !ReadOnly;
+		}
+
+		/// <summary>Starts one edit of several changes; false when the file is read-only.</summary>
+		public bool BeginEdit(object undoControl)
+		{
+			if (ReadOnly)
+				return false;
+			mEditDepth++;
+			return true;
+		}
+
+		public void EndEdit()
+		{
+			mEditDepth--;
+		}
+	}
+
+	public partial class StepSettingsPanel
+	{
+		/// <summary>Registers a control as the goto target of a property of the step while canGoto says so.</summary>
+		protected void RegisterControlForGotoLocation(string lookupString, PropertyObjectElements element, Control control, PropertyLocationTable.BoolDelegate canGoto)
+		{
+			RegisterControlForGotoLocation(control, canGoto);
+		}
+	}
+
+	public partial class TSErrorProvider
+	{
+		public TSErrorProvider() { }
+		public TSErrorProvider(IContainer container) : base(container) { }
+
+		public int BlinkingRate
+		{
+			get { return BlinkRate; }
+			set { BlinkRate = value; }
+		}
+
+		public string CommandDescription { get; set; }
+		public string ControlName { get; set; }
+	}
+}
+
+namespace NationalInstruments.TestStand.Interop.UI.Ax
+{
+	/// <summary>An expression box is named as the source of an edit for undo.</summary>
+	public partial class AxExpressionEdit : IUndoControl
+	{
+		/// <summary>The text the box shows.</summary>
+		public string DisplayText
+		{
+			get { return mTextBox.Text; }
+		}
+	}
+}
+
+namespace NationalInstruments.TestStand.Interop.Controls.Ax
+{
+	public partial class AxTSComboBox
+	{
+		/// <summary>True when the selected steps hold different values.</summary>
+		public bool HasMultipleValues
+		{
+			get { return mBinding.PropertySpecifier != null && mBinding.GetValue() == null; }
+		}
+	}
+}
+
+namespace NationalInstruments.TestStand.TSUtils
+{
+	public static partial class MiscUtil
+	{
+		public static void DisplayErrorMessage(Engine engine, string title, string message)
+		{
+			MessageBox.Show(message, title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+		}
+
+		/// <summary>Escapes backslashes, quotes and control characters as an expression string literal needs.</summary>
+		public static string EscapeSpecialChars(string text, bool unused)
+		{
+			return (text ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n").Replace("\r", "\\r").Replace("\t", "\\t");
+		}
+	}
+}
