@@ -1,7 +1,7 @@
 // Stand-in for the host's engine, support library and controls as the Message Popup panels call
-// them: edits grouped between BeginEdit and EndEdit, the host's file dialog (a plain open file
-// dialog), binary values, error messages, goto registration by lookup string, the error provider's
-// designer settings, and what the expression and combo boxes tell of the selected steps' values.
+// them: edits grouped between BeginEdit and EndEdit, the host's file dialog options, binary
+// values, error messages, goto registration by lookup string, the error provider's designer
+// settings, and what the expression and combo boxes tell of the selected steps' values.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -20,31 +20,6 @@ namespace NationalInstruments.TestStand.Interop.API
 	public enum tagTSFileDialogOption
 	{
 		tsOmitAutoExtension = 0x1,
-	}
-
-	public partial class Engine
-	{
-		/// <summary>The host's file dialog: the stand-in shows an open file dialog.</summary>
-		public bool DisplayFileDialog(string title, string okButtonText, string initialPath, out string[] selectedPaths, out string[] absolutePaths,
-			int dialogCtrlOptions, string defaultExtension, int dialogOptions, string fileFilter, object fileTypeIndex, ref object selectedIndex, ref object maxIndex)
-		{
-			using (OpenFileDialog dialog = new OpenFileDialog())
-			{
-				dialog.Title = title;
-				dialog.CheckFileExists = (dialogCtrlOptions & (int)tagTSFileDialogCtrlOption.tsOpenFileMustExist) != 0;
-				dialog.CheckPathExists = (dialogCtrlOptions & (int)tagTSFileDialogCtrlOption.tsPathMustExist) != 0;
-				dialog.Filter = (fileFilter ?? "").TrimEnd('|');
-				dialog.AddExtension = (dialogOptions & (int)tagTSFileDialogOption.tsOmitAutoExtension) == 0;
-				if (dialog.ShowDialog() != DialogResult.OK)
-				{
-					selectedPaths = absolutePaths = new string[0];
-					return false;
-				}
-				selectedPaths = new[] { dialog.FileName };
-				absolutePaths = new[] { System.IO.Path.GetFileName(dialog.FileName) };
-				return true;
-			}
-		}
 	}
 
 	public partial class PropertyObject
@@ -95,17 +70,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 
 	public partial class TSErrorProvider
 	{
-		public TSErrorProvider() { }
-		public TSErrorProvider(IContainer container) : base(container) { }
-
-		public int BlinkingRate
-		{
-			get { return BlinkRate; }
-			set { BlinkRate = value; }
-		}
-
 		public string CommandDescription { get; set; }
-		public string ControlName { get; set; }
 	}
 }
 
@@ -143,10 +108,5 @@ namespace NationalInstruments.TestStand.TSUtils
 			MessageBox.Show(message, title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
-		/// <summary>Escapes backslashes, quotes and control characters as an expression string literal needs.</summary>
-		public static string EscapeSpecialChars(string text, bool unused)
-		{
-			return (text ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n").Replace("\r", "\\r").Replace("\t", "\\t");
-		}
 	}
 }
