@@ -1,5 +1,5 @@
-// Stand-in for the host's engine API: expressions and the sequence, sequence file and context
-// members the steps' post-step and panels call. The evaluator knows only what the project's jobs
+// Stand-in for the host's engine API: the evaluation of expressions and the sequence and sequence
+// file members the steps' post-step and panels call. The evaluator knows only what the project's jobs
 // evaluate: string, number and boolean literals, property paths from a context (Locals.,
 // Step., Parameters., FileGlobals., StationGlobals., RunState.), "+" and ResStr (which gives back
 // its key, as every resource string of the stand-in does).

@@ -1,7 +1,7 @@
 // Stand-in for the host's support library and UI controls as the LabVIEW utility steps and the
-// path input step call them: specifiers by lookup string, method invokers, the expression edit's
-// buttons and text types, host utilities, and the controls the path input and run-GVI panels only
-// host (plain UserControls with the members called).
+// path input step call them: specifiers by lookup string, the expression edit's buttons and text
+// types, numeric text boxes, host utilities, and the controls the path input and run-GVI panels
+// only host (plain UserControls with the members called).
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,7 +1,6 @@
-// Stand-in for the host's engine API, adapter API and support library as the LabVIEW utility
-// steps and the path input step call them: the LabVIEW module of a step, the module dialog (a
-// plain dialog that edits the module's VI path), property specifiers by lookup string, and the
-// controls the path input and run-GVI panels only host.
+// Stand-in for the host's engine API and adapter API as the LabVIEW utility steps call them: the
+// LabVIEW module of a step, the module dialog (a plain dialog that edits the module's VI path),
+// attributes, properties put in place of others, and named types of the step type data.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

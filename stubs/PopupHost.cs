@@ -36,8 +36,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 {
 	public partial class EditManager
 	{
-		int mEditDepth;
-
 		/// <summary>True when the file may be edited (the stand-in asks nobody).</summary>
 		public bool ConfirmIsEditable()
 		{
@@ -47,15 +45,12 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		/// <summary>Starts one edit of several changes; false when the file is read-only.</summary>
 		public bool BeginEdit(object undoControl)
 		{
-			if (ReadOnly)
-				return false;
-			mEditDepth++;
-			return true;
+			return !ReadOnly;
 		}
 
+		/// <summary>Ends the edit: each change of it was kept for undo as it was made.</summary>
 		public void EndEdit()
 		{
-			mEditDepth--;
 		}
 	}
 
