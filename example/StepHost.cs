@@ -66,6 +66,9 @@ namespace Example
 		/// <summary>Creates the panel of a TabInfo and hands it the selected step.</summary>
 		public StepSettingsPanel OpenPanel(StepTypeEditPanelTabInfo tabInfo)
 		{
+			StepTypeEditPanelTabInfoEx tabInfoEx = tabInfo as StepTypeEditPanelTabInfoEx;
+			if (tabInfoEx != null)
+				tabInfoEx.Step = Step;
 			StepSettingsPanel panel = tabInfo.CreatePanel();
 			FitToContent(panel);
 			panel.Dock = DockStyle.Fill;

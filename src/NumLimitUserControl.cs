@@ -411,7 +411,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			mUnitsCellBinder.HighlightNonDefaultValues = false;
 			mUnitsCellBinder.Elements = new DragonNet.TIWElementArgs(0, 1, 2);
 			mUnitsCellBinder.ControlCreated += new PropertyPanelCellBinder.ControlCreatedEventHandler(Units_ControlCreated);
-			mHighCellBinder.PropertyPanelControl = mLimitsPropPanelControl;
+			mUnitsCellBinder.PropertyPanelControl = mLimitsPropPanelControl;
 
 
 			// NumFormat
