@@ -126,9 +126,17 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 			set { mTextBox.ReadOnly = value; }
 		}
 
-		/// <summary>Adds a button of the given kind; the stand-in shows no icon on it.</summary>
+		/// <summary>Adds a button of the given kind at the right; the stand-in shows no icon on it.</summary>
 		public void SetCustomIcon(string iconPath, int kind)
 		{
+			Button button = new Button { Dock = DockStyle.Right, Width = 20 };
+			ExpressionEditButton editButton = new ExpressionEditButton(kind);
+			button.Click += delegate
+			{
+				editButton.hWnd = button.Handle.ToInt32();
+				PerformButtonClick(editButton);
+			};
+			Controls.Add(button);
 		}
 
 		/// <summary>The host's condition builder dialog: the stand-in shows none and changes nothing.</summary>

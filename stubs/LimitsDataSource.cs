@@ -1,5 +1,6 @@
 // Stand-in for the host's engine members that the data source menu of the limit tests reads:
-// step groups of a sequence, subproperties, array dimensions, value types and type definitions.
+// the context's Step and RunState.Sequence, step groups of a sequence, subproperties, array
+// dimensions, value types and type definitions.
 using System;
 using System.Globalization;
 using System.Windows.Forms;
@@ -12,6 +13,27 @@ namespace NationalInstruments.TestStand.Interop.API
 	{
 		/// <summary>The step group of the step being edited.</summary>
 		public StepGroups StepGroup { get; set; } = StepGroups.StepGroup_Main;
+
+		/// <summary>Step and RunState.Sequence name the step being edited and its sequence.</summary>
+		public override PropertyObject Find(string lookup)
+		{
+			string rest = Below(lookup, "Step");
+			if (rest != null && Step != null)
+				return Step.Find(rest);
+			rest = Below(lookup, "RunState.Sequence");
+			if (rest != null && Sequence != null)
+				return Sequence.Find(rest);
+			return base.Find(lookup);
+		}
+
+		/// <summary>The rest of a lookup string below a root, or null when it names no part of that root.</summary>
+		static string Below(string lookup, string root)
+		{
+			if (lookup == null || !lookup.StartsWith(root, StringComparison.OrdinalIgnoreCase))
+				return null;
+			string rest = lookup.Substring(root.Length);
+			return rest.Length == 0 || rest[0] == '.' || rest[0] == '[' ? rest.TrimStart('.') : null;
+		}
 	}
 
 	public partial class PropertyObject

@@ -90,7 +90,7 @@ namespace NationalInstruments.TestStand.Interop.API
 		}
 
 		/// <summary>Finds the property that a lookup string names; null when a part is missing.</summary>
-		public PropertyObject Find(string lookup)
+		public virtual PropertyObject Find(string lookup)
 		{
 			PropertyObject current = this;
 			foreach (string part in SplitLookup(lookup))

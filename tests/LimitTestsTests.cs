@@ -1,7 +1,9 @@
 using System.Linq;
 using System.Windows.Forms;
+using NationalInstruments.TestStand.Interop.API;
 using NationalInstruments.TestStand.Interop.Controls.Ax;
 using NationalInstruments.TestStand.SeqEdit.Support;
+using NationalInstruments.TestStand.StepTypeControls;
 using Xunit;
 
 namespace Tests
@@ -79,6 +81,19 @@ namespace Tests
 			PanelTest test = new PanelTest("PassFailTest", "PassFailTestTabInfo");
 			test.Find<TSExprTextBox>("mDataSourceExprEdit").Text = "Locals.Ok";
 			Assert.Equal("Locals.Ok", test.Host.Step.GetValString("DataSource", 0));
+		}
+
+		[Fact]
+		public void TheQuickSelectMenuOffersTheContextsNumbersAndPutsTheChosenOneInTheStep()
+		{
+			PanelTest test = new PanelTest("NumericLimitTest", "NumericLimitTestDataSourceTabInfo");
+			test.Host.Context.Lookup("Locals").AddChild(new PropertyObject("Voltage", PropertyValueTypes.PropValType_Number));
+			test.Find<TSExprTextBox>("mDataSourceExprTextBox").Controls.OfType<Button>().Single().PerformClick();
+
+			ContextMenuStrip menu = ((NumericLimitTestDataSourceSettingsPanel)test.Panel).mContextMenuDataSource;
+			Assert.Equal(new[] { "Locals.Voltage", "Step.Result.Numeric" }, menu.Items.Cast<ToolStripItem>().Select(item => item.Text));
+			menu.Items[0].PerformClick();
+			Assert.Equal("Locals.Voltage", test.Host.Step.GetValString("DataSource", 0));
 		}
 
 		// ---- the rules the limits panel rests on ----
