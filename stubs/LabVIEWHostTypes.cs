@@ -1,7 +1,8 @@
 // Stand-in for the host's support library and UI controls as the LabVIEW utility steps and the
 // path input step call them: specifiers by lookup string, the expression edit's buttons and text
-// types, numeric text boxes, host utilities, and the controls the path input and run-GVI panels
-// only host (plain UserControls with the members called).
+// types, numeric text boxes, host utilities, and the editors the path input and run-GVI panels
+// only host (the path input editor binds a control to each path setting of the step; the run-GVI
+// editor is a hosted editor as in HostedEditors.cs).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -96,23 +97,70 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public PropertyObjectPartDescriptor PrimaryPropertyObjectPartDescriptor { get; private set; }
 	}
 
-	/// <summary>The host's path input editor, which the path input panel only hosts.</summary>
+	/// <summary>
+	/// The host's path input editor, which the path input panel only hosts: one bound control for
+	/// each of the step's path settings, named and labelled after its property.
+	/// </summary>
 	public partial class PathInputStepTypeUserControl : UserControl
 	{
-		public void Initialize(StepSettingsPanel panel) { }
-		public void RefreshContents(StepSettingsPanel.RefreshReasons refreshReason) { }
-		public void RegisterForGotoLocation() { }
+		static readonly string[] sFlags = { "IsDirectory", "UseCurrentFile" };
+		static readonly string[] sTexts = { "Path", "FileNameExpr", "PathVariableExpr" };
+		readonly List<TSCheckBox> mCheckBoxes = new List<TSCheckBox>();
+		readonly List<TSTextBox> mTextBoxes = new List<TSTextBox>();
+		StepSettingsPanel mPanel;
+
+		public PathInputStepTypeUserControl()
+		{
+			int top = 8;
+			foreach (string name in sFlags)
+			{
+				TSCheckBox checkBox = new TSCheckBox { Name = name, Text = name, Location = new Point(8, top), Width = 200 };
+				mCheckBoxes.Add(checkBox);
+				Controls.Add(checkBox);
+				top += 24;
+			}
+			foreach (string name in sTexts)
+			{
+				TSTextBox textBox = new TSTextBox { Name = name, Location = new Point(150, top), Width = 380 };
+				mTextBoxes.Add(textBox);
+				Controls.Add(new Label { Text = name, Location = new Point(8, top + 3), AutoSize = true });
+				Controls.Add(textBox);
+				top += 26;
+			}
+		}
+
+		public void Initialize(StepSettingsPanel panel)
+		{
+			mPanel = panel;
+			foreach (TSCheckBox checkBox in mCheckBoxes)
+				checkBox.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier(checkBox.Name);
+			foreach (TSTextBox textBox in mTextBoxes)
+				textBox.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier(textBox.Name);
+		}
+
+		public void RefreshContents(StepSettingsPanel.RefreshReasons refreshReason)
+		{
+			foreach (TSCheckBox checkBox in mCheckBoxes)
+				checkBox.RefreshControlValue();
+			foreach (TSTextBox textBox in mTextBoxes)
+				textBox.RefreshControlValue();
+		}
+
+		public void RegisterForGotoLocation()
+		{
+			foreach (TSCheckBox checkBox in mCheckBoxes)
+				mPanel.GotoLocationControls.Add(checkBox);
+			foreach (TSTextBox textBox in mTextBoxes)
+				mPanel.GotoLocationControls.Add(textBox);
+		}
 	}
 }
 
 namespace NationalInstruments.TestStand.LVNXGStepTypesUI
 {
 	/// <summary>The host's run-GVI editor, which the run-GVI panel only hosts.</summary>
-	public partial class NI_LVNXG_RunGVIAsynchronouslyControl : UserControl
+	public partial class NI_LVNXG_RunGVIAsynchronouslyControl : HostedStepEditor
 	{
-		public void Initialize(StepSettingsPanel panel) { }
-		public void RefreshContents(StepSettingsPanel.RefreshReasons refreshReason) { }
-		public void RegisterForGotoLocation() { }
 	}
 }
 

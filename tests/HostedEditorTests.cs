@@ -23,6 +23,7 @@ namespace Tests
 		[InlineData("Parametric Sweep", "ParametricSweepParametersTabInfo", "mSweepLoopParametersUserControl", true, true)]
 		[InlineData("Parametric Sweep", "ParametricSweepLoopOptionsTabInfo", "mParametricSweepLoopOptionsUserControl", true, true)]
 		[InlineData("Configurable Step", "ConfigurableStepTabInfo", "mConfigurableStepSettingsControl", false, true)]
+		[InlineData("Run GVI Asynchronously", "NI_LVNXG_RunGVIAsynchronouslyTabInfo", "mNI_LVNXG_RunGVIAsynchronouslyControl", false, true)]
 		[InlineData("Additional Results", "AdditionalResultsTabInfo", "mAdditionalResultsUserControl", true, false)]
 		public void PanelForwardsTheHostsCallsToItsEditor(string stepType, string tabInfo, string editorName, bool forwardsAppearance, bool registersGoto)
 		{

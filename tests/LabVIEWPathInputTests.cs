@@ -94,10 +94,19 @@ namespace Tests
 		}
 
 		[Fact]
-		public void RunGVIAsynchronouslyAndPathInputOpenTheirTabs()
+		public void PathInputSettingsLandInTheStep()
 		{
-			Assert.NotNull(new PanelTest("Run GVI Asynchronously", "NI_LVNXG_RunGVIAsynchronouslyTabInfo").Panel);
-			Assert.NotNull(new PanelTest("Path Input", "NI_PathInputTabInfo").Panel);
+			PanelTest test = new PanelTest("Path Input", "NI_PathInputTabInfo");
+			test.Find<TSCheckBox>("IsDirectory").Checked = true;
+			test.Find<TSTextBox>("Path").Text = "/data/logs";
+			test.Find<TSTextBox>("FileNameExpr").Text = "\"log.csv\"";
+			test.Find<TSTextBox>("PathVariableExpr").Text = "Locals.LogPath";
+
+			Step step = test.Host.Step;
+			Assert.True(step.GetValBoolean("IsDirectory", 0));
+			Assert.Equal("/data/logs", step.GetValString("Path", 0));
+			Assert.Equal("\"log.csv\"", step.GetValString("FileNameExpr", 0));
+			Assert.Equal("Locals.LogPath", step.GetValString("PathVariableExpr", 0));
 		}
 
 		static StepHost PathInput(bool isDirectory, bool useCurrentFile, string path, string fileNameExpr)
