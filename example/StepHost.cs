@@ -109,7 +109,11 @@ namespace Example
 				StepTypeEditPanelTabInfo tabInfo = CreateTabInfo(className);
 				TabPage page = new TabPage(className);
 				tabs.TabPages.Add(page);
-				page.Controls.Add(OpenPanel(tabInfo));
+				StepSettingsPanel panel = OpenPanel(tabInfo);
+				// The page starts at the panel's size: a page smaller than the panel would squeeze its
+				// anchored controls below zero width, and they would come back too wide.
+				page.Size = panel.Size;
+				page.Controls.Add(panel);
 			}
 			form.Controls.Add(tabs);
 			return form;

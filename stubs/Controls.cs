@@ -87,6 +87,14 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 
 	public partial class TSLabel : Label
 	{
+		/// <summary>
+		/// Mono leaves out a line of text that a label is too short to hold whole, where the host's
+		/// label shows it clipped: the label is made at least one line high.
+		/// </summary>
+		protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+		{
+			base.SetBoundsCore(x, y, width, Math.Max(height, FontHeight + 1), specified);
+		}
 	}
 
 	public partial class TSTextBox : TextBox
