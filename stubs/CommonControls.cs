@@ -429,7 +429,20 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 
 	public partial class TSButton : Button
 	{
+		static readonly ToolTip sToolTip = new ToolTip { ShowAlways = true };
+		string mToolTipText;
+
 		public string CommandDescription { get; set; }
-		public string ToolTipText { get; set; }
+
+		/// <summary>The tip shown when the mouse rests on the button.</summary>
+		public string ToolTipText
+		{
+			get { return mToolTipText; }
+			set
+			{
+				mToolTipText = value;
+				sToolTip.SetToolTip(this, value);
+			}
+		}
 	}
 }

@@ -215,10 +215,26 @@ namespace NationalInstruments.DragonNet
 				return sorted;
 			}
 
+			bool mRaisingChanging;
+
+			/// <summary>A change made by a Changing handler is made at once, without raising the events again.</summary>
 			void Change(Action change)
 			{
-				if (Changing != null)
-					Changing(this, EventArgs.Empty);
+				if (mRaisingChanging)
+				{
+					change();
+					return;
+				}
+				mRaisingChanging = true;
+				try
+				{
+					if (Changing != null)
+						Changing(this, EventArgs.Empty);
+				}
+				finally
+				{
+					mRaisingChanging = false;
+				}
 				change();
 				if (Changed != null)
 					Changed(this, EventArgs.Empty);

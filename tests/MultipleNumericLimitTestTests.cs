@@ -73,6 +73,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DeletingTheLastMeasurementSelectsTheOneAbove()
+		{
+			PanelTest test = Limits();
+			for (int i = 0; i < 3; i++)
+				Click(test, "mAddMeasurementButton");
+			PropertyPanelControlWithAssociatedDeleteButton grid = test.Find<PropertyPanelControlWithAssociatedDeleteButton>("mMeasurementsPropertyPanelControl");
+			grid.SelectSingleRow(2);
+			Click(test, "mRemoveMeasurementButton");
+
+			Assert.Equal(new[] { 2, 2, 2 }, Lengths(test.Host.Step));
+			Assert.Equal(new[] { 1 }, grid.SelectedRows.ToArray());
+		}
+
+		[Fact]
 		public void TheDataSourceTabsPerMeasurementExpressionLandsInTheStep()
 		{
 			Example.StepHost host = new Example.StepHost(StepType);
