@@ -130,7 +130,8 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 		public void SetCustomIcon(string iconPath, int kind)
 		{
 			Button button = new Button { Dock = DockStyle.Right, Width = 20 };
-			ExpressionEditButton editButton = new ExpressionEditButton(kind);
+			ExpressionEditButton editButton = Buttons.GetItem(kind, SpecifyExpressionEditButton.TSSpecifyExprEditCustomButton);
+			editButton.Control = button;
 			button.Click += delegate
 			{
 				editButton.hWnd = button.Handle.ToInt32();

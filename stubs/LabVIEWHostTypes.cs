@@ -34,7 +34,30 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 	/// <summary>A button of an expression edit, known by its kind.</summary>
 	public partial class ExpressionEditButton
 	{
-		public bool Visible { get; set; } = true;
+		bool mVisible = true;
+		Control mControl;
+
+		/// <summary>The button shown for this kind, where SetCustomIcon made one: it follows Visible.</summary>
+		public Control Control
+		{
+			get { return mControl; }
+			set
+			{
+				mControl = value;
+				mControl.Visible = mVisible;
+			}
+		}
+
+		public bool Visible
+		{
+			get { return mVisible; }
+			set
+			{
+				mVisible = value;
+				if (mControl != null)
+					mControl.Visible = value;
+			}
+		}
 
 		public string ToolTipText { get; set; }
 	}

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Example;
 using NationalInstruments.TestStand.Interop.API;
+using NationalInstruments.TestStand.Interop.UI;
 using NationalInstruments.TestStand.SeqEdit.Support;
 using Xunit;
 
@@ -15,8 +16,11 @@ namespace Tests
 		public void CheckSystemStatusSettingsLandInTheStep()
 		{
 			PanelTest test = new PanelTest("Check System Status", "NI_LV_CheckSystemStatusTabInfo");
-			test.Find<TSExprTextBox>("mHostNameExprEdit").Text = "rig7";
+			TSExprTextBox host = test.Find<TSExprTextBox>("mHostNameExprEdit");
+			host.Text = "rig7";
+			Assert.True(host.Buttons.GetItem(1000, SpecifyExpressionEditButton.Standard).Visible);
 			test.Find<TSCheckBox>("mHostByExprCheckBox").Checked = true;
+			Assert.False(host.Buttons.GetItem(1000, SpecifyExpressionEditButton.Standard).Visible);
 			test.Find<TSTextBox>("mPortNumberEdit").Text = "3400";
 			test.Find<TSTextBox>("mTimeoutEdit").Text = "5000";
 			test.Find<TSExprTextBox>("mServerReadyExprEdit").Text = "Locals.Ready";
