@@ -203,10 +203,12 @@ namespace NationalInstruments.TestStand.Interop.Controls.Ax
 			mComboBox.Dock = DockStyle.Fill;
 			mComboBox.SelectedIndexChanged += delegate
 			{
-				if (mBinding.Refreshing)
-					return;
+				// The control tells of every change of its selection, also one that shows the
+				// steps' value; only a user's change is stored.
 				if (Changed != null)
 					Changed(this, new _TSComboBoxEvents_ChangedEvent());
+				if (mBinding.Refreshing)
+					return;
 				bool cancel = false;
 				if (mComboBox.SelectedIndex >= 0)
 					CommittingValueCheck(ref cancel);

@@ -75,9 +75,10 @@ namespace NationalInstruments.TestStand.Interop.API
 			get { return mProperty.TypeName; }
 		}
 
+		/// <summary>The type of an array's elements; a property that is no array has an empty type here.</summary>
 		public PropertyObjectType ElementType
 		{
-			get { return mProperty.ElementPrototype == null ? null : new PropertyObjectType(mProperty.ElementPrototype); }
+			get { return new PropertyObjectType(mProperty.ElementPrototype ?? new PropertyObject()); }
 		}
 	}
 }
@@ -152,11 +153,12 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 
 		/// <summary>
 		/// Evaluates the expression in Context: the stand-in knows property paths only. An
-		/// expression it cannot evaluate throws a COMException, as the host's does.
+		/// expression it cannot evaluate (an empty one too) throws a COMException, as the host's does.
 		/// </summary>
 		public PropertyObject Evaluate(int options)
 		{
-			PropertyObject found = Context == null ? null : Context.Find(Text.Trim());
+			string expression = Text.Trim();
+			PropertyObject found = Context == null || expression.Length == 0 ? null : Context.Find(expression);
 			if (found == null)
 				throw new COMException("Unknown variable or property name '" + Text + "'.");
 			return found;

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using Example;
 using NationalInstruments.TestStand.SeqEdit.Support;
 using NationalInstruments.TestStand.StepTypeControls;
 using Xunit;
@@ -68,6 +69,8 @@ namespace Tests
 		public void ForEachArrayAndItemExpressionsLand()
 		{
 			PanelTest test = new PanelTest("For Each", "NI_Flow_ForEachTabInfo");
+			// As a user types it, the array expression first names the container Locals.
+			test.Find<TSExprTextBox>("mArrayExprEdit").Text = "Locals";
 			test.Find<TSExprTextBox>("mArrayExprEdit").Text = "Locals.Values";
 			test.Find<TSExprTextBox>("mCurElemExprEdit").Text = "Locals.Value";
 			test.Find<TSExprTextBox>("mCurOffsetExprEdit").Text = "Locals.Offset";
@@ -157,6 +160,20 @@ namespace Tests
 				test.Find<TSComboBox>("mIterationTypeCombo").SelectedIndex = 1;
 				Assert.Equal(1.0, test.Host.Step.GetValNumber("IterationType", 0));
 				Assert.True(test.Find<TSGroupBox>("mIterateOverStreamGroupBox").Visible);
+			}
+		}
+
+		[Fact]
+		public void ForEachOpenedOnAStreamShowsTheStreamOptions()
+		{
+			StepHost host = new StepHost("For Each");
+			host.Step.SetValNumber("IterationType", 0, 1);
+			StepSettingsPanel panel = host.OpenPanel(StepHost.CreateTabInfo("NI_Flow_ForEachTabInfo"));
+			using (Form window = new Form())
+			{
+				window.Controls.Add(panel);
+				window.Show();
+				Assert.True(panel.Controls.Find("mIterateOverStreamGroupBox", true)[0].Visible);
 			}
 		}
 	}
