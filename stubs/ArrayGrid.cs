@@ -231,10 +231,12 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 				header.Dispose();
 			}
 			mHeaders.Clear();
-			int left = 0;
+			// A scrolled grid places new controls from its visible corner: they are moved by the scroll offset.
+			Point scroll = PropertyPanelControl.AutoScrollPosition;
+			int left = scroll.X;
 			foreach (NationalInstruments.DragonNet.HeaderManager.Column column in PropertyPanelControl.Columns)
 			{
-				Label header = new Label { Text = column.Text, Left = left, Top = 0, Width = column.Width, Height = HeaderHeight - 2, BorderStyle = BorderStyle.FixedSingle };
+				Label header = new Label { Text = column.Text, Left = left, Top = scroll.Y, Width = column.Width, Height = HeaderHeight - 2, BorderStyle = BorderStyle.FixedSingle };
 				PropertyPanelControl.Controls.Add(header);
 				mHeaders.Add(header);
 				left += column.Width;
@@ -244,7 +246,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		void CreateCells(PropertyArrayRowData row, int index)
 		{
 			PropertyPanelControl grid = PropertyPanelControl;
-			int left = 0;
+			int left = grid.AutoScrollPosition.X;
 			foreach (int columnId in ColumnIds())
 			{
 				int width = ColumnWidth(columnId);
@@ -253,7 +255,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 				if (binder != null)
 				{
 					Control control = WithRowSource(row, () => binder.CreateControl(grid));
-					control.SetBounds(left, HeaderHeight + index * RowHeight, Math.Max(width, 20), RowHeight - 2);
+					control.SetBounds(left, grid.AutoScrollPosition.Y + HeaderHeight + index * RowHeight, Math.Max(width, 20), RowHeight - 2);
 					control.Enter += delegate { SelectRowOf(row); };
 					control.MouseDown += delegate { SelectRowOf(row); };
 					grid.Controls.Add(control);

@@ -67,7 +67,10 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			mEditManager = editManager;
 		}
 
-		/// <summary>Runs the method on each object; true when it changed any. Nothing runs when read-only.</summary>
+		/// <summary>
+		/// Runs the method on each object; true when it changed any. Nothing runs when read-only.
+		/// After a change the host refreshes the panel of the control, as after any edit.
+		/// </summary>
 		public bool Invoke(Control control, params object[] arguments)
 		{
 			if (mEditManager.ReadOnly)
@@ -84,6 +87,9 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 					changed = true;
 				}
 			}
+			StepSettingsPanel panel = control == null ? null : StepSettingsPanel.FromControl(control);
+			if (changed && panel != null)
+				panel.RefreshPanel(StepSettingsPanel.RefreshReasons.ValueCommitted);
 			return changed;
 		}
 

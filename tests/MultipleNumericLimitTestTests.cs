@@ -104,6 +104,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ResetAllPutsBackTheDefaultDataSourcesAndTheGridShowsThem()
+		{
+			Example.StepHost host = new Example.StepHost(StepType);
+			StepSettingsPanel limits = host.OpenPanel(Example.StepHost.CreateTabInfo("NI_MultipleNumericLimitTestLimitsTabInfo"));
+			((Button)limits.Controls.Find("mAddMeasurementButton", true)[0]).PerformClick();
+			StepSettingsPanel dataSource = host.OpenPanel(Example.StepHost.CreateTabInfo("NI_MultipleNumericLimitTestDataSourceTabInfo"));
+			((CheckBox)dataSource.Controls.Find("mUseIndividualDataSources", true)[0]).Checked = true;
+			PropertyArrayPropertyPanelManager grid = (PropertyArrayPropertyPanelManager)((PropertyPanelControl)dataSource.Controls.Find("mDataSourcesPropertyPanelControl", true)[0]).Manager;
+			grid.GetCellControl(0, 2).Text = "Locals.V";
+			((Button)dataSource.Controls.Find("mResetAllButton", true)[0]).PerformClick();
+
+			Assert.Equal("Step.NumericArray[0]", host.Step.GetValString("DataSourceArray[0]", 0));
+			Assert.Equal("Step.NumericArray[0]", grid.GetCellControl(0, 2).Text);
+		}
+
+		[Fact]
 		public void AddingFirstMakesTheDataSourceAndNumericArraysAsLongAsTheMeasurements()
 		{
 			PanelTest test = Limits();
