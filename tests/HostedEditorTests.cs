@@ -1,4 +1,7 @@
+using System;
 using System.Collections;
+using System.Linq;
+using System.Windows.Forms;
 using NationalInstruments.TestStand.SeqEdit.Support;
 using NationalInstruments.TestStand.TSUtils;
 using Xunit;
@@ -67,6 +70,40 @@ namespace Tests
 
 			test.Host.Step.RemoveChild(test.Host.Step.GetPropertyObject("AutoPropsSettings", 0));
 			Assert.Null(tabInfo.TextExpr);
+		}
+	}
+
+	/// <summary>
+	/// Runs code that shows a modal dialog and answers the dialog from a timer. A dialog that is
+	/// late or absent fails the test after five seconds: the modal dialogs then open are closed
+	/// rather than left to hang the run.
+	/// </summary>
+	internal static class ModalDialog
+	{
+		public static void Answer(Action show, Func<bool> answer)
+		{
+			DateTime giveUp = DateTime.Now.AddSeconds(5);
+			bool answered = false;
+			using (Timer timer = new Timer { Interval = 50 })
+			{
+				timer.Tick += delegate
+				{
+					if (answer())
+					{
+						timer.Stop();
+						answered = true;
+					}
+					else if (DateTime.Now > giveUp)
+					{
+						timer.Stop();
+						foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+							form.Close();
+					}
+				};
+				timer.Start();
+				show();
+			}
+			Assert.True(answered, "The dialog was not answered within five seconds.");
 		}
 	}
 }

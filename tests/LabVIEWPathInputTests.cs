@@ -73,23 +73,19 @@ namespace Tests
 		public void RunVIAsynchronouslyVIIsSpecifiedThroughItsButton()
 		{
 			PanelTest test = new PanelTest("Run VI Asynchronously", "NI_LV_RunVIAsynchronouslyTabInfo");
-			Timer answer = new Timer { Interval = 50 };
-			answer.Tick += delegate
+			ModalDialog.Answer(test.Find<TSButton>("mSpecifyVIButton").PerformClick, delegate
 			{
 				foreach (Form form in Application.OpenForms)
 				{
 					Control[] value = form.Controls.Find("Value", true);
 					if (value.Length == 0)
 						continue;
-					answer.Stop();
 					value[0].Text = "/vis/Acquire.vi";
 					((Button)form.Controls.Find("OK", true)[0]).PerformClick();
-					return;
+					return true;
 				}
-			};
-			answer.Start();
-			test.Find<TSButton>("mSpecifyVIButton").PerformClick();
-			answer.Dispose();
+				return false;
+			});
 
 			Assert.Equal("/vis/Acquire.vi", test.Host.Step.GetValString("VIModule.VIPath", 0));
 			Assert.Equal("Acquire.vi", test.Find<TSTextBox>("mVIPathTextBox").Text);

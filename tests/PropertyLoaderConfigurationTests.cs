@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using NationalInstruments.TestStand.IOConfigurationUI;
@@ -39,17 +40,15 @@ namespace Tests
 			public bool EditorEnabled;
 		}
 
-		/// <summary>When the Edit substep's dialog shows, makes one edit through its panel and presses a button.</summary>
-		static ShownDialog EditAndPress(string buttonName)
+		/// <summary>Runs an Edit substep; when its dialog shows, makes one edit through its panel and presses a button.</summary>
+		static ShownDialog EditAndPress(string buttonName, Action edit)
 		{
 			ShownDialog shown = new ShownDialog();
-			Timer timer = new Timer { Interval = 50 };
-			timer.Tick += delegate
+			ModalDialog.Answer(edit, delegate
 			{
 				SimpleStepSettingsPanelDialog dialog = Application.OpenForms.OfType<SimpleStepSettingsPanelDialog>().FirstOrDefault();
 				if (dialog == null || !dialog.Visible)
-					return;
-				timer.Stop();
+					return false;
 				shown.Title = dialog.Text;
 				shown.Panel = dialog.Panel;
 				shown.Editor = (HostedStepEditor)dialog.Panel.Controls[0];
@@ -57,8 +56,8 @@ namespace Tests
 				StepCollection steps = dialog.Panel.SelectedSteps;
 				steps.EditManager.SetValue(steps, StepCollection.PostExpressionSpecifier, "Locals.Done = True");
 				((Button)dialog.Controls.Find(buttonName, true)[0]).PerformClick();
-			};
-			timer.Start();
+				return true;
+			});
 			return shown;
 		}
 
@@ -66,8 +65,9 @@ namespace Tests
 		public void CreateSessionEditSubstepShowsThePanelInOperatorInterfaceModeAndOkReturnsTheChanges()
 		{
 			PanelTest test = new PanelTest("Create Session", "CreateSessionStepTabInfo");
-			ShownDialog dialog = EditAndPress("mOKButton");
-			Assert.Equal(1, test.Host.RunSubstep("edit"));
+			object changeCount = null;
+			ShownDialog dialog = EditAndPress("mOKButton", () => changeCount = test.Host.RunSubstep("edit"));
+			Assert.Equal(1, changeCount);
 
 			CreateSessionStepSettingsPane pane = (CreateSessionStepSettingsPane)dialog.Editor;
 			Assert.IsType<NI_CreateSession>(dialog.Panel);
@@ -82,9 +82,8 @@ namespace Tests
 		public void ApplyConfigurationEditSubstepCancelLeavesTheCountAndTheStep()
 		{
 			PanelTest test = new PanelTest("Apply Configuration", "ApplyConfigurationStepTabInfo");
-			ShownDialog dialog = EditAndPress("mCancelButton");
 			int changeCount = 5;
-			NI_ApplyConfiguration.ApplyConfigurationStepSettingsPanel_EditStep(test.Host.Context, ref changeCount);
+			ShownDialog dialog = EditAndPress("mCancelButton", () => NI_ApplyConfiguration.ApplyConfigurationStepSettingsPanel_EditStep(test.Host.Context, ref changeCount));
 
 			Assert.Equal(5, changeCount);
 			Assert.Equal("", test.Host.Step.PostExpression);
@@ -99,8 +98,9 @@ namespace Tests
 		{
 			PanelTest test = new PanelTest("Close Session", "CloseSessionStepTabInfo");
 			test.Host.Step.EditAsReadOnly = true;
-			ShownDialog dialog = EditAndPress("mOKButton");
-			Assert.Equal(0, test.Host.RunSubstep("edit"));
+			object changeCount = null;
+			ShownDialog dialog = EditAndPress("mOKButton", () => changeCount = test.Host.RunSubstep("edit"));
+			Assert.Equal(0, changeCount);
 
 			Assert.IsType<CloseSessionStepSettingsPane>(dialog.Editor);
 			Assert.False(dialog.EditorEnabled);
