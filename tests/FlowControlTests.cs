@@ -22,7 +22,7 @@ namespace Tests
 
 		[Theory]
 		[InlineData("If", "NI_Flow_IfTabInfo", "mIfExprEdit")]
-		[InlineData("Else If", "NI_Flow_ElseIfTabInfo", "mIfExprEdit")]
+		[InlineData("NI_Flow_ElseIf", "NI_Flow_ElseIfTabInfo", "mIfExprEdit")]
 		[InlineData("While", "NI_Flow_WhileTabInfo", "mExprEdit")]
 		[InlineData("Do While", "NI_Flow_DoWhileTabInfo", "mExprEdit")]
 		public void ConditionLandsInTheStep(string stepType, string tabInfo, string box)
@@ -99,6 +99,16 @@ namespace Tests
 		}
 
 		// ---- the rules the jobs rest on ----
+
+		[Fact]
+		public void GotoLeavesElseIfStepsOutOfItsList()
+		{
+			StepHost host = new StepHost("Goto");
+			host.Sequence.InsertStep(host.Engine.NewStep("", "NI_Flow_ElseIf"), 2);
+			StepSettingsPanel panel = host.OpenPanel(StepHost.CreateTabInfo("GotoTabInfo"));
+			ComboBox list = panel.Controls.Find("mStepListCtrl", true)[0].Controls.OfType<ComboBox>().First();
+			Assert.Equal(new object[] { "Label", "Goto", "Statement" }, list.Items.Cast<object>().ToArray());
+		}
 
 		[Fact]
 		public void ForUtilsBuildsTheThreeExpressionsAndReadsThemBack()
