@@ -34,8 +34,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			mDialogAction = dialogAction;
 			mEditManager = new EditManager(context) { ReadOnly = readOnly };
 			Panel = panel;
-			HelpID = helpID;
-			HelpFilePath = helpFilePath;
 			Text = title;
 			FormBorderStyle = FormBorderStyle.Sizable;
 			StartPosition = FormStartPosition.CenterScreen;
@@ -57,8 +55,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		}
 
 		public StepSettingsPanel Panel { get; private set; }
-		public TSHelpManager.HelpIDs HelpID { get; private set; }
-		public string HelpFilePath { get; private set; }
 
 		/// <summary>Shows the dialog modally and gives back the change count.</summary>
 		public int EditStep()
@@ -78,14 +74,11 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 
 namespace NationalInstruments.TestStand.SeqEdit.Support
 {
-	/// <summary>The host's image lists: the stand-in keeps the engine they come from.</summary>
+	/// <summary>The host's image lists: the stand-in's images need no engine to load from.</summary>
 	public static partial class TSImages
 	{
-		public static Engine Engine { get; private set; }
-
 		public static void Initialize(Engine engine)
 		{
-			Engine = engine;
 		}
 	}
 }

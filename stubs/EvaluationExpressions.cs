@@ -103,14 +103,6 @@ namespace NationalInstruments.TestStand.Interop.API
 			if (mPosition >= mText.Length)
 				throw Error("missing value");
 			char c = mText[mPosition];
-			if (c == '(')
-			{
-				mPosition++;
-				PropertyObject inner = ParseSum();
-				if (!Take(')'))
-					throw Error("missing ')'");
-				return inner;
-			}
 			if (c == '"')
 				return Value(PropertyValueTypes.PropValType_String, ParseString());
 			if (char.IsDigit(c) || c == '.')

@@ -76,11 +76,6 @@ namespace NationalInstruments.TestStand.Interop.API
 		{
 			return GetValString(lookupString, (PropertyOptions)options);
 		}
-
-		public double GetValNumber(string lookupString, int options)
-		{
-			return GetValNumber(lookupString, (PropertyOptions)options);
-		}
 	}
 }
 

@@ -107,7 +107,7 @@ namespace NationalInstruments.TestStand.Interop.AdapterAPI
 
 	public enum LabVIEWVITypes
 	{
-		lvVINormal = 0, lvVIExpress = 1,
+		lvVINormal = 0,
 	}
 
 	/// <summary>The LabVIEW module of a step: its settings are subproperties, read by name.</summary>
