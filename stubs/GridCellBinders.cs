@@ -178,9 +178,14 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			if (PropertyPanelControl == null)
 				PropertyPanelControl = grid;
 			Control control = CreateCellControl(grid);
+			RaiseControlCreated(control);
+			return control;
+		}
+
+		protected void RaiseControlCreated(Control control)
+		{
 			if (ControlCreated != null)
 				ControlCreated(this, new ControlCreatedEventArgs(control));
-			return control;
 		}
 
 		protected abstract Control CreateCellControl(PropertyPanelControl grid);
@@ -274,6 +279,19 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 					menu.Show(list, new Point(0, list.Height));
 				};
 				box.Controls.Add(list);
+			}
+			IPropertySource cellSource = GetSource(grid);
+			for (int i = ExprTextBoxProperties.Elements.mRightButtonCount - 1; i >= 0; i--)
+			{
+				PropertyPanelCellButton button = new PropertyPanelCellButton { ButtonId = (NationalInstruments.DragonNet.ElementId)(20 + i), Dock = DockStyle.Right, Width = 20 };
+				button.Click += delegate
+				{
+					// The host makes the editor of a cell when the user works in it: this cell is now the one edited.
+					RaiseControlCreated(box);
+					OnButtonClick(button, null, cellSource, null, grid.PointToClient(Control.MousePosition));
+				};
+				new ToolTip { ShowAlways = true }.SetToolTip(button, GetButtonToolTip(button.ButtonId, cellSource));
+				box.Controls.Add(button);
 			}
 			box.CellCheck = delegate(string text)
 			{
@@ -383,7 +401,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 				{
 					OnButtonClick(button, null, GetSource(grid), null, grid.PointToClient(Control.MousePosition));
 				};
-				new ToolTip().SetToolTip(button, GetButtonToolTip(button.ButtonId, GetSource(grid)));
+				new ToolTip { ShowAlways = true }.SetToolTip(button, GetButtonToolTip(button.ButtonId, GetSource(grid)));
 				cell.Controls.Add(button);
 			}
 			return cell;

@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using NationalInstruments.TestStand.Interop.API;
 using NationalInstruments.TestStand.SeqEdit.Support;
+using NationalInstruments.TestStand.StepTypeControls;
 using Xunit;
 
 namespace Tests
@@ -101,6 +102,25 @@ namespace Tests
 			((PropertyArrayPropertyPanelManager)grid.Manager).GetCellControl(1, 2).Text = "Locals.Voltages[3]";
 			Assert.Equal("Locals.Voltages[3]", host.Step.GetValString("DataSourceArray[1]", 0));
 			Assert.Equal("Step.NumericArray[0]", host.Step.GetValString("DataSourceArray[0]", 0));
+		}
+
+		[Fact]
+		public void ARowsQuickSelectMenuPutsTheChosenSourceInThatRow()
+		{
+			Example.StepHost host = new Example.StepHost(StepType);
+			host.Context.Lookup("Locals").AddChild(new PropertyObject("Volts", PropertyValueTypes.PropValType_Number));
+			StepSettingsPanel limits = host.OpenPanel(Example.StepHost.CreateTabInfo("NI_MultipleNumericLimitTestLimitsTabInfo"));
+			((Button)limits.Controls.Find("mAddMeasurementButton", true)[0]).PerformClick();
+			((Button)limits.Controls.Find("mAddMeasurementButton", true)[0]).PerformClick();
+			NI_MultipleNumericLimitTestDataSourceSettingsPanel dataSource = (NI_MultipleNumericLimitTestDataSourceSettingsPanel)host.OpenPanel(Example.StepHost.CreateTabInfo("NI_MultipleNumericLimitTestDataSourceTabInfo"));
+			((CheckBox)dataSource.Controls.Find("mUseIndividualDataSources", true)[0]).Checked = true;
+			PropertyArrayPropertyPanelManager grid = (PropertyArrayPropertyPanelManager)((PropertyPanelControl)dataSource.Controls.Find("mDataSourcesPropertyPanelControl", true)[0]).Manager;
+			grid.GetCellControl(0, 2).Controls.OfType<PropertyPanelCellButton>().Single(b => (int)b.ButtonId == 22).PerformClick();
+
+			ToolStripItem volts = dataSource.mContextMenuDataSource.Items.Cast<ToolStripItem>().Single(item => item.Text == "Locals.Volts");
+			volts.PerformClick();
+			Assert.Equal("Locals.Volts", host.Step.GetValString("DataSourceArray[0]", 0));
+			Assert.Equal("Step.NumericArray[1]", host.Step.GetValString("DataSourceArray[1]", 0));
 		}
 
 		[Fact]
