@@ -203,6 +203,18 @@ namespace NationalInstruments.TestStand.Interop.Controls.Ax
 			mComboBox.Dock = DockStyle.Fill;
 			mComboBox.SelectedIndexChanged += delegate
 			{
+				if (!mBinding.Refreshing && SelectedItem != null && !SelectedItem.Enabled)
+				{
+					// A heading is not chosen: the choice goes on to the first item after it.
+					int next = mComboBox.SelectedIndex + 1;
+					while (next < mItems.Count && !mItems[next].Enabled)
+						next++;
+					if (next < mItems.Count)
+						mComboBox.SelectedIndex = next;
+					else
+						RefreshControlValue();
+					return;
+				}
 				// The control tells of every change of its selection, also one that shows the
 				// steps' value; only a user's change is stored.
 				if (Changed != null)

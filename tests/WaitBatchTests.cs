@@ -52,7 +52,8 @@ namespace Tests
 			Assert.NotNull(Item(calls, "New Thread Call"));
 			Assert.Null(Item(calls, "New Execution Call"));
 
-			calls.SelectedIndex = calls.Items.IndexOfValue(Item(calls, "New Thread Call").Value);
+			// The Down key lands on the group heading first: the choice goes on to the call under it.
+			calls.SelectedIndex = 0;
 			In<TSCheckBox>(threadPanel, "mTimeoutEnabledCheckBox").Checked = true;
 			In<TSExprTextBox>(threadPanel, "mTimeoutExprEdit").Text = "10";
 
@@ -252,6 +253,7 @@ namespace Tests
 			test.Find<PropertyPanelControlEditButton>("mMoveDownLockButton").PerformClick();
 			Assert.Equal(new[] { "\"B\"", "\"A\"", "\"C\"" }, Resources(test));
 			Assert.Equal(1, grid.SelectedRows.FirstSelectedRow);
+			Assert.Equal("\"B\"", ((PropertyArrayPropertyPanelManager)grid.Manager).GetCellControl(0, 1).Text);
 
 			grid.SelectSingleRow(2);
 			test.Find<PropertyPanelControlEditButton>("mMoveUpLockButton").PerformClick();
