@@ -62,12 +62,6 @@ namespace NationalInstruments.TestStand.Interop.API
 			set { SetValString("TS.StatusExpr", 0, value); }
 		}
 
-		public string PreExpression
-		{
-			get { return GetValString("TS.PreExpr", 0); }
-			set { SetValString("TS.PreExpr", 0, value); }
-		}
-
 		public string PostExpression
 		{
 			get { return GetValString("TS.PostExpr", 0); }

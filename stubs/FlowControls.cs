@@ -14,7 +14,7 @@ namespace NationalInstruments.TestStand.Interop.API
 {
 	public enum EvalOptionConstants
 	{
-		EvalOptionNoOptions = 0, EvalOptionTab = 0x1,
+		EvalOptionTab = 0x1,
 	}
 
 	[Flags]

@@ -2,18 +2,9 @@
 // exists for the compiler only once it holds a type, so each holds this empty marker until
 // the stand-in types that src/ calls fill it.
 
-namespace NationalInstruments { internal static class NamespaceMarker { } }
-namespace NationalInstruments.TestStand { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.Controls { internal static class NamespaceMarker { } }
-namespace NationalInstruments.TestStand.IOConfigurationUI { internal static class NamespaceMarker { } }
-namespace NationalInstruments.TestStand.Interop { internal static class NamespaceMarker { } }
-namespace NationalInstruments.TestStand.Interop.Controls { internal static class NamespaceMarker { } }
-namespace NationalInstruments.TestStand.Interop.Controls.Ax { internal static class NamespaceMarker { } }
-namespace NationalInstruments.TestStand.Interop.UI.Ax { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.Interop.UI.AxControls { internal static class NamespaceMarker { } }
-namespace NationalInstruments.TestStand.PropertyLoaderUI { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.PropertyPages { internal static class NamespaceMarker { } }
-namespace NationalInstruments.TestStand.SeqEdit { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.SeqEdit.API { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.SeqEdit.Support.Forms { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.SeqEditTypes { internal static class NamespaceMarker { } }
@@ -23,5 +14,4 @@ namespace NationalInstruments.TestStand.TSUtils.AxHostUtil { internal static cla
 namespace NationalInstruments.TestStand.TSUtils.BuiltInFunctionalityControls { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.UI.Infrastructure.Styles { internal static class NamespaceMarker { } }
 namespace NationalInstruments.TestStand.UI.Support { internal static class NamespaceMarker { } }
-namespace Win32Interop { internal static class NamespaceMarker { } }
 namespace stdole { internal static class NamespaceMarker { } }

@@ -214,18 +214,6 @@ namespace NationalInstruments.TestStand.Interop.API
 			SetValue(lookupString, options, PropertyValueTypes.PropValType_Boolean, newValue);
 		}
 
-		public object GetValVariant(string lookupString, PropertyOptions options)
-		{
-			return Lookup(lookupString).Value;
-		}
-
-		public void SetValVariant(string lookupString, PropertyOptions options, object newValue)
-		{
-			PropertyValueTypes type = newValue is string ? PropertyValueTypes.PropValType_String
-				: newValue is bool ? PropertyValueTypes.PropValType_Boolean : PropertyValueTypes.PropValType_Number;
-			SetValue(lookupString, options, type, newValue is string || newValue is bool ? newValue : (object)Convert.ToDouble(newValue, CultureInfo.InvariantCulture));
-		}
-
 		void SetValue(string lookupString, PropertyOptions options, PropertyValueTypes type, object newValue)
 		{
 			PropertyObject prop = (options & PropertyOptions.PropOption_InsertIfMissing) != 0
