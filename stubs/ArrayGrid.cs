@@ -449,13 +449,9 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 	{
 		public PropertyPanelControl PropertyPanelControl { get; set; }
 
-		/// <summary>The rows to select once the method has run.</summary>
-		public IList<int> RowsToSelect { get; private set; }
-
-		/// <summary>Takes the rows to select after the method runs (the undo record points at them).</summary>
+		/// <summary>The rows the host's undo record selects: the stand-in's undo selects none.</summary>
 		public void BeforeInvoke(IList<int> rowsToSelect)
 		{
-			RowsToSelect = rowsToSelect;
 		}
 
 		public void BeforeInvoke(int rowToSelect)

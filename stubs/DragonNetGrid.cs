@@ -29,7 +29,6 @@ namespace NationalInstruments.DragonNet
 			{
 				Text = text;
 				Width = width;
-				MinWidth = minWidth;
 				Visible = visible;
 				Id = id;
 			}
@@ -51,7 +50,6 @@ namespace NationalInstruments.DragonNet
 
 			/// <summary>Called when the width changes (the grid lays out its cells again).</summary>
 			public Action WidthChanged { get; set; }
-			public int MinWidth { get; set; }
 			public bool Visible { get; set; }
 			public int Id { get; private set; }
 		}

@@ -113,15 +113,9 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 	{
 		public PropertyPanelCellUndoControl(PropertyPanelControl control, PropertyListRowData row, int columnId, string commandDescription)
 		{
-			PropertyPanelControl = control;
-			Row = row;
-			ColumnId = columnId;
 			CommandDescription = commandDescription;
 		}
 
-		public PropertyPanelControl PropertyPanelControl { get; private set; }
-		public PropertyListRowData Row { get; private set; }
-		public int ColumnId { get; private set; }
 		public string CommandDescription { get; private set; }
 	}
 

@@ -226,14 +226,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		}
 
 		/// <summary>The row whose cell holds a control.</summary>
-		public PropertyListRowData FindRowOfControl(Control control)
-		{
-			foreach (PropertyListRowData row in mRows)
-				if (row.Control == control)
-					return row;
-			return null;
-		}
-
 		/// <summary>The rest of a location (a PropertyObjectPartDescriptor) names the cell.</summary>
 		public object GetChildLocation(Stack childControls)
 		{
