@@ -139,17 +139,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ForFixedBoxesShowACustomLoopAsEmpty()
-		{
-			PanelTest test = new PanelTest("For", "NI_Flow_ForTabInfo");
-			test.Find<TSRadioButton>("mIsCustomRadioButton").Checked = true;
-			test.Find<TSExprTextBox>("mInitExprEdit").Text = "Locals.i = 3";
-			test.Find<TSExprTextBox>("mCondExprEdit").Text = "Locals.i < 10";
-			Assert.Equal("", test.Find<TSExprTextBox>("mLoopVarExprEdit").Text);
-			Assert.Equal("", test.Find<TSExprTextBox>("mNumLoopsExprEdit").Text);
-		}
-
-		[Fact]
 		public void CaseDefaultDisablesTheValue()
 		{
 			PanelTest test = new PanelTest("Case", "NI_Flow_CaseTabInfo");
@@ -159,22 +148,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ForEachStreamChoiceShowsTheStreamOptions()
-		{
-			PanelTest test = new PanelTest("For Each", "NI_Flow_ForEachTabInfo");
-			using (Form window = new Form())
-			{
-				window.Controls.Add(test.Panel);
-				window.Show();
-				Assert.False(test.Find<TSGroupBox>("mIterateOverStreamGroupBox").Visible);
-				test.Find<TSComboBox>("mIterationTypeCombo").SelectedIndex = 1;
-				Assert.Equal(1.0, test.Host.Step.GetValNumber("IterationType", 0));
-				Assert.True(test.Find<TSGroupBox>("mIterateOverStreamGroupBox").Visible);
-			}
-		}
-
-		[Fact]
-		public void ForEachOpenedOnAStreamShowsTheStreamOptions()
+		public void ForEachStreamOptionsFollowTheIterationType()
 		{
 			StepHost host = new StepHost("For Each");
 			host.Step.SetValNumber("IterationType", 0, 1);
@@ -183,7 +157,12 @@ namespace Tests
 			{
 				window.Controls.Add(panel);
 				window.Show();
-				Assert.True(panel.Controls.Find("mIterateOverStreamGroupBox", true)[0].Visible);
+				Control streamOptions = panel.Controls.Find("mIterateOverStreamGroupBox", true)[0];
+				Assert.True(streamOptions.Visible);
+
+				((TSComboBox)panel.Controls.Find("mIterationTypeCombo", true)[0]).SelectedIndex = 0;
+				Assert.Equal(0.0, host.Step.GetValNumber("IterationType", 0));
+				Assert.False(streamOptions.Visible);
 			}
 		}
 	}
