@@ -97,6 +97,34 @@ namespace Example
 				child.Bounds = bounds;
 			}
 			panel.ResumeLayout();
+			// Mono anchors only the visible children when the panel resizes: a hidden one keeps its
+			// bounds and is out of place when it shows. Each is placed as anchoring would when it shows.
+			foreach (Control child in panel.Controls)
+			{
+				Control anchored = child;
+				int right = panel.ClientSize.Width - child.Right, bottom = panel.ClientSize.Height - child.Bottom;
+				anchored.VisibleChanged += delegate
+				{
+					if (!anchored.Visible)
+						return;
+					System.Drawing.Rectangle bounds = anchored.Bounds;
+					if ((anchored.Anchor & AnchorStyles.Right) != 0)
+					{
+						if ((anchored.Anchor & AnchorStyles.Left) != 0)
+							bounds.Width = panel.ClientSize.Width - right - bounds.X;
+						else
+							bounds.X = panel.ClientSize.Width - right - bounds.Width;
+					}
+					if ((anchored.Anchor & AnchorStyles.Bottom) != 0)
+					{
+						if ((anchored.Anchor & AnchorStyles.Top) != 0)
+							bounds.Height = panel.ClientSize.Height - bottom - bounds.Y;
+						else
+							bounds.Y = panel.ClientSize.Height - bottom - bounds.Height;
+					}
+					anchored.Bounds = bounds;
+				};
+			}
 		}
 
 		/// <summary>A window with a tab for each of the step type's panels.</summary>

@@ -255,6 +255,12 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 				if (binder != null)
 				{
 					Control control = WithRowSource(row, () => binder.CreateControl(grid));
+					NationalInstruments.DragonNet.InputWindow inputWindow = control as NationalInstruments.DragonNet.InputWindow;
+					if (inputWindow != null)
+					{
+						inputWindow.RowData = row;
+						inputWindow.ColumnId = columnId;
+					}
 					control.SetBounds(left, grid.AutoScrollPosition.Y + HeaderHeight + index * RowHeight, Math.Max(width, 20), RowHeight - 2);
 					control.Enter += delegate { SelectRowOf(row); };
 					control.MouseDown += delegate { SelectRowOf(row); };

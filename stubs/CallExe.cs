@@ -236,15 +236,45 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			Text = Convert.ToString(value);
 		}
 
-		/// <summary>A text box in a container shows and hides its container with it.</summary>
+		/// <summary>A text box in a container shows and hides its container with it, and its label.</summary>
 		protected override void SetVisibleCore(bool value)
 		{
 			base.SetVisibleCore(value);
 			if (Parent is TSTextBoxContainer)
 				Parent.Visible = value;
+			if (Label != null)
+				Label.Visible = value;
 		}
 	}
 
+}
+
+namespace NationalInstruments.TestStand.Interop.UI.Ax
+{
+	public partial class AxExpressionEdit
+	{
+		/// <summary>The box's label shows and hides with it.</summary>
+		protected override void SetVisibleCore(bool value)
+		{
+			base.SetVisibleCore(value);
+			if (Label != null)
+				Label.Visible = value;
+		}
+	}
+}
+
+namespace NationalInstruments.TestStand.Interop.Controls.Ax
+{
+	public partial class AxTSComboBox
+	{
+		/// <summary>The combo box's label shows and hides with it.</summary>
+		protected override void SetVisibleCore(bool value)
+		{
+			base.SetVisibleCore(value);
+			if (Label != null)
+				Label.Visible = value;
+		}
+	}
 }
 
 namespace NationalInstruments.TestStand.TSUtils

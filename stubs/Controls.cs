@@ -54,9 +54,10 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			{
 				Refreshing = false;
 			}
+			// A read-only file disables the control; else it stays as the panel set it.
 			StepSettingsPanel panel = Panel;
-			if (panel != null)
-				mControl.Enabled = !panel.SelectedSteps.EditManager.ReadOnly;
+			if (panel != null && panel.SelectedSteps.EditManager.ReadOnly)
+				mControl.Enabled = false;
 		}
 
 		/// <summary>Writes a user's change into the selected steps; true when it was written.</summary>
@@ -126,6 +127,10 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public void RefreshControlValue()
 		{
 			object value = mBinding.GetValue();
+			object typed;
+			// A number being typed ("12.") stays as it is while it holds the value shown.
+			if (Numeric && value != null && TryParseNumber(Text, out typed) && typed.Equals(value))
+				return;
 			mBinding.Show(() => Text = value == null ? (DisplayString ?? "") : Convert.ToString(value));
 		}
 

@@ -377,35 +377,58 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		{
 		}
 
-		/// <summary>The number of buttons of the cell.</summary>
+		/// <summary>The number of buttons of the cell when Elements does not say.</summary>
 		public int ButtonCount { get; set; } = 2;
 
 		protected override Control CreateCellControl(PropertyPanelControl grid)
 		{
-			Panel cell = new Panel();
+			NationalInstruments.DragonNet.InputWindow cell = new NationalInstruments.DragonNet.InputWindow();
+			IPropertySource source = GetSource(grid);
 			TSTextBox text = new TSTextBox { Dock = DockStyle.Fill, BorderStyle = BorderStyle.None };
 			text.PropertySpecifier = PropertySpecifier;
-			text.PropertySource = GetSource(grid);
+			text.PropertySource = source;
 			text.CommandDescription = CommandDescription;
 			cell.Controls.Add(text);
-			for (int i = ButtonCount - 1; i >= 0; i--)
+			cell.Editor = text;
+			int buttonCount = Elements != null ? Elements.Buttons : ButtonCount;
+			for (int i = buttonCount - 1; i >= 0; i--)
 			{
-				PropertyPanelCellButton button = new PropertyPanelCellButton { ButtonId = (NationalInstruments.DragonNet.ElementId)(20 + i), Dock = DockStyle.Right, Width = 20, Text = ">" };
-				button.Click += delegate
-				{
-					OnButtonClick(button, null, GetSource(grid), null, grid.PointToClient(Control.MousePosition));
-				};
-				new ToolTip { ShowAlways = true }.SetToolTip(button, GetButtonToolTip(button.ButtonId, GetSource(grid)));
+				// A small font without padding: the row is too low for the button's text otherwise.
+				PropertyPanelCellButton button = new PropertyPanelCellButton { ButtonId = (NationalInstruments.DragonNet.ElementId)(20 + i), Dock = DockStyle.Right, Width = 20, Text = ">",
+					Padding = Padding.Empty, Font = new Font(SystemFonts.DefaultFont.FontFamily, 7f), BackColor = SystemColors.Control };
+				button.Click += delegate { cell.ClickButton((global::DragonNet.ElementId)button.ButtonId); };
+				ToolTip tip = new ToolTip { ShowAlways = true };
+				tip.SetToolTip(button, GetButtonToolTip(button.ButtonId, source));
+				button.Tag = tip;
 				cell.Controls.Add(button);
 			}
+			cell.DefaultButtonClick = buttonId =>
+			{
+				foreach (Control child in cell.Controls)
+					if (child is PropertyPanelCellButton && (int)((PropertyPanelCellButton)child).ButtonId == (int)buttonId)
+						OnButtonClick((PropertyPanelCellButton)child, cell, source, cell.RowData, grid.PointToClient(Control.MousePosition));
+			};
 			return cell;
 		}
 
+		/// <summary>Shows the value; a row's data says whether each button is enabled and its tip.</summary>
 		public override void RefreshControl(Control control, PropertyPanelControl grid)
 		{
+			NationalInstruments.DragonNet.InputWindow cell = (NationalInstruments.DragonNet.InputWindow)control;
 			foreach (Control child in control.Controls)
+			{
 				if (child is TSTextBox && !child.ContainsFocus)
 					((TSTextBox)child).RefreshControlValue();
+				PropertyPanelCellButton button = child as PropertyPanelCellButton;
+				if (button != null && cell.RowData != null)
+				{
+					global::DragonNet.ElementId buttonId = (global::DragonNet.ElementId)button.ButtonId;
+					button.Enabled = cell.RowData.GetEnabled(new global::DragonNet.TIWEnabledAttributes { ColumnID = cell.ColumnId, ControlID = buttonId });
+					string tip = cell.RowData.GetStringValue(new global::DragonNet.TIWValueArgs { ValueContext = global::DragonNet.ValueContext.DisplayTip, ColumnID = cell.ColumnId, ControlID = buttonId });
+					if (!string.IsNullOrEmpty(tip))
+						((ToolTip)button.Tag).SetToolTip(button, tip);
+				}
+			}
 			base.RefreshControl(control, grid);
 		}
 

@@ -1,6 +1,7 @@
 // Stand-in for the host's grid library: the input window of a grid and what it asks a row's data
-// (whether a cell element is enabled, its images and texts) and tells it (a click on an element).
-// The stand-in's rows answer with the base answers; nothing here runs on its own.
+// (whether a cell element is enabled, its texts) and tells it (a click on an element). The
+// base answers: enabled, no text, and a click handled by the cell itself.
+using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
@@ -65,9 +66,31 @@ namespace NationalInstruments.DragonNet
 	{
 	}
 
-	/// <summary>The window in which a grid's cells are edited.</summary>
+	/// <summary>
+	/// The window in which a grid cell is edited: its editor is the active control. A click on one
+	/// of its buttons goes to the row's data, whose base answer hands it to the cell's own handler.
+	/// </summary>
 	public partial class InputWindow : DgnUIParent
 	{
+		/// <summary>The data of the row the cell is in (null outside an array grid), and its column.</summary>
+		public Data RowData { get; set; }
+		public int ColumnId { get; set; }
+
+		public Control Editor { get; set; }
+
+		/// <summary>What the cell does with a click on a button that its row leaves to it.</summary>
+		public Action<global::DragonNet.ElementId> DefaultButtonClick { get; set; }
+
+		public void ClickButton(global::DragonNet.ElementId buttonId)
+		{
+			if (RowData == null)
+			{
+				DefaultButtonClick(buttonId);
+				return;
+			}
+			ActiveControl = Editor;
+			RowData.InputWindowEvent(new global::DragonNet.TIWEvent { columnId = ColumnId, ctlId = buttonId, InputWindow = this });
+		}
 	}
 
 	/// <summary>The data of a grid row: what the input window asks of it and tells it.</summary>
@@ -80,6 +103,8 @@ namespace NationalInstruments.DragonNet
 
 		public virtual void InputWindowEvent(global::DragonNet.TIWEvent iwEvent)
 		{
+			if (iwEvent.InputWindow != null && iwEvent.InputWindow.DefaultButtonClick != null)
+				iwEvent.InputWindow.DefaultButtonClick(iwEvent.ctlId);
 		}
 
 		public virtual void GetImages(global::DragonNet.TIWImageArgs args)

@@ -125,6 +125,14 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			set { mToolTip.SetToolTip(mBrowseButton, value); }
 		}
 
+		/// <summary>The control's label shows and hides with it.</summary>
+		protected override void SetVisibleCore(bool value)
+		{
+			base.SetVisibleCore(value);
+			if (Label != null)
+				Label.Visible = value;
+		}
+
 		public void RefreshControlValue()
 		{
 			object value = mBinding.GetValue();
