@@ -130,8 +130,14 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 		/// <summary>Adds a button of the given kind at the right; the stand-in shows no icon on it.</summary>
 		public void SetCustomIcon(string iconPath, int kind)
 		{
+			Buttons.GetItem(kind, SpecifyExpressionEditButton.TSSpecifyExprEditCustomButton);
+		}
+
+		/// <summary>A button of a kind, shown at the right of the box; a click raises ButtonClick.</summary>
+		ExpressionEditButton NewButton(int kind)
+		{
 			Button button = new Button { Dock = DockStyle.Right, Width = 20 };
-			ExpressionEditButton editButton = Buttons.GetItem(kind, SpecifyExpressionEditButton.TSSpecifyExprEditCustomButton);
+			ExpressionEditButton editButton = new ExpressionEditButton(kind);
 			editButton.Control = button;
 			button.Click += delegate
 			{
@@ -139,6 +145,7 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 				PerformButtonClick(editButton);
 			};
 			Controls.Add(button);
+			return editButton;
 		}
 
 		/// <summary>The host's condition builder dialog: the stand-in shows none and changes nothing.</summary>

@@ -65,14 +65,24 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 	public partial class ExpressionEditButtons
 	{
 		readonly List<ExpressionEditButton> mButtons = new List<ExpressionEditButton>();
+		readonly Func<int, ExpressionEditButton> mCreate;
 
-		/// <summary>The button of a kind; a kind not yet there is added.</summary>
+		/// <summary>The buttons of a box, which makes the button of a kind when it is first asked for.</summary>
+		public ExpressionEditButtons(Func<int, ExpressionEditButton> create)
+		{
+			mCreate = create;
+		}
+
+		/// <summary>
+		/// The button of a kind. The host's box has the buttons its designer gave it; the stand-in
+		/// makes and shows a kind's button when it is first asked for.
+		/// </summary>
 		public ExpressionEditButton GetItem(int kind, SpecifyExpressionEditButton how)
 		{
 			foreach (ExpressionEditButton button in mButtons)
 				if (button.Kind == kind)
 					return button;
-			ExpressionEditButton added = new ExpressionEditButton(kind);
+			ExpressionEditButton added = mCreate(kind);
 			mButtons.Add(added);
 			return added;
 		}
@@ -80,11 +90,11 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 
 	public partial class AxExpressionEdit
 	{
-		readonly ExpressionEditButtons mButtons = new ExpressionEditButtons();
+		ExpressionEditButtons mButtons;
 
 		public ExpressionEditButtons Buttons
 		{
-			get { return mButtons; }
+			get { return mButtons ?? (mButtons = new ExpressionEditButtons(NewButton)); }
 		}
 
 		/// <summary>Whether the text is an expression or plain text.</summary>

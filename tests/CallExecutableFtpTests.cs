@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using NationalInstruments.TestStand.Interop.API;
@@ -17,6 +18,11 @@ namespace Tests
 		static T Find<T>(Control parent, string name) where T : Control
 		{
 			return parent.Controls.Find(name, true).OfType<T>().First();
+		}
+
+		static IEnumerable<Control> All(Control parent)
+		{
+			return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
 		}
 
 		static void Select(PanelTest test, string comboName, object value)
@@ -122,7 +128,10 @@ namespace Tests
 			Select(test, "mWaitConditionComboBox", CallExecutableWaitOptionsPanel.WAIT_FOR_SPECIFIED_TIME);
 			TSTextBox timeToWait = Find<TSTextBox>(test.Panel, "mTimeToWait");
 			Assert.True(timeToWait.Enabled);
-			timeToWait.Text = "2.5";
+			// Typed a key at a time: "2." is committed as 2 and must stay as typed.
+			timeToWait.SelectAll();
+			foreach (char key in "2.5")
+				timeToWait.SelectedText = key.ToString();
 
 			Assert.Equal("WAIT_FOR_SPECIFIED_TIME", test.Host.Step.GetValString("WaitCondition", 0));
 			Assert.Equal(2.5, test.Host.Step.GetValNumber("TimeToWait", 0));
@@ -178,6 +187,37 @@ namespace Tests
 			TSErrorProvider errors = (TSErrorProvider)typeof(CallExecutableSettingsPanel)
 				.GetField("mWorkingDirectoryErrorProvider", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(test.Panel);
 			Assert.Equal("INVALID_WORKING_DIR_METHOD_UNSAVED", errors.GetError(Find<TSComboBox>(test.Panel, "mWorkingDirectoryOptionComboBox")));
+		}
+
+		[Fact]
+		public void WaitingForNothingGreysTheInputAndOutputOptions()
+		{
+			foreach (string tab in new[] { "CallExecutableInputTabInfo", "CallExecutableOutputTabInfo" })
+			{
+				PanelTest test = Open(tab);
+				test.Host.Step.SetValString("WaitCondition", 0, CallExecutableWaitOptionsPanel.WAIT_NONE);
+				test.Panel.RefreshPanel(StepSettingsPanel.RefreshReasons.PossiblyExposedDataChanged);
+				Assert.False(Find<TSComboBox>(test.Panel, tab.Contains("Input") ? "mInputMethodComboBox" : "mOutputDestinationComboBox").Enabled);
+			}
+		}
+
+		[Fact]
+		public void TheInputMethodShowsItsOwnControlAndLabelAndAHiddenPathFitsThePanelWhenShown()
+		{
+			Example.StepHost host = new Example.StepHost("Call Executable");
+			using (Form window = host.CreateWindow())
+			{
+				window.Show();
+				TabControl tabs = (TabControl)window.Controls[0];
+				tabs.SelectedIndex = 1;
+				Control panel = tabs.SelectedTab.Controls[0];
+				Find<TSComboBox>(panel, "mInputMethodComboBox").SelectedIndex = 3;
+				Assert.Equal(3.0, host.Step.GetValNumber("StdInput.Type", 0));
+				PathControl path = Find<PathControl>(panel, "mInputPathControl");
+				Assert.True(path.Visible && Find<TSLabel>(panel, "mInputFilePathLabel").Visible);
+				Assert.False(Find<TSLabel>(panel, "mInputStringLabel").Visible);
+				Assert.True(path.Right <= panel.ClientSize.Width);
+			}
 		}
 
 		[Fact]
@@ -247,6 +287,29 @@ namespace Tests
 			Assert.False(step.GetValBoolean("FilesToFTP[0].Download", 0));
 			Assert.Equal(@"C:\data\b.txt", step.GetValString("FilesToFTP[0].LocalPath", 0));
 			Assert.Equal("/in/b.txt", step.GetValString("FilesToFTP[0].RemotePath", 0));
+		}
+
+		[Fact]
+		public void FtpLocalPathBrowseButtonTakesAFileFromTheHostsDialog()
+		{
+			PanelTest test = new PanelTest("FTP Files", "NI_FTPFilesTabInfo");
+			Click(test, "mAddButton");
+			Button browse = FtpGrid(test).GetCellControl(0, FTPUtil.ID_LOCAL_PATH).Controls.OfType<PropertyPanelCellButton>().Single();
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ftp-local.txt");
+			ModalDialog.Answer(browse.PerformClick, delegate
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (!form.Modal)
+						continue;
+					All(form).OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+					All(form).OfType<Button>().First(button => button.Text.Replace("&", "") == "Open").PerformClick();
+					return true;
+				}
+				return false;
+			});
+
+			Assert.Equal(file, test.Host.Step.GetValString("FilesToFTP[0].LocalPath", 0));
 		}
 
 		[Fact]

@@ -28,23 +28,21 @@ namespace Tests
 		/// <summary>Clicks the font button of a box, then the menu item at index, and OKs the dialog it opens.</summary>
 		static void ChooseThroughDialog(TSExprTextBox box, int menuItem)
 		{
-			box.PerformButtonClick(box.Buttons.GetItem(1000, SpecifyExpressionEditButton.SpecifyExpressionEditButton_ByKind));
+			foreach (Control child in box.Controls)
+				if (child is Button)
+					((Button)child).PerformClick();
 			ContextMenuStrip menu = (ContextMenuStrip)typeof(MessageBoxToolbox).GetField("m_contextMenu", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-			Timer ok = new Timer { Interval = 100 };
-			ok.Tick += delegate
+			ModalDialog.Answer(menu.Items[menuItem].PerformClick, delegate
 			{
 				foreach (Form form in Application.OpenForms)
 				{
 					if (!form.Modal)
 						continue;
-					ok.Stop();
 					form.DialogResult = DialogResult.OK;
-					return;
+					return true;
 				}
-			};
-			ok.Start();
-			menu.Items[menuItem].PerformClick();
-			ok.Dispose();
+				return false;
+			});
 			menu.Close();
 		}
 
