@@ -45,6 +45,30 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 					mBinding.AfterCommit(CommittedValue);
 			};
 			Controls.Add(mTextBox);
+			// The drop-down button shows while the box has a list to drop down.
+			mListButton.Click += delegate { ShowList(); };
+			Controls.Add(mListButton);
+			mComboBoxItems.Changed = UpdateListButton;
+		}
+
+		readonly Button mListButton = new Button { Dock = DockStyle.Right, Width = 20, Text = "v", Visible = false };
+
+		void UpdateListButton()
+		{
+			mListButton.Visible = mComboBoxItems.Count > 0 || mDropDown != null;
+		}
+
+		/// <summary>Drops down the list: picking an entry puts its expression in the box, as if typed.</summary>
+		void ShowList()
+		{
+			PerformDropDown();
+			ContextMenuStrip menu = new ContextMenuStrip();
+			foreach (ExpressionEditComboBoxItem item in mComboBoxItems)
+			{
+				string value = item.Value;
+				menu.Items.Add(new ToolStripMenuItem(value, null, delegate { SetControlValue(value); }) { ToolTipText = item.Description });
+			}
+			menu.Show(mListButton, new System.Drawing.Point(0, mListButton.Height));
 		}
 
 		public event EventHandler CommittedValue;
@@ -107,14 +131,20 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 			get { return mComboBoxItems; }
 		}
 
+		EventHandler mDropDown;
+
 		/// <summary>Raised when the user opens the box's drop-down.</summary>
-		public event EventHandler DropDown;
+		public event EventHandler DropDown
+		{
+			add { mDropDown += value; UpdateListButton(); }
+			remove { mDropDown -= value; UpdateListButton(); }
+		}
 
 		/// <summary>What the host does when the user opens the box's drop-down.</summary>
 		public void PerformDropDown()
 		{
-			if (DropDown != null)
-				DropDown(this, EventArgs.Empty);
+			if (mDropDown != null)
+				mDropDown(this, EventArgs.Empty);
 		}
 
 		/// <summary>Item descriptions are resource keys: the stand-in keeps them as they are.</summary>
@@ -158,9 +188,14 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 			get { return mItems[index]; }
 		}
 
+		/// <summary>Called when the entries change (the box shows or hides its drop-down button).</summary>
+		internal Action Changed;
+
 		public void Insert(int index, string value, string description)
 		{
 			mItems.Insert(index, new ExpressionEditComboBoxItem { Value = value, Description = description });
+			if (Changed != null)
+				Changed();
 		}
 
 		public void Insert(int index, string value, string description, object image)
@@ -171,6 +206,8 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 		public void Clear()
 		{
 			mItems.Clear();
+			if (Changed != null)
+				Changed();
 		}
 
 		public IEnumerator GetEnumerator()

@@ -257,23 +257,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			box.PropertySource = GetSource(grid);
 			box.CommandDescription = CommandDescription;
 			box.Style = ExprTextBoxProperties.Style;
-			if (ExprTextBoxProperties.ComboBoxItems.Count > 0)
-			{
-				// The list of the cell's values: picking one puts it in the box, as if typed.
-				Button list = new Button { Text = "v", Dock = DockStyle.Right, Width = 20 };
-				list.Click += delegate
-				{
-					ContextMenuStrip menu = new ContextMenuStrip();
-					foreach (object item in ExprTextBoxProperties.ComboBoxItems)
-					{
-						IEnumerationItem enumItem = GetComboBoxEnumItem(item);
-						string value = Convert.ToString(enumItem.EnumValue);
-						menu.Items.Add(enumItem.DisplayName, null, delegate { box.Text = value; });
-					}
-					menu.Show(list, new Point(0, list.Height));
-				};
-				box.Controls.Add(list);
-			}
 			IPropertySource cellSource = GetSource(grid);
 			for (int i = ExprTextBoxProperties.Elements.mRightButtonCount - 1; i >= 0; i--)
 			{

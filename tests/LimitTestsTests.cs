@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using NationalInstruments.TestStand.Interop.API;
 using NationalInstruments.TestStand.Interop.Controls.Ax;
+using NationalInstruments.TestStand.Interop.UI.Ax;
 using NationalInstruments.TestStand.SeqEdit.Support;
 using NationalInstruments.TestStand.StepTypeControls;
 using Xunit;
@@ -88,7 +89,7 @@ namespace Tests
 		{
 			PanelTest test = new PanelTest("NumericLimitTest", "NumericLimitTestDataSourceTabInfo");
 			test.Host.Context.Lookup("Locals").AddChild(new PropertyObject("Voltage", PropertyValueTypes.PropValType_Number));
-			test.Find<TSExprTextBox>("mDataSourceExprTextBox").Controls.OfType<Button>().Single().PerformClick();
+			test.Find<TSExprTextBox>("mDataSourceExprTextBox").PerformButtonClick(new ExpressionEditButton(NumericLimitTestDataSourceSettingsPanel.quickSelectionButton));
 
 			ContextMenuStrip menu = ((NumericLimitTestDataSourceSettingsPanel)test.Panel).mContextMenuDataSource;
 			Assert.Equal(new[] { "Locals.Voltage", "Step.Result.Numeric" }, menu.Items.Cast<ToolStripItem>().Select(item => item.Text));
