@@ -109,11 +109,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			get { return mAbsolutePathTextBox; }
 		}
 
-		public Button BrowseButton
-		{
-			get { return mBrowseButton; }
-		}
-
 		public FileDialogOptions FileDialogOptions
 		{
 			get { return mFileDialogOptions; }
@@ -159,7 +154,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		}
 
 		/// <summary>Shows the file dialog and writes the chosen path into the steps.</summary>
-		public void Browse()
+		void Browse()
 		{
 			using (OpenFileDialog dialog = new OpenFileDialog())
 			{

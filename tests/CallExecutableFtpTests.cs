@@ -93,17 +93,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void InputFileLandsInTheStep()
-		{
-			PanelTest test = Open("CallExecutableInputTabInfo");
-			Select(test, "mInputMethodComboBox", (double)CallExecutableInputOptionsPanel.InputMethod.LocalFile);
-			Find<PathControl>(test.Panel, "mInputPathControl").RelativePath = "in.txt";
-
-			Assert.Equal(3.0, test.Host.Step.GetValNumber("StdInput.Type", 0));
-			Assert.Equal("\"in.txt\"", test.Host.Step.GetValString("StdInput.Source", 0));
-		}
-
-		[Fact]
 		public void OutputMethodAndErrorActionLandInTheStep()
 		{
 			PanelTest test = Open("CallExecutableOutputTabInfo");
@@ -202,7 +191,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheInputMethodShowsItsOwnControlAndLabelAndAHiddenPathFitsThePanelWhenShown()
+		public void InputFileLandsInTheStepAndShowsWithItsOwnLabelInsideThePanel()
 		{
 			Example.StepHost host = new Example.StepHost("Call Executable");
 			using (Form window = host.CreateWindow())
@@ -214,6 +203,8 @@ namespace Tests
 				Find<TSComboBox>(panel, "mInputMethodComboBox").SelectedIndex = 3;
 				Assert.Equal(3.0, host.Step.GetValNumber("StdInput.Type", 0));
 				PathControl path = Find<PathControl>(panel, "mInputPathControl");
+				path.RelativePath = "in.txt";
+				Assert.Equal("\"in.txt\"", host.Step.GetValString("StdInput.Source", 0));
 				Assert.True(path.Visible && Find<TSLabel>(panel, "mInputFilePathLabel").Visible);
 				Assert.False(Find<TSLabel>(panel, "mInputStringLabel").Visible);
 				Assert.True(path.Right <= panel.ClientSize.Width);
