@@ -14,14 +14,13 @@ namespace NationalInstruments.TestStand.Interop.API
 	/// <summary>The host's numbers of the queue step's operations.</summary>
 	public enum QueueOperations
 	{
-		QueueOperation_Create = 0, QueueOperation_Enqueue = 1, QueueOperation_Dequeue = 2,
-		QueueOperation_Flush = 3, QueueOperation_GetStatus = 4,
+		QueueOperation_GetStatus = 4,
 	}
 
 	/// <summary>The host's numbers of the rendezvous step's operations.</summary>
 	public enum DlgRendezvousOperation
 	{
-		eRendezvousOperationCreate = 0, eRendezvousOperationRendezvous = 1, eRendezvousOperationGetStatus = 2,
+		eRendezvousOperationRendezvous = 1, eRendezvousOperationGetStatus = 2,
 	}
 
 	public partial class PropertyObject
@@ -39,7 +38,7 @@ namespace NationalInstruments.TestStand.Interop.UI
 	[Flags]
 	public enum RequiredType
 	{
-		ReqTypeNumber = 0x1, ReqTypeString = 0x2, ReqTypeBoolean = 0x4, ReqTypeObjRef = 0x8,
+		ReqTypeString = 0x2, ReqTypeBoolean = 0x4, ReqTypeObjRef = 0x8,
 	}
 
 	/// <summary>Data types an expression may evaluate to.</summary>

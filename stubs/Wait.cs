@@ -129,7 +129,6 @@ namespace NationalInstruments.TestStand.Interop.UI
 	{
 		Number = 0x1,
 		String = 0x2,
-		Boolean = 0x4,
 		ObjectReference = 0x8,
 	}
 }
@@ -141,8 +140,6 @@ namespace NationalInstruments.TestStand.Interop.AdapterAPI
 		SeqCallMultithreadOptions_None = 0,
 		SeqCallMultithreadOptions_UseNewThread = 1,
 		SeqCallMultithreadOptions_UseNewExecution = 2,
-		SeqCallMultithreadOptions_UseRemoteComputer = 3,
-		SeqCallMultithreadOpt_UseNewThread = SeqCallMultithreadOptions_UseNewThread,
 		SeqCallMultithreadOpt_UseNewExecution = SeqCallMultithreadOptions_UseNewExecution,
 	}
 

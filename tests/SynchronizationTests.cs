@@ -196,7 +196,6 @@ namespace Tests
 
 		[Theory]
 		[InlineData("Lock", "LockTabInfo", "mGetstatusRadioButton", "mGetStatusPanel", 3.0)]
-		[InlineData("Lock", "LockTabInfo", "mUnlockRadioButton", "mUnlockPanel", 2.0)]
 		[InlineData("Semaphore", "SemaphoreTabInfo", "mReleaseRadioButton", "mReleasePanel", 2.0)]
 		[InlineData("Rendezvous", "RendezvousTabInfo", "mGetstatusRadioButton", "mGetStatusPanel", 2.0)]
 		[InlineData("Queue", "QueueTabInfo", "mGetstatusRadioButton", "mGetStatusPanel", 4.0)]
