@@ -122,8 +122,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
             var oldInputType = CallExecutableInputOptionsPanel.ConvertDoubleToInputMethod(oldInputMethod);
 
             // clear out the input option depending on what new property value is being set.
-            if (newInputType == CallExecutableInputOptionsPanel.InputMethod.None &&
-               oldInputType != CallExecutableInputOptionsPanel.InputMethod.None)
+            if (newInputType == CallExecutableInputOptionsPanel.InputMethod.NoInput &&
+               oldInputType != CallExecutableInputOptionsPanel.InputMethod.NoInput)
             {
                 // if they switch to none, then clear all the properties
                 ClearProperties(step, false);

@@ -225,7 +225,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void InputMethodChangeKeepsAStringLiteralAndClearsOtherExpressions()
+		public void InputMethodChangeKeepsAStringLiteralAndClearsOtherInput()
 		{
 			PanelTest test = Open("CallExecutableInputTabInfo");
 			Step step = test.Host.Step;
@@ -237,6 +237,11 @@ namespace Tests
 			Select(test, "mInputMethodComboBox", (double)CallExecutableInputOptionsPanel.InputMethod.Expression);
 			Find<TSExprTextBox>(test.Panel, "mInputStringExpr").Text = "Locals.In";
 			Select(test, "mInputMethodComboBox", (double)CallExecutableInputOptionsPanel.InputMethod.String);
+			Assert.Equal("\"\"", step.GetValString("StdInput.Source", 0));
+
+			// Choosing no input clears the input left from another method.
+			Find<TSTextBox>(test.Panel, "mInputTextBox").Text = "yes";
+			Select(test, "mInputMethodComboBox", (double)CallExecutableInputOptionsPanel.InputMethod.NoInput);
 			Assert.Equal("\"\"", step.GetValString("StdInput.Source", 0));
 		}
 
