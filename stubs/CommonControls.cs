@@ -38,17 +38,48 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 			{
 				if (Change != null)
 					Change(this, EventArgs.Empty);
-				bool refuse = false;
-				if (!mBinding.Refreshing)
-					CheckBeforeCommit(ref refuse);
-				if (!refuse && mBinding.Commit(mTextBox.Text))
-					mBinding.AfterCommit(CommittedValue);
+				// What a user types is stored when he leaves the box, as the host's box does (so a
+				// half-typed expression is never stored); text set by code is stored at once.
+				if (mTextBox.Focused && !mBinding.Refreshing)
+					mTyped = true;
+				else
+					CommitText();
+			};
+			mTextBox.Leave += delegate
+			{
+				if (mTyped)
+					CommitText();
 			};
 			Controls.Add(mTextBox);
 			// The drop-down button shows while the box has a list to drop down.
 			mListButton.Click += delegate { ShowList(); };
 			Controls.Add(mListButton);
 			mComboBoxItems.Changed = UpdateListButton;
+		}
+
+		bool mTyped;
+		Form mForm;
+
+		/// <summary>The host stores what the user typed when its window closes with the box still in use.</summary>
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			if (mForm == null && (mForm = FindForm()) != null)
+				mForm.FormClosing += delegate
+				{
+					if (mTyped)
+						CommitText();
+				};
+		}
+
+		void CommitText()
+		{
+			mTyped = false;
+			bool refuse = false;
+			if (!mBinding.Refreshing)
+				CheckBeforeCommit(ref refuse);
+			if (!refuse && mBinding.Commit(mTextBox.Text))
+				mBinding.AfterCommit(CommittedValue);
 		}
 
 		readonly Button mListButton = new Button { Dock = DockStyle.Right, Width = 20, Text = "v", Visible = false };
