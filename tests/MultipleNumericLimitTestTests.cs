@@ -9,7 +9,7 @@ namespace Tests
 {
 	public class MultipleNumericLimitTestTests
 	{
-		const string StepType = "Multiple Numeric Limit Test";
+		const string StepType = "NI_MultipleNumericLimitTest";
 
 		static PanelTest Limits()
 		{
