@@ -181,11 +181,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			get { return Common(GetDefaultValues()); }
 		}
 
-		public void SetValue(object newValue, IUndoControl undoControl)
-		{
-			Value = newValue;
-		}
-
 		static object Common(IList values)
 		{
 			if (values.Count == 0)

@@ -11,13 +11,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using NationalInstruments.TestStand.Interop.API;
 
-namespace NationalInstruments.DragonNet
-{
-	public partial class Data
-	{
-	}
-}
-
 namespace NationalInstruments.TestStand.SeqEdit.Support
 {
 	/// <summary>The root of an array grid: makes the data of each row.</summary>

@@ -10,7 +10,6 @@ namespace NationalInstruments.DragonNet
 	/// <summary>A part of a grid cell (its value, or one of its buttons).</summary>
 	public enum ElementId
 	{
-		None = 0,
 		FirstIndirectButton = 20,
 	}
 
@@ -29,7 +28,6 @@ namespace NationalInstruments.DragonNet
 			{
 				Text = text;
 				Width = width;
-				Visible = visible;
 				Id = id;
 			}
 
@@ -50,7 +48,6 @@ namespace NationalInstruments.DragonNet
 
 			/// <summary>Called when the width changes (the grid lays out its cells again).</summary>
 			public Action WidthChanged { get; set; }
-			public bool Visible { get; set; }
 			public int Id { get; private set; }
 		}
 
@@ -59,10 +56,6 @@ namespace NationalInstruments.DragonNet
 		{
 			readonly List<Column> mColumns = new List<Column>();
 			bool mPlaceholders;
-
-			public ColumnCollection()
-			{
-			}
 
 			/// <summary>
 			/// Starts with placeholder columns of these widths (a label and a value column), which
@@ -75,9 +68,6 @@ namespace NationalInstruments.DragonNet
 				mPlaceholders = placeholderWidths.Length > 0;
 			}
 
-			/// <summary>Raised when a column is added or removed.</summary>
-			public event EventHandler Changed;
-
 			public Column Add(string text, int width, bool visible, int id)
 			{
 				return Add(new Column(text, width, 0, visible, id));
@@ -89,16 +79,7 @@ namespace NationalInstruments.DragonNet
 					mColumns.Clear();
 				mPlaceholders = false;
 				mColumns.Add(column);
-				if (Changed != null)
-					Changed(this, EventArgs.Empty);
 				return column;
-			}
-
-			public void Clear()
-			{
-				mColumns.Clear();
-				if (Changed != null)
-					Changed(this, EventArgs.Empty);
 			}
 
 			public int Count

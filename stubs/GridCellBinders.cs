@@ -21,24 +21,16 @@ namespace NationalInstruments.TestStand.Interop.UI
 	}
 }
 
-namespace NationalInstruments.TestStand.Interop.API
-{
-}
-
 namespace NationalInstruments.DragonNet
 {
-	/// <summary>Which elements (image, text, buttons) a grid cell shows: the stand-in keeps them.</summary>
+	/// <summary>Which elements (image, text, buttons) a grid cell shows: the stand-in keeps the button count.</summary>
 	public partial class TIWElementArgs
 	{
 		public TIWElementArgs(int image, int text, int buttons)
 		{
-			Image = image;
-			Text = text;
 			Buttons = buttons;
 		}
 
-		public int Image { get; private set; }
-		public int Text { get; private set; }
 		public int Buttons { get; private set; }
 	}
 
@@ -48,14 +40,6 @@ namespace NationalInstruments.DragonNet
 		public ElementId ctlId;
 		public ImageList ImageList { get; set; }
 		public List<int> ImageIndices { get; } = new List<int>();
-	}
-
-	public partial class InputWindow
-	{
-	}
-
-	public partial class Data
-	{
 	}
 }
 
@@ -252,12 +236,12 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		protected override Control CreateCellControl(PropertyPanelControl grid)
 		{
 			TSExprTextBox box = new TSExprTextBox();
+			IPropertySource cellSource = GetSource(grid);
 			box.Multiline = false;
 			box.PropertySpecifier = PropertySpecifier;
-			box.PropertySource = GetSource(grid);
+			box.PropertySource = cellSource;
 			box.CommandDescription = CommandDescription;
 			box.Style = ExprTextBoxProperties.Style;
-			IPropertySource cellSource = GetSource(grid);
 			for (int i = ExprTextBoxProperties.Elements.mRightButtonCount - 1; i >= 0; i--)
 			{
 				PropertyPanelCellButton button = new PropertyPanelCellButton { ButtonId = (NationalInstruments.DragonNet.ElementId)(20 + i), Dock = DockStyle.Right, Width = 20 };
@@ -274,7 +258,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			{
 				string message;
 				Expression expression = new Expression(grid.Engine) { Text = text };
-				TSError error = CheckExpression(GetSource(grid), ExprTextBoxProperties.EvaluationArgs, expression, out message);
+				TSError error = CheckExpression(cellSource, ExprTextBoxProperties.EvaluationArgs, expression, out message);
 				return error == TSError.TS_Err_NoError ? null : (message ?? error.ToString());
 			};
 			return box;
@@ -360,9 +344,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		{
 		}
 
-		/// <summary>The number of buttons of the cell when Elements does not say.</summary>
-		public int ButtonCount { get; set; } = 2;
-
 		protected override Control CreateCellControl(PropertyPanelControl grid)
 		{
 			NationalInstruments.DragonNet.InputWindow cell = new NationalInstruments.DragonNet.InputWindow();
@@ -373,8 +354,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			text.CommandDescription = CommandDescription;
 			cell.Controls.Add(text);
 			cell.Editor = text;
-			int buttonCount = Elements != null ? Elements.Buttons : ButtonCount;
-			for (int i = buttonCount - 1; i >= 0; i--)
+			for (int i = Elements.Buttons - 1; i >= 0; i--)
 			{
 				// A small font without padding: the row is too low for the button's text otherwise.
 				PropertyPanelCellButton button = new PropertyPanelCellButton { ButtonId = (NationalInstruments.DragonNet.ElementId)(20 + i), Dock = DockStyle.Right, Width = 20, Text = ">",

@@ -77,10 +77,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 	{
 		public PropertyListRootData(PropertyListPropertyPanelManager manager)
 		{
-			Manager = manager;
 		}
-
-		public PropertyListPropertyPanelManager Manager { get; private set; }
 	}
 
 	/// <summary>The grid: a label column and a value column, one line per row.</summary>
@@ -194,7 +191,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 					old.Remove(row.Binder);
 					row.LabelControl = shown.LabelControl;
 					row.Control = shown.Control;
-					row.LabelControl.Text = row.Label;
 				}
 				else
 				{
@@ -225,7 +221,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 				row.Binder.RefreshControl(row.Control, this);
 		}
 
-		/// <summary>The row whose cell holds a control.</summary>
 		/// <summary>The rest of a location (a PropertyObjectPartDescriptor) names the cell.</summary>
 		public object GetChildLocation(Stack childControls)
 		{
@@ -379,8 +374,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 	/// <summary>Where a setting is shown: the control and the path below it.</summary>
 	public partial class LocationSpec
 	{
-		readonly List<object> mLocations = new List<object>();
-
 		public LocationSpec(object control)
 		{
 			Control = control;
@@ -388,14 +381,9 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 
 		public object Control { get; private set; }
 
-		public IList<object> Locations
-		{
-			get { return mLocations; }
-		}
-
+		/// <summary>The stand-in's Go To Location reads no path: the part is accepted and dropped.</summary>
 		public void AppendLocation(object location)
 		{
-			mLocations.Add(location);
 		}
 	}
 
@@ -415,14 +403,10 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 	/// <summary>The settings panel's part in Go To Location.</summary>
 	public partial class StepSettingsPanel : TSContainer
 	{
-		readonly List<object> mGotoLocationItems = new List<object>();
-
-		/// <summary>Registers a grid manager or any other object that can find a location.</summary>
+		/// <summary>Registers a grid manager or any other object that can find a location (the stand-in's Go To Location reads none).</summary>
 		protected void RegisterControlForGotoLocation(ISupportsFindLocation item)
 		{
-			mGotoLocationItems.Add(item);
 		}
-
 	}
 
 	/// <summary>What a control embedded in a settings panel reads from it.</summary>

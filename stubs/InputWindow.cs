@@ -10,7 +10,6 @@ namespace DragonNet
 	/// <summary>A part of a grid cell (its value, or one of its buttons).</summary>
 	public enum ElementId
 	{
-		Value = 0,
 		FirstIndirectButton = 20,
 	}
 

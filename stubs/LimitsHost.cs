@@ -217,12 +217,6 @@ namespace NationalInstruments.TestStand.Interop.API
 				return Convert.ToString(property.Value, CultureInfo.InvariantCulture);
 			return NumericFormatter.Format(GetValNumber(lookupString, 0), string.IsNullOrEmpty(format) ? property.NumericFormat : format);
 		}
-
-		/// <summary>The index-th element of an array or subproperty of a container.</summary>
-		public PropertyObject GetPropertyObjectByOffset(int index, PropertyOptions options)
-		{
-			return Children[index];
-		}
 	}
 
 }
@@ -401,21 +395,11 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 	/// <summary>An error icon beside a control, with the error text as its tip.</summary>
 	public partial class TSErrorProvider : ErrorProvider
 	{
-		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Control, string[]> sErrors = new System.Runtime.CompilerServices.ConditionalWeakTable<Control, string[]>();
-
 		public void Initialize(ITranslator translator) { }
 
 		public void SetError(Control control, string error, bool showIcon)
 		{
 			SetError(control, showIcon ? error : "");
-			sErrors.GetValue(control, delegate { return new string[1]; })[0] = showIcon ? error : "";
-		}
-
-		/// <summary>The error an error provider shows beside a control ("" when none).</summary>
-		public static string ErrorOf(Control control)
-		{
-			string[] error;
-			return sErrors.TryGetValue(control, out error) ? (error[0] ?? "") : "";
 		}
 	}
 

@@ -160,27 +160,19 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 
 	public partial class StepCollection
 	{
-		List<PropertyObject> StepObjects
-		{
-			get { return new List<PropertyObject>(mSteps); }
-		}
-
 		public ModifyingMethodInvoker GetModifyingMethodInvoker(IModifyingMethodSpecifier methodSpecifier)
 		{
-			return new ModifyingMethodInvoker(methodSpecifier, StepObjects, EditManager);
+			return StepSource.GetModifyingMethodInvoker(methodSpecifier);
 		}
 
 		public ModifyingMethodInvoker<TSelectedObject> GetModifyingMethodInvoker<TSelectedObject>(IModifyingMethodSpecifier<TSelectedObject> methodSpecifier)
 		{
-			List<TSelectedObject> objects = new List<TSelectedObject>();
-			foreach (Step step in mSteps)
-				objects.Add((TSelectedObject)(object)step);
-			return new ModifyingMethodInvoker<TSelectedObject>(methodSpecifier, objects, EditManager);
+			return StepSource.GetModifyingMethodInvoker(methodSpecifier);
 		}
 
 		public NonModifyingMethodInvoker GetNonModifyingMethodInvoker(INonModifyingMethodSpecifier methodSpecifier)
 		{
-			return new NonModifyingMethodInvoker(methodSpecifier, StepObjects);
+			return StepSource.GetNonModifyingMethodInvoker(methodSpecifier);
 		}
 	}
 }

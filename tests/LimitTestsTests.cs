@@ -173,10 +173,12 @@ namespace Tests
 			Cell<TSExprTextBox>(test, "LOW_LIMIT").Text = "5";
 			Cell<TSExprTextBox>(test, "HIGH_LIMIT").Text = "1";
 			TextBox description = test.Find<TextBox>("mDescTextBox");
-			Assert.Contains("TEST_WOULD_NEVER_PASS", TSErrorProvider.ErrorOf(description));
+			TSErrorProvider errors = (TSErrorProvider)typeof(NumLimitUserControl).GetField("mErrorProvider", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.GetValue(test.Find<NumLimitUserControl>("mNumLimitUserControl"));
+			Assert.Contains("TEST_WOULD_NEVER_PASS", errors.GetError(description));
 
 			Cell<TSExprTextBox>(test, "HIGH_LIMIT").Text = "6";
-			Assert.Equal("", TSErrorProvider.ErrorOf(description));
+			Assert.Equal("", errors.GetError(description));
 			Assert.Equal("MEASUREMENT_MUST_BE >= 5 AND <= 6", description.Text);
 		}
 	}
