@@ -128,10 +128,9 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		{
 			get
 			{
-				PropertyPanelControlWithAssociatedDeleteButton grid = PropertyPanelControl as PropertyPanelControlWithAssociatedDeleteButton;
-				if (mArrayAccessor == null || grid == null || !grid.SelectedRows.IsAnyRowSelected)
+				if (mArrayAccessor == null || !PropertyPanelControl.SelectedRows.IsAnyRowSelected)
 					return null;
-				return mArrayAccessor.GetPropertySource(grid.SelectedRows);
+				return mArrayAccessor.GetPropertySource(PropertyPanelControl.SelectedRows);
 			}
 		}
 
@@ -365,14 +364,13 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 	/// <summary>An array grid that keeps its selected rows and clicks its delete button on the Delete key.</summary>
 	public partial class PropertyPanelControlWithAssociatedDeleteButton : PropertyPanelControl
 	{
-		readonly NationalInstruments.DragonNet.WndPropertyPanel.SelectedIndicesCollection mSelectedRows = new NationalInstruments.DragonNet.WndPropertyPanel.SelectedIndicesCollection();
 		int mFocusRow = -1;
 		int mFocusColumn = -1;
 
 		public PropertyPanelControlWithAssociatedDeleteButton()
 		{
-			mSelectedRows.Changing += delegate { if (SelectedRowChanging != null) SelectedRowChanging(this, new NationalInstruments.DragonNet.SelectionChangedEventArgs()); };
-			mSelectedRows.Changed += delegate
+			SelectedRows.Changing += delegate { if (SelectedRowChanging != null) SelectedRowChanging(this, new NationalInstruments.DragonNet.SelectionChangedEventArgs()); };
+			SelectedRows.Changed += delegate
 			{
 				ShowSelection();
 				if (SelectedRowChanged != null)
@@ -389,19 +387,14 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		/// <summary>The column whose cell shows a row as selected.</summary>
 		public int SelectionColumnID { get; set; }
 
-		public new NationalInstruments.DragonNet.WndPropertyPanel.SelectedIndicesCollection SelectedRows
-		{
-			get { return mSelectedRows; }
-		}
-
 		public void SelectSingleRow(int index)
 		{
-			mSelectedRows.Set(new int[] { index });
+			SelectedRows.Set(new int[] { index });
 		}
 
 		public void SelectMultipleRows(IList<int> indices)
 		{
-			mSelectedRows.Set(indices);
+			SelectedRows.Set(indices);
 		}
 
 		public void GetFocusCell(out int row, out int column)
@@ -425,7 +418,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			for (int index = 0; index < manager.Rows.Count; index++)
 				foreach (KeyValuePair<int, Control> cell in manager.Rows[index].Cells)
 					if (cell.Key == SelectionColumnID)
-						cell.Value.BackColor = mSelectedRows.Contains(index) ? SystemColors.Highlight : SystemColors.Window;
+						cell.Value.BackColor = SelectedRows.Contains(index) ? SystemColors.Highlight : SystemColors.Window;
 		}
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
@@ -469,24 +462,14 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			mControl = control;
 		}
 
-		List<int> Current()
-		{
-			List<int> rows = new List<int>();
-			PropertyPanelControlWithAssociatedDeleteButton arrayGrid = mControl as PropertyPanelControlWithAssociatedDeleteButton;
-			IEnumerable selected = arrayGrid != null ? (IEnumerable)arrayGrid.SelectedRows : mControl.SelectedRows;
-			foreach (int row in selected)
-				rows.Add(row);
-			return rows;
-		}
-
 		public int Count
 		{
-			get { return Current().Count; }
+			get { return mControl.SelectedRows.Count; }
 		}
 
 		public IEnumerator<int> GetEnumerator()
 		{
-			return Current().GetEnumerator();
+			return mControl.SelectedRows.GetEnumerator();
 		}
 
 		IEnumerator IEnumerable.GetEnumerator()

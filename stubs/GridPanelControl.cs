@@ -13,55 +13,6 @@ using NationalInstruments.TestStand.Interop.API;
 
 namespace NationalInstruments.TestStand.SeqEdit.Support
 {
-	/// <summary>The rows that are selected in the grid, by index.</summary>
-	public partial class PropertyPanelSelectedRows : IEnumerable
-	{
-		readonly List<int> mRows = new List<int>();
-
-		public int Count
-		{
-			get { return mRows.Count; }
-		}
-
-		public bool IsAnyRowSelected
-		{
-			get { return mRows.Count > 0; }
-		}
-
-		public int FirstSelectedRow
-		{
-			get { return mRows.Count == 0 ? -1 : CreateOrderedIndexList()[0]; }
-		}
-
-		public int LastSelectedRow
-		{
-			get { return mRows.Count == 0 ? -1 : CreateOrderedIndexList()[mRows.Count - 1]; }
-		}
-
-		public void Add(int row)
-		{
-			if (!mRows.Contains(row))
-				mRows.Add(row);
-		}
-
-		public void Clear()
-		{
-			mRows.Clear();
-		}
-
-		public int[] CreateOrderedIndexList()
-		{
-			List<int> rows = new List<int>(mRows);
-			rows.Sort();
-			return rows.ToArray();
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return mRows.GetEnumerator();
-		}
-	}
-
 	/// <summary>One row of the grid: its label, the binder of its value cell, its id and the cell's control.</summary>
 	public partial class PropertyListRowData
 	{
@@ -84,7 +35,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 	public partial class PropertyPanelControl : UserControl
 	{
 		readonly NationalInstruments.DragonNet.HeaderManager.ColumnCollection mColumns = new NationalInstruments.DragonNet.HeaderManager.ColumnCollection(100, 200);
-		readonly PropertyPanelSelectedRows mSelectedRows = new PropertyPanelSelectedRows();
+		readonly NationalInstruments.DragonNet.WndPropertyPanel.SelectedIndicesCollection mSelectedRows = new NationalInstruments.DragonNet.WndPropertyPanel.SelectedIndicesCollection();
 		readonly List<PropertyListRowData> mRows = new List<PropertyListRowData>();
 		PropertyObject mContext;
 		bool mReadOnly;
@@ -120,7 +71,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			get { return mColumns; }
 		}
 
-		public PropertyPanelSelectedRows SelectedRows
+		public NationalInstruments.DragonNet.WndPropertyPanel.SelectedIndicesCollection SelectedRows
 		{
 			get { return mSelectedRows; }
 		}
