@@ -33,10 +33,7 @@ namespace NationalInstruments.TestStand.Interop.API
 			else
 				property.SetValString("", 0, Encoding.UTF8.GetString(Convert.FromBase64String(text)));
 		}
-	}
 
-	public partial class Engine
-	{
 		/// <summary>The host's file dialog: the paths the user picks, false when cancelled.</summary>
 		public bool DisplayFileDialog(string title, string okButtonText, string initialPath, out string[] selectedPaths, out string[] absolutePaths,
 			int dialogOptions, string defaultExtension, int showFlags, string fileFilter, object file, ref object filterIndex, ref object maxIndex)
@@ -116,7 +113,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public StepSettingsForm(StepSettingsPanel owningSettingsPanel, StepSettingsPanel panel, string title)
 		{
 			OwningSettingsPanel = owningSettingsPanel;
-			Panel = panel;
 			Text = title;
 			ClientSize = panel.Size;
 			panel.Dock = DockStyle.Fill;
@@ -125,9 +121,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 
 		/// <summary>The panel that opened this form.</summary>
 		public StepSettingsPanel OwningSettingsPanel { get; private set; }
-
-		/// <summary>The panel this form holds.</summary>
-		public StepSettingsPanel Panel { get; private set; }
 	}
 
 	/// <summary>The host's remote host editor: a host name expression and whether it is an expression.</summary>
@@ -166,7 +159,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		}
 	}
 
-	/// <summary>Holds the file that the edited steps belong to.</summary>
 	/// <summary>An item of a list of values, with the text shown for it.</summary>
 	public partial class EnumerationItem : TSComboBoxItem
 	{

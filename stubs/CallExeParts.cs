@@ -1,5 +1,5 @@
 // Stand-in for the host's sequence editor support library: members of types that other stand-in
-// files own (expression wrapper, error provider, path control) that only the Call Executable
+// files own (expression wrapper, error provider) that only the Call Executable
 // panels call.
 using System.ComponentModel;
 
@@ -26,17 +26,5 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public TSErrorProvider(IContainer container) : base(container) { }
 		public int BlinkingRate { get; set; }
 		public string ControlName { get; set; }
-	}
-
-	public partial class PathControl
-	{
-		/// <summary>The path is a command (the host browses for programs).</summary>
-		public bool IsCommand { get; set; }
-	}
-
-	public partial class FileDialogOptions
-	{
-		/// <summary>The filter (1-based) the file dialog starts with.</summary>
-		public int DefaultFilterIndex { get; set; }
 	}
 }

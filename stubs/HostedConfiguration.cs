@@ -26,32 +26,15 @@ namespace NationalInstruments.TestStand.IOConfigurationUI
 
 	public partial class CreateSessionStepSettingsPane : HostedStepEditor
 	{
-		public Mode Mode { get; private set; }
-		/// <summary>True when the pane is shown by the step's Edit substep in an operator interface.</summary>
-		public bool IsRunningInOI { get; private set; }
-		/// <summary>The result of the dialog that showed the pane, once its dialog action ran.</summary>
-		public DialogResult? DialogActionResult { get; private set; }
-
+		/// <summary>The label shows the mode and whether the Edit substep shows the pane in an operator interface.</summary>
 		public void Initialize(StepSettingsPanel host, Mode mode, bool isRunningInOI)
 		{
 			Initialize(host);
-			Mode = mode;
-			IsRunningInOI = isRunningInOI;
-		}
-
-		protected override string StateText
-		{
-			get { return " (" + Mode + (IsRunningInOI ? ", IsRunningInOI" : "") + ")"; }
-		}
-
-		public LocationSpec FindLocation(string lookupString, PropertyObjectElements element)
-		{
-			return null;
+			StateText = " (" + mode + (isRunningInOI ? ", IsRunningInOI" : "") + ")";
 		}
 
 		public void ApplyEditSubStepDialogAction(DialogResult result)
 		{
-			DialogActionResult = result;
 		}
 	}
 

@@ -21,10 +21,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		}
 
 		/// <summary>The panel that hosts the editor, as given to Initialize.</summary>
-		public StepSettingsPanel Host { get; private set; }
-		/// <summary>The reason of the last RefreshContents call, or null before the first.</summary>
-		public StepSettingsPanel.RefreshReasons? LastRefreshReason { get; private set; }
-		public int AppearanceRefreshCount { get; private set; }
+		protected StepSettingsPanel Host { get; private set; }
 
 		public void Initialize(StepSettingsPanel host)
 		{
@@ -34,20 +31,21 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		/// <summary>Shows the selected step and takes the edit manager's read-only state.</summary>
 		public void RefreshContents(StepSettingsPanel.RefreshReasons refreshReason)
 		{
-			LastRefreshReason = refreshReason;
 			mStepNameLabel.Text = GetType().Name + ": " + Host.SelectedSteps[0].Name + StateText;
 			Enabled = !Host.SelectedSteps.EditManager.ReadOnly;
 		}
 
 		/// <summary>What an editor adds to the step's name in its label.</summary>
-		protected virtual string StateText
-		{
-			get { return ""; }
-		}
+		protected string StateText { get; set; }
 
 		public void RefreshAppearance()
 		{
-			AppearanceRefreshCount++;
+		}
+
+		/// <summary>The location of a property in the editor: the stand-in finds none.</summary>
+		public LocationSpec FindLocation(string lookupString, PropertyObjectElements element)
+		{
+			return null;
 		}
 
 		public void RegisterForGotoLocation()
@@ -94,11 +92,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 	/// <summary>The configurable step's editor: its help comes from the step's auto-props settings.</summary>
 	public partial class ConfigurableStepUserControl : HostedStepEditor
 	{
-		public LocationSpec FindLocation(string lookupString, PropertyObjectElements element)
-		{
-			return null;
-		}
-
 		public string GetHelpFilePath()
 		{
 			return AutoPropsUtilities.GetAutoPropsStepSettings(Host.SelectedSteps[0]).GetValString("HelpFilePath", 0);

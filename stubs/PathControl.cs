@@ -15,6 +15,8 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public string Title { get; set; }
 		public string OKButtonText { get; set; }
 		public int AdditionalFlags { get; set; }
+		/// <summary>The filter (1-based) the file dialog starts with.</summary>
+		public int DefaultFilterIndex { get; set; }
 	}
 
 	/// <summary>The path combo box: shows the selected steps' path, or nothing when they differ.</summary>
@@ -68,6 +70,8 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		public bool EnableErrorProvider { get; set; }
 		public Control Label { get; set; }
 		public SequenceFile CurrentSequenceFile { get; set; }
+		/// <summary>The path is a command (the host browses for programs).</summary>
+		public bool IsCommand { get; set; }
 
 		public bool ReadOnly
 		{

@@ -66,8 +66,8 @@ namespace Tests
 				{
 					Assert.True(form.Visible);
 					Assert.Same(test.Panel, form.OwningSettingsPanel);
-					Find<TSCheckBox>(form.Panel, "mRemoteCallCheckBox").Checked = true;
-					Find<RemoteHostControl>(form.Panel, "mRemoteHost").RemoteHostExprTextBox.Text = "testhost";
+					Find<TSCheckBox>(form, "mRemoteCallCheckBox").Checked = true;
+					Find<RemoteHostControl>(form, "mRemoteHost").RemoteHostExprTextBox.Text = "testhost";
 
 					Assert.True(test.Host.Step.GetValBoolean("RemoteSettings.Enabled", 0));
 					Assert.Equal("testhost", test.Host.Step.GetValString("RemoteSettings.Host", 0));

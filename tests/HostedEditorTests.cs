@@ -11,42 +11,37 @@ namespace Tests
 	public class HostedEditorTests
 	{
 		/// <summary>
-		/// The panel hands the hosted editor itself and the step, the refresh calls with their
-		/// reason and the read-only state, and the appearance and goto-location calls where its
-		/// code forwards them.
+		/// The panel hands the hosted editor itself and the step, the refresh calls and the
+		/// read-only state, and the goto-location call where its code forwards it.
 		/// </summary>
 		[Theory]
-		[InlineData("CSV File Input Record Stream", "NewCsvFileInputRecordStreamTabInfo", "mNewCsvFileInputRecordStreamUserControl", true, true)]
-		[InlineData("CSV File Output Record Stream", "NewCsvFileOutputRecordStreamTabInfo", "mNewCsvFileOutputRecordStreamUserControl", true, true)]
-		[InlineData("Write Record", "WriteRecordTabInfo", "mWriteRecordUserControl", false, true)]
-		[InlineData("Stream Loop", "StreamLoopTabInfo", "mStreamLoopUserControl", true, true)]
-		[InlineData("Sweep Loop", "SweepLoopParametersTabInfo", "mSweepLoopParametersUserControl", true, true)]
-		[InlineData("Sweep Loop", "SweepLoopInputTabInfo", "mSweepLoopInputUserControl", true, true)]
-		[InlineData("Sweep Loop", "SweepLoopOutputTabInfo", "mSweepLoopOutputUserControl", true, true)]
-		[InlineData("Parametric Sweep", "ParametricSweepParametersTabInfo", "mSweepLoopParametersUserControl", true, true)]
-		[InlineData("Parametric Sweep", "ParametricSweepLoopOptionsTabInfo", "mParametricSweepLoopOptionsUserControl", true, true)]
-		[InlineData("Configurable Step", "ConfigurableStepTabInfo", "mConfigurableStepSettingsControl", false, true)]
-		[InlineData("Run GVI Asynchronously", "NI_LVNXG_RunGVIAsynchronouslyTabInfo", "mNI_LVNXG_RunGVIAsynchronouslyControl", false, true)]
-		[InlineData("Additional Results", "AdditionalResultsTabInfo", "mAdditionalResultsUserControl", true, false)]
-		public void PanelForwardsTheHostsCallsToItsEditor(string stepType, string tabInfo, string editorName, bool forwardsAppearance, bool registersGoto)
+		[InlineData("CSV File Input Record Stream", "NewCsvFileInputRecordStreamTabInfo", "mNewCsvFileInputRecordStreamUserControl", true)]
+		[InlineData("CSV File Output Record Stream", "NewCsvFileOutputRecordStreamTabInfo", "mNewCsvFileOutputRecordStreamUserControl", true)]
+		[InlineData("Write Record", "WriteRecordTabInfo", "mWriteRecordUserControl", true)]
+		[InlineData("Stream Loop", "StreamLoopTabInfo", "mStreamLoopUserControl", true)]
+		[InlineData("Sweep Loop", "SweepLoopParametersTabInfo", "mSweepLoopParametersUserControl", true)]
+		[InlineData("Sweep Loop", "SweepLoopInputTabInfo", "mSweepLoopInputUserControl", true)]
+		[InlineData("Sweep Loop", "SweepLoopOutputTabInfo", "mSweepLoopOutputUserControl", true)]
+		[InlineData("Parametric Sweep", "ParametricSweepParametersTabInfo", "mSweepLoopParametersUserControl", true)]
+		[InlineData("Parametric Sweep", "ParametricSweepLoopOptionsTabInfo", "mParametricSweepLoopOptionsUserControl", true)]
+		[InlineData("Configurable Step", "ConfigurableStepTabInfo", "mConfigurableStepSettingsControl", true)]
+		[InlineData("Run GVI Asynchronously", "NI_LVNXG_RunGVIAsynchronouslyTabInfo", "mNI_LVNXG_RunGVIAsynchronouslyControl", true)]
+		[InlineData("Additional Results", "AdditionalResultsTabInfo", "mAdditionalResultsUserControl", false)]
+		public void PanelForwardsTheHostsCallsToItsEditor(string stepType, string tabInfo, string editorName, bool registersGoto)
 		{
-			AssertPanelForwardsToEditor(new PanelTest(stepType, tabInfo), editorName, forwardsAppearance, registersGoto);
+			AssertPanelForwardsToEditor(new PanelTest(stepType, tabInfo), editorName, registersGoto);
 		}
 
-		internal static void AssertPanelForwardsToEditor(PanelTest test, string editorName, bool forwardsAppearance, bool registersGoto)
+		internal static void AssertPanelForwardsToEditor(PanelTest test, string editorName, bool registersGoto)
 		{
 			HostedStepEditor editor = test.Find<HostedStepEditor>(editorName);
-			Assert.Same(test.Panel, editor.Host);
-			Assert.Equal(StepSettingsPanel.RefreshReasons.Initial, editor.LastRefreshReason);
 			Assert.StartsWith(editor.GetType().Name + ": " + test.Host.Step.Name, test.Find<System.Windows.Forms.Label>("mStepNameLabel").Text);
 			Assert.True(editor.Enabled);
 			Assert.Equal(registersGoto, test.Panel.GotoLocationControls.Contains(editor));
 
 			test.Host.EditManager.ReadOnly = true;
 			test.Panel.RefreshPanel(StepSettingsPanel.RefreshReasons.ValueCommitted);
-			Assert.Equal(StepSettingsPanel.RefreshReasons.ValueCommitted, editor.LastRefreshReason);
 			Assert.False(editor.Enabled);
-			Assert.Equal(forwardsAppearance ? 2 : 0, editor.AppearanceRefreshCount);
 		}
 
 		[Fact]

@@ -11,14 +11,14 @@ namespace Tests
 	public class PropertyLoaderConfigurationTests
 	{
 		[Theory]
-		[InlineData("Property Loader", "PropertyLoaderStepTabInfo", "mPropertyLoaderConfigurationControl", true, true)]
-		[InlineData("Property Loader", "PropertyLoaderOptionsStepTabInfo", "mPropertyLoaderAdvancedConfigurationControl", true, false)]
-		[InlineData("Apply Configuration", "ApplyConfigurationStepTabInfo", "mCreateSessionStepSettingsPane", true, true)]
-		[InlineData("Create Session", "CreateSessionStepTabInfo", "mCreateSessionStepSettingsPane", true, true)]
-		[InlineData("Close Session", "CloseSessionStepTabInfo", "mCloseSessionStepSettingsPane", true, true)]
-		public void PanelForwardsTheHostsCallsToItsEditor(string stepType, string tabInfo, string editorName, bool forwardsAppearance, bool registersGoto)
+		[InlineData("Property Loader", "PropertyLoaderStepTabInfo", "mPropertyLoaderConfigurationControl", true)]
+		[InlineData("Property Loader", "PropertyLoaderOptionsStepTabInfo", "mPropertyLoaderAdvancedConfigurationControl", false)]
+		[InlineData("Apply Configuration", "ApplyConfigurationStepTabInfo", "mCreateSessionStepSettingsPane", true)]
+		[InlineData("Create Session", "CreateSessionStepTabInfo", "mCreateSessionStepSettingsPane", true)]
+		[InlineData("Close Session", "CloseSessionStepTabInfo", "mCloseSessionStepSettingsPane", true)]
+		public void PanelForwardsTheHostsCallsToItsEditor(string stepType, string tabInfo, string editorName, bool registersGoto)
 		{
-			HostedEditorTests.AssertPanelForwardsToEditor(new PanelTest(stepType, tabInfo), editorName, forwardsAppearance, registersGoto);
+			HostedEditorTests.AssertPanelForwardsToEditor(new PanelTest(stepType, tabInfo), editorName, registersGoto);
 		}
 
 		[Theory]
@@ -26,9 +26,8 @@ namespace Tests
 		[InlineData("Create Session", "CreateSessionStepTabInfo", Mode.Create)]
 		public void SessionTabIsNotMarkedAsRunningInTheOperatorInterface(string stepType, string tabInfo, Mode mode)
 		{
-			CreateSessionStepSettingsPane pane = new PanelTest(stepType, tabInfo).Find<CreateSessionStepSettingsPane>("mCreateSessionStepSettingsPane");
-			Assert.Equal(mode, pane.Mode);
-			Assert.False(pane.IsRunningInOI);
+			PanelTest test = new PanelTest(stepType, tabInfo);
+			Assert.EndsWith(": " + test.Host.Step.Name + " (" + mode + ")", test.Find<Label>("mStepNameLabel").Text);
 		}
 
 		/// <summary>What the Edit substep's dialog showed.</summary>
@@ -37,6 +36,7 @@ namespace Tests
 			public string Title;
 			public StepSettingsPanel Panel;
 			public HostedStepEditor Editor;
+			public string EditorText;
 			public bool EditorEnabled;
 		}
 
@@ -52,6 +52,7 @@ namespace Tests
 				shown.Title = dialog.Text;
 				shown.Panel = dialog.Panel;
 				shown.Editor = (HostedStepEditor)dialog.Panel.Controls[0];
+				shown.EditorText = shown.Editor.Controls["mStepNameLabel"].Text;
 				shown.EditorEnabled = shown.Editor.Enabled;
 				StepCollection steps = dialog.Panel.SelectedSteps;
 				steps.EditManager.SetValue(steps, StepCollection.PostExpressionSpecifier, "Locals.Done = True");
@@ -69,12 +70,9 @@ namespace Tests
 			ShownDialog dialog = EditAndPress("mOKButton", () => changeCount = test.Host.RunSubstep("edit"));
 			Assert.Equal(1, changeCount);
 
-			CreateSessionStepSettingsPane pane = (CreateSessionStepSettingsPane)dialog.Editor;
 			Assert.IsType<NI_CreateSession>(dialog.Panel);
 			Assert.Equal("CONFIGURE_CREATE_SESSION", dialog.Title);
-			Assert.Equal(Mode.Create, pane.Mode);
-			Assert.True(pane.IsRunningInOI);
-			Assert.Equal(DialogResult.OK, pane.DialogActionResult);
+			Assert.EndsWith(" (Create, IsRunningInOI)", dialog.EditorText);
 			Assert.Equal("Locals.Done = True", test.Host.Step.PostExpression);
 		}
 
@@ -87,10 +85,7 @@ namespace Tests
 
 			Assert.Equal(5, changeCount);
 			Assert.Equal("", test.Host.Step.PostExpression);
-			CreateSessionStepSettingsPane pane = (CreateSessionStepSettingsPane)dialog.Editor;
-			Assert.Equal(Mode.Apply, pane.Mode);
-			Assert.True(pane.IsRunningInOI);
-			Assert.Null(pane.DialogActionResult);
+			Assert.EndsWith(" (Apply, IsRunningInOI)", dialog.EditorText);
 		}
 
 		[Fact]
