@@ -34,11 +34,14 @@ namespace NationalInstruments.TestStand.Interop.API
 				property.SetValString("", 0, Encoding.UTF8.GetString(Convert.FromBase64String(text)));
 		}
 
-		/// <summary>The host's file dialog: the paths the user picks, false when cancelled.</summary>
+		/// <summary>
+		/// The host's file dialog: the paths the user picks, false when cancelled. It starts in the current
+		/// folder: Mono's dialog would open the folder it used last, and hangs when that folder is gone.
+		/// </summary>
 		public bool DisplayFileDialog(string title, string okButtonText, string initialPath, out string[] selectedPaths, out string[] absolutePaths,
 			int dialogOptions, string defaultExtension, int showFlags, string fileFilter, object file, ref object filterIndex, ref object maxIndex)
 		{
-			using (OpenFileDialog dialog = new OpenFileDialog { Title = title ?? "", FileName = initialPath ?? "", CheckFileExists = false })
+			using (OpenFileDialog dialog = new OpenFileDialog { Title = title ?? "", FileName = initialPath ?? "", CheckFileExists = false, InitialDirectory = Environment.CurrentDirectory })
 			{
 				if (!string.IsNullOrEmpty(fileFilter))
 					dialog.Filter = fileFilter.TrimEnd('|');

@@ -162,6 +162,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		{
 			using (OpenFileDialog dialog = new OpenFileDialog())
 			{
+				dialog.InitialDirectory = Environment.CurrentDirectory;
 				dialog.Title = mFileDialogOptions.Title ?? "";
 				dialog.CheckFileExists = false;
 				if (!string.IsNullOrEmpty(mFileDialogOptions.Filter))
