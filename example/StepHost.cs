@@ -1,7 +1,6 @@
 // The host's part: makes a step of a type through the stand-in engine, places it in a sequence,
 // creates the type's TabInfo classes from the library by name and hosts their panels.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -22,7 +21,7 @@ namespace Example
 		{
 			Definition = StepTypeDefinition.Find(stepTypeName);
 			Engine = new Engine();
-			SequenceFile = new SequenceFile { Name = "Example", Path = "" };
+			SequenceFile = new SequenceFile { Name = "Example" };
 			Sequence = new Sequence { Name = "MainSequence", SequenceFile = SequenceFile };
 			Step = Engine.NewStep("", Definition.Name);
 			// The sequence holds other steps beside the edited one, for the panels that list them.

@@ -3,7 +3,6 @@
 // writes it into each selected step through the panel's edit manager (which keeps the undo state),
 // raises CommittedValue and refreshes the panel, as the host does after an edit.
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 using NationalInstruments.TestStand.Interop.API;
 

@@ -57,6 +57,6 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 	/// <summary>Value types an expression box may require.</summary>
 	public enum eValueType
 	{
-		Number = 0x1, String = 0x2, Boolean = 0x4, Reference = 0x8,
+		Number = 0x1,
 	}
 }

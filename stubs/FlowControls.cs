@@ -117,8 +117,6 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 
 	public partial class AxExpressionEdit
 	{
-		EvaluationTypes mValidEvaluationTypes;
-
 		public event _ExpressionEditEvents_CheckExpressionEventHandler CheckExpressionEvent;
 
 		public bool ReadOnly
@@ -153,9 +151,9 @@ namespace NationalInstruments.TestStand.Interop.UI.Ax
 		{
 		}
 
+		/// <summary>The types a typed expression may evaluate to: the stand-in checks none.</summary>
 		public void SetValidEvaluationTypes(EvaluationTypes types)
 		{
-			mValidEvaluationTypes = types;
 		}
 
 		/// <summary>
@@ -324,7 +322,6 @@ namespace NationalInstruments.TestStand.TSUtils
 				: type.ValueType == PropertyValueTypes.PropValType_String ? PropertyValueTypeMasks.PropValTypeString
 				: type.ValueType == PropertyValueTypes.PropValType_Boolean ? PropertyValueTypeMasks.PropValTypeBoolean
 				: type.ValueType == PropertyValueTypes.PropValType_Reference ? PropertyValueTypeMasks.PropValTypeObjectRef
-				: type.ValueType == PropertyValueTypes.PropValType_Enum ? PropertyValueTypeMasks.PropValTypeEnum
 				: PropertyValueTypeMasks.PropValTypeContainer;
 			types.PropertyValueTypeFlags = (int)mask;
 		}

@@ -12,7 +12,7 @@ namespace NationalInstruments.TestStand.Interop.API
 	public enum PropertyValueTypes
 	{
 		PropValType_Number = 2, PropValType_String = 1, PropValType_Boolean = 4, PropValType_Container = 6,
-		PropValType_Reference = 8, PropValType_NamedType = 10, PropValType_Enum = 12,
+		PropValType_Reference = 8, PropValType_NamedType = 10,
 		PropValTypeContainer = PropValType_Container,
 	}
 
@@ -25,8 +25,6 @@ namespace NationalInstruments.TestStand.Interop.API
 	public static class PropOption
 	{
 		public const PropertyOptions PropOption_NoOptions = PropertyOptions.PropOption_NoOptions;
-		public const PropertyOptions PropOption_InsertIfMissing = PropertyOptions.PropOption_InsertIfMissing;
-		public const PropertyOptions PropOption_DeleteIfExists = PropertyOptions.PropOption_DeleteIfExists;
 		public const PropertyOptions PropOption_DoNothingIfMissing = PropertyOptions.PropOption_DoNothingIfMissing;
 		public const PropertyOptions NoOptions = PropertyOptions.NoOptions;
 	}

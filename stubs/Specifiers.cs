@@ -248,16 +248,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		/// <summary>The value all selected steps share, or null when they differ.</summary>
 		public object Value
 		{
-			get
-			{
-				IList values = GetValues();
-				if (values.Count == 0)
-					return null;
-				foreach (object value in values)
-					if (!object.Equals(value, values[0]))
-						return null;
-				return values[0];
-			}
+			get { return Shared(GetValues()); }
 			set
 			{
 				foreach (Step step in mSteps.Steps)
@@ -267,16 +258,18 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 
 		public object DefaultValue
 		{
-			get
-			{
-				IList values = GetDefaultValues();
-				if (values.Count == 0)
+			get { return Shared(GetDefaultValues()); }
+		}
+
+		/// <summary>The value all selected steps share, or null when they differ.</summary>
+		static object Shared(IList values)
+		{
+			if (values.Count == 0)
+				return null;
+			foreach (object value in values)
+				if (!object.Equals(value, values[0]))
 					return null;
-				foreach (object value in values)
-					if (!object.Equals(value, values[0]))
-						return null;
-				return values[0];
-			}
+			return values[0];
 		}
 
 		public void SetValue(object newValue, IUndoControl undoControl)

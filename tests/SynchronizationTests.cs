@@ -216,11 +216,8 @@ namespace Tests
 		[Fact]
 		public void AnUnknownOperationShowsNoPanel()
 		{
-			PanelTest test = new PanelTest("Queue", "QueueTabInfo");
+			PanelTest test = Open("Queue", "QueueTabInfo");
 			test.Host.Step.SetValNumber("Operation", 0, 7);
-			Form form = new Form();
-			form.Controls.Add(test.Panel);
-			form.Show();
 			test.Panel.RefreshPanel(StepSettingsPanel.RefreshReasons.Initial);
 			foreach (Control control in test.Panel.Controls)
 				if (control is UserControl)

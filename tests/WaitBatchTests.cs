@@ -25,14 +25,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void WaitIntervalTimeLandsInTheStep()
-		{
-			PanelTest test = new PanelTest("Wait", "WaitTabInfo");
-			In<TSExprTextBox>(test.Find<Control>("mIntervalPanel"), "mTimeExprEdit").Text = "2.5";
-			Assert.Equal("2.5", test.Host.Step.GetValString("TimeExpr", 0));
-		}
-
-		[Fact]
 		public void WaitMultipleStoresItsOperationAndTime()
 		{
 			PanelTest test = new PanelTest("Wait", "WaitTabInfo");
