@@ -279,16 +279,8 @@ namespace NationalInstruments.TestStand.TSUtils
 		/// <summary>Escapes backslashes, quotes and control characters for a string literal expression.</summary>
 		public static string EscapeSpecialChars(string text, bool unused)
 		{
-			StringBuilder escaped = new StringBuilder();
-			foreach (char c in text ?? "")
-			{
-				if (c == '\\' || c == '"') escaped.Append('\\').Append(c);
-				else if (c == '\n') escaped.Append("\\n");
-				else if (c == '\r') escaped.Append("\\r");
-				else if (c == '\t') escaped.Append("\\t");
-				else escaped.Append(c);
-			}
-			return escaped.ToString();
+			string literal = Literal.Escape(text);
+			return literal.Substring(1, literal.Length - 2);
 		}
 
 		/// <summary>The reverse of EscapeSpecialChars.</summary>

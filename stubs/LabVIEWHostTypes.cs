@@ -201,10 +201,10 @@ namespace NationalInstruments.TestStand.TSUtils
 {
 	public static partial class MiscUtil
 	{
-		/// <summary>A string literal expression of a text: quoted, with backslashes and quotes escaped.</summary>
+		/// <summary>A string literal expression of a text.</summary>
 		public static string ConvertStringToExpression(string text)
 		{
-			return "\"" + (text ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+			return Literal.Escape(text);
 		}
 
 		/// <summary>The host's computer browser: the stand-in asks for the computer name.</summary>
