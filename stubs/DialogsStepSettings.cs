@@ -24,6 +24,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		readonly int mChangeCount;
 		readonly Action<DialogResult> mDialogAction;
 		readonly EditManager mEditManager;
+		readonly StepSettingsPanel mPanel;
 
 		public SimpleStepSettingsPanelDialog(SequenceContext context, bool readOnly, int changeCount, string title,
 			StepSettingsPanel panel, AllowedSizing allowedSizing, TSHelpManager.HelpIDs helpID, string helpFilePath,
@@ -33,7 +34,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			mChangeCount = changeCount;
 			mDialogAction = dialogAction;
 			mEditManager = new EditManager(context) { ReadOnly = readOnly };
-			Panel = panel;
+			mPanel = panel;
 			Text = title;
 			FormBorderStyle = FormBorderStyle.Sizable;
 			StartPosition = FormStartPosition.CenterScreen;
@@ -54,12 +55,10 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			ClientSize = new Size(Math.Max(panelSize.Width, 300), panelSize.Height + buttons.Height);
 		}
 
-		public StepSettingsPanel Panel { get; private set; }
-
 		/// <summary>Shows the dialog modally and gives back the change count.</summary>
 		public int EditStep()
 		{
-			Panel.ConnectToHost(mContext.Engine, new StepCollection(mEditManager, mContext.Step));
+			mPanel.ConnectToHost(mContext.Engine, new StepCollection(mEditManager, mContext.Step));
 			DialogResult result = ShowDialog();
 			if (mDialogAction != null)
 				mDialogAction(result);

@@ -50,11 +50,11 @@ namespace Tests
 				if (dialog == null || !dialog.Visible)
 					return false;
 				shown.Title = dialog.Text;
-				shown.Panel = dialog.Panel;
-				shown.Editor = (HostedStepEditor)dialog.Panel.Controls[0];
+				shown.Panel = dialog.Controls.OfType<StepSettingsPanel>().Single();
+				shown.Editor = (HostedStepEditor)shown.Panel.Controls[0];
 				shown.EditorText = shown.Editor.Controls["mStepNameLabel"].Text;
 				shown.EditorEnabled = shown.Editor.Enabled;
-				StepCollection steps = dialog.Panel.SelectedSteps;
+				StepCollection steps = shown.Panel.SelectedSteps;
 				steps.EditManager.SetValue(steps, StepCollection.PostExpressionSpecifier, "Locals.Done = True");
 				((Button)dialog.Controls.Find(buttonName, true)[0]).PerformClick();
 				return true;
