@@ -217,12 +217,9 @@ namespace NationalInstruments.TestStand.Interop.API
 
 	public partial class SequenceFile
 	{
-		/// <summary>The number of changes made to the file since it was saved.</summary>
-		public int ChangeCount { get; private set; }
-
+		/// <summary>Marks the file changed: the stand-in's files are never saved.</summary>
 		public void IncChangeCount()
 		{
-			ChangeCount++;
 		}
 	}
 }

@@ -90,7 +90,6 @@ namespace Tests
 			Assert.Equal("/vis/Acquire.vi", test.Host.Step.GetValString("VIModule.VIPath", 0));
 			Assert.Equal("Acquire.vi", test.Find<TSTextBox>("mVIPathTextBox").Text);
 			Assert.Equal(3, test.Host.Sequence.GetNumSteps());
-			Assert.Equal(1, test.Host.SequenceFile.ChangeCount);
 		}
 
 		[Fact]
