@@ -1,5 +1,5 @@
-// Stand-in for the host's support library and UI controls as the LabVIEW utility steps and the
-// path input step call them: specifiers by lookup string, the expression edit's buttons and text
+// Stand-in for the host's support types of the module steps and the path input step, as those
+// steps call them: specifiers by lookup string, the expression edit's buttons and text
 // types, numeric text boxes, host utilities, and the editors the path input and run-GVI panels
 // only host (the path input editor binds a control to each path setting of the step; the run-GVI
 // editor is a hosted editor as in HostedEditors.cs).

@@ -1,5 +1,5 @@
-// Stand-in for the host's engine API and adapter API as the LabVIEW utility steps call them: the
-// LabVIEW module of a step, the module dialog (a plain dialog that edits the module's VI path),
+// Stand-in for the host's engine and adapter types of the module steps, as those steps call them:
+// the module of a step, the module dialog (a plain dialog that edits the module's VI path),
 // attributes, properties put in place of others, and named types of the step type data.
 using System;
 using System.Collections.Generic;
@@ -110,7 +110,7 @@ namespace NationalInstruments.TestStand.Interop.AdapterAPI
 		lvVINormal = 0,
 	}
 
-	/// <summary>The LabVIEW module of a step: its settings are subproperties, read by name.</summary>
+	/// <summary>The module of a step: its settings are subproperties, read by name.</summary>
 	public partial class LabVIEWModule : PropertyObject
 	{
 		protected override PropertyObject NewEmpty()

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-	public class LabVIEWPathInputTests
+	public class ModuleStepsPathInputTests
 	{
 		[Fact]
 		public void CheckSystemStatusSettingsLandInTheStep()
