@@ -142,6 +142,8 @@ namespace Example
 				page.Size = panel.Size;
 				page.Controls.Add(panel);
 			}
+			// The host refreshes a panel when its tab is shown, so it shows what other panels changed.
+			tabs.Selected += delegate { ((StepSettingsPanel)tabs.SelectedTab.Controls[0]).RefreshPanel(StepSettingsPanel.RefreshReasons.PossiblyExposedDataChanged); };
 			form.Controls.Add(tabs);
 			return form;
 		}
@@ -162,13 +164,19 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Sets "Lookup=value" before a substep runs: a property of the step (parsed as its type), else
+		/// Sets "Lookup=value" before a substep runs: SequenceFile.Path, the path the sequence file is
+		/// saved at (unsaved, it has none); a property of the step (parsed as its type), else
 		/// a variable of the context such as Locals.Path, made as a string when it is missing.
 		/// </summary>
 		public void Set(string assignment)
 		{
 			int equals = assignment.IndexOf('=');
 			string lookup = assignment.Substring(0, equals), text = assignment.Substring(equals + 1);
+			if (lookup == "SequenceFile.Path")
+			{
+				SequenceFile.Path = text;
+				return;
+			}
 			PropertyObject property = Step.Find(lookup) ?? Context.Ensure(lookup, PropertyValueTypes.PropValType_String);
 			if (property.ValueType == PropertyValueTypes.PropValType_Number)
 				property.Value = double.Parse(text, CultureInfo.InvariantCulture);
@@ -178,7 +186,7 @@ namespace Example
 				property.Value = text;
 		}
 
-		/// <summary>Every property of a property object, one "Lookup = value" line each.</summary>
+		/// <summary>Every property of a property object, one "Lookup = value" line each, and the names of named array elements.</summary>
 		public static string Dump(PropertyObject root)
 		{
 			StringBuilder text = new StringBuilder();
@@ -196,6 +204,8 @@ namespace Example
 			{
 				PropertyObject child = property.Children[i];
 				string childPath = property.IsArray ? path + "[" + i + "]" : (path.Length == 0 ? child.Name : path + "." + child.Name);
+				if (property.IsArray && child.Name.Length > 0)
+					text.AppendLine(childPath + " named \"" + child.Name + "\"");
 				Dump(child, childPath, text);
 			}
 		}

@@ -22,7 +22,7 @@ namespace NationalInstruments.TestStand.Interop.API
 	{
 		/// <summary>
 		/// Encodes or decodes the string value of a property object in place. The stand-in's
-		/// encoding is base64 of the UTF-8 text.
+		/// encoding is base64 of the UTF-8 text; decoding leaves a text that is no base64 unchanged.
 		/// </summary>
 		public void SetInternalOption(InternalOptions option, object value)
 		{
@@ -31,7 +31,15 @@ namespace NationalInstruments.TestStand.Interop.API
 			if (option == InternalOptions.InternalOption_EncodePropValString)
 				property.SetValString("", 0, Convert.ToBase64String(Encoding.UTF8.GetBytes(text)));
 			else
-				property.SetValString("", 0, Encoding.UTF8.GetString(Convert.FromBase64String(text)));
+			{
+				try
+				{
+					property.SetValString("", 0, Encoding.UTF8.GetString(Convert.FromBase64String(text)));
+				}
+				catch (FormatException)
+				{
+				}
+			}
 		}
 
 		/// <summary>

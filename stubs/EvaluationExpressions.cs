@@ -179,7 +179,7 @@ namespace NationalInstruments.TestStand.Interop.API
 			if (mContext == null)
 				throw Error("no context for '" + name + "'");
 			PropertyObject root = RootOf(name);
-			return root.Lookup(mText.Substring(start).TrimStart('.'));
+			return root.Lookup(mText.Substring(start, mPosition - start).TrimStart('.'));
 		}
 
 		PropertyObject RootOf(string name)

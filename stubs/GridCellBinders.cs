@@ -258,6 +258,8 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			{
 				string message;
 				Expression expression = new Expression(grid.Engine) { Text = text };
+				if (GetEvaluationArgs != null)
+					GetEvaluationArgs(this, new GetEvaluationArgsEventArgs(ExprTextBoxProperties.EvaluationArgs));
 				TSError error = CheckExpression(cellSource, ExprTextBoxProperties.EvaluationArgs, expression, out message);
 				return error == TSError.TS_Err_NoError ? null : (message ?? error.ToString());
 			};

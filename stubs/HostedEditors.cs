@@ -65,10 +65,11 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 			return null;
 		}
 
-		/// <summary>Selects the control that a location of GetChildLocation names.</summary>
+		/// <summary>Selects the control that a location of GetChildLocation names; nothing for no location.</summary>
 		public Component GotoChildControl(object childLocation, ref int selectionStart, ref int selectionLength)
 		{
-			Control[] found = Controls.Find(childLocation as string ?? "", true);
+			string name = childLocation as string;
+			Control[] found = string.IsNullOrEmpty(name) ? new Control[0] : Controls.Find(name, true);
 			if (found.Length == 0)
 				return null;
 			found[0].Select();

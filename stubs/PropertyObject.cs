@@ -97,7 +97,9 @@ namespace NationalInstruments.TestStand.Interop.API
 					return null;
 				if (part.StartsWith("["))
 				{
-					int index = int.Parse(part.Substring(1, part.Length - 2), CultureInfo.InvariantCulture);
+					int index;
+					if (!part.EndsWith("]") || !int.TryParse(part.Substring(1, part.Length - 2), NumberStyles.Integer, CultureInfo.InvariantCulture, out index))
+						return null;
 					current = current.IsArray && index >= 0 && index < current.mChildren.Count ? current.mChildren[index] : null;
 				}
 				else
@@ -130,6 +132,8 @@ namespace NationalInstruments.TestStand.Interop.API
 					if (c == '[')
 					{
 						int end = lookup.IndexOf(']', i);
+						if (end < 0)
+							end = lookup.Length - 1;
 						parts.Add(lookup.Substring(i, end - i + 1));
 						i = end;
 					}

@@ -52,7 +52,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void RemoteSettingsDialogOpensFromItsButtonAndTakesTheHost()
+		public void RemoteSettingsDialogOpensFromItsButtonAndTakesTheHostAndAPasswordExpression()
 		{
 			PanelTest test = Open("CallExecutableTabInfo");
 			using (Form window = new Form())
@@ -71,6 +71,9 @@ namespace Tests
 
 					Assert.True(test.Host.Step.GetValBoolean("RemoteSettings.Enabled", 0));
 					Assert.Equal("testhost", test.Host.Step.GetValString("RemoteSettings.Host", 0));
+					Find<TSCheckBox>(form, "mPasswordByExprCheckBox").Checked = true;
+					Find<TSExprTextBox>(form, "mPasswordExpr").Text = "Locals.Pw";
+					Assert.Equal("Locals.Pw", test.Host.Step.GetValString("RemoteSettings.Password", 0));
 					// The settings panel shows that the executable is on the remote system.
 					Assert.Equal("ON_REMOTE_SYSTEM", Find<TSTextBox>(test.Panel, "mAbsPathControl").Text);
 				}

@@ -69,13 +69,14 @@ namespace Tests
 		public void ForEachArrayAndItemExpressionsLand()
 		{
 			PanelTest test = new PanelTest("For Each", "NI_Flow_ForEachTabInfo");
-			// As a user types it, the array expression first names the container Locals.
+			// As a user types it, the array expression first names the container Locals, then has an unfinished subscript.
 			test.Find<TSExprTextBox>("mArrayExprEdit").Text = "Locals";
-			test.Find<TSExprTextBox>("mArrayExprEdit").Text = "Locals.Values";
+			test.Find<TSExprTextBox>("mArrayExprEdit").Text = "Locals.Records[";
+			test.Find<TSExprTextBox>("mArrayExprEdit").Text = "Locals.Records[0].Values";
 			test.Find<TSExprTextBox>("mCurElemExprEdit").Text = "Locals.Value";
 			test.Find<TSExprTextBox>("mCurOffsetExprEdit").Text = "Locals.Offset";
 
-			Assert.Equal("Locals.Values", test.Host.Step.GetValString("ArrayExpr", 0));
+			Assert.Equal("Locals.Records[0].Values", test.Host.Step.GetValString("ArrayExpr", 0));
 			Assert.Equal("Locals.Value", test.Host.Step.GetValString("ArrayElementExpr", 0));
 			Assert.Equal("Locals.Offset", test.Host.Step.GetValString("OffsetExpr", 0));
 		}

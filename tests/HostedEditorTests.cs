@@ -38,6 +38,11 @@ namespace Tests
 			Assert.StartsWith(editor.GetType().Name + ": " + test.Host.Step.Name, test.Find<System.Windows.Forms.Label>("mStepNameLabel").Text);
 			Assert.True(editor.Enabled);
 			Assert.Equal(registersGoto, test.Panel.GotoLocationControls.Contains(editor));
+			// Goto reaches the control at the location the panel gives, or nothing where it gives none.
+			System.Windows.Forms.Label label = test.Find<System.Windows.Forms.Label>("mStepNameLabel");
+			object location = test.Panel.GetChildLocation(new Stack(new object[] { label }));
+			int start = 0, length = 0;
+			Assert.Same(location == null ? null : label, test.Panel.GotoChildControl(location, ref start, ref length));
 
 			test.Host.EditManager.ReadOnly = true;
 			test.Panel.RefreshPanel(StepSettingsPanel.RefreshReasons.ValueCommitted);

@@ -117,8 +117,8 @@ namespace Tests
 			host.Step.SetValString("FileNameExpr", 0, fileNameExpr);
 			host.Step.SetValString("PathVariableExpr", 0, "Locals.FilePath");
 			host.Context.SetValString("Locals.FilePath", PropertyOptions.PropOption_InsertIfMissing, "");
-			host.Context.SetValString("Locals.Ext", PropertyOptions.PropOption_InsertIfMissing, ".csv");
-			host.SequenceFile.Path = Path.Combine(Path.Combine("seqs", "line1"), "test.seq");
+			host.Context.SetValString("Locals.Serial", PropertyOptions.PropOption_InsertIfMissing, "SN7");
+			host.Set("SequenceFile.Path=" + Path.Combine(Path.Combine("seqs", "line1"), "test.seq"));
 			return host;
 		}
 
@@ -135,19 +135,19 @@ namespace Tests
 		{
 			StepHost host = PathInput(false, true, "unused", "");
 			host.RunSubstep("post");
-			Assert.Equal(host.SequenceFile.Path, host.Context.GetValString("Locals.FilePath", 0));
+			Assert.Equal(Path.Combine(Path.Combine("seqs", "line1"), "test.seq"), host.Context.GetValString("Locals.FilePath", 0));
 
-			host = PathInput(true, true, "unused", "\"log\" + Locals.Ext");
+			host = PathInput(true, true, "unused", "Locals.Serial + \".csv\"");
 			host.RunSubstep("post");
-			Assert.Equal(Path.Combine(Path.Combine("seqs", "line1"), "log.csv"), host.Context.GetValString("Locals.FilePath", 0));
+			Assert.Equal(Path.Combine(Path.Combine("seqs", "line1"), "SN7.csv"), host.Context.GetValString("Locals.FilePath", 0));
 		}
 
 		[Fact]
 		public void PostStepInDirectoryModeAppendsTheEvaluatedFileName()
 		{
-			StepHost host = PathInput(true, false, "data", "\"log\" + Locals.Ext");
+			StepHost host = PathInput(true, false, "data", "Locals.Serial + \".csv\"");
 			host.RunSubstep("post");
-			Assert.Equal(Path.Combine("data", "log.csv"), host.Context.GetValString("Locals.FilePath", 0));
+			Assert.Equal(Path.Combine("data", "SN7.csv"), host.Context.GetValString("Locals.FilePath", 0));
 		}
 
 		[Fact]

@@ -87,21 +87,38 @@ namespace Tests
 			Assert.Equal(new[] { 1 }, grid.SelectedRows.ToArray());
 		}
 
+		static PropertyArrayPropertyPanelManager Grid(Control panel, string name)
+		{
+			return (PropertyArrayPropertyPanelManager)((PropertyPanelControl)panel.Controls.Find(name, true)[0]).Manager;
+		}
+
 		[Fact]
-		public void TheDataSourceTabsPerMeasurementExpressionLandsInTheStep()
+		public void MeasurementsNamedOnTheLimitsTabShowOnTheDataSourceTabWhereEachTakesItsOwnExpression()
 		{
 			Example.StepHost host = new Example.StepHost(StepType);
-			StepSettingsPanel limits = host.OpenPanel(Example.StepHost.CreateTabInfo("NI_MultipleNumericLimitTestLimitsTabInfo"));
-			((Button)limits.Controls.Find("mAddMeasurementButton", true)[0]).PerformClick();
-			((Button)limits.Controls.Find("mAddMeasurementButton", true)[0]).PerformClick();
-			StepSettingsPanel dataSource = host.OpenPanel(Example.StepHost.CreateTabInfo("NI_MultipleNumericLimitTestDataSourceTabInfo"));
-			((CheckBox)dataSource.Controls.Find("mUseIndividualDataSources", true)[0]).Checked = true;
-			Assert.Equal("Step.NumericArray[1]", host.Step.GetValString("DataSourceArray[1]", 0));
+			using (Form window = host.CreateWindow())
+			{
+				window.Show();
+				TabControl tabs = (TabControl)window.Controls[0];
+				Control limits = tabs.TabPages[0], dataSource = tabs.TabPages[1];
+				((Button)limits.Controls.Find("mAddMeasurementButton", true)[0]).PerformClick();
+				((Button)limits.Controls.Find("mAddMeasurementButton", true)[0]).PerformClick();
+				Grid(limits, "mMeasurementsPropertyPanelControl").GetCellControl(0, 1).Text = "Voltage";
+				Grid(limits, "mMeasurementsPropertyPanelControl").GetCellControl(1, 1).Text = "Current";
+				tabs.SelectedIndex = 1;
+				PropertyArrayPropertyPanelManager grid = Grid(dataSource, "mDataSourcesPropertyPanelControl");
+				Assert.Equal(new[] { "Voltage", "Current" }, new[] { grid.GetCellControl(0, 1).Text, grid.GetCellControl(1, 1).Text });
 
-			PropertyPanelControl grid = (PropertyPanelControl)dataSource.Controls.Find("mDataSourcesPropertyPanelControl", true)[0];
-			((PropertyArrayPropertyPanelManager)grid.Manager).GetCellControl(1, 2).Text = "Locals.Voltages[3]";
-			Assert.Equal("Locals.Voltages[3]", host.Step.GetValString("DataSourceArray[1]", 0));
-			Assert.Equal("Step.NumericArray[0]", host.Step.GetValString("DataSourceArray[0]", 0));
+				((CheckBox)dataSource.Controls.Find("mUseIndividualDataSources", true)[0]).Checked = true;
+				Assert.Equal("Step.NumericArray[1]", host.Step.GetValString("DataSourceArray[1]", 0));
+				grid.GetCellControl(1, 2).Text = "Locals.Voltages[3]";
+				Assert.Equal("Locals.Voltages[3]", host.Step.GetValString("DataSourceArray[1]", 0));
+				Assert.Equal("Step.NumericArray[0]", host.Step.GetValString("DataSourceArray[0]", 0));
+				// The panel does not let a measurement's data source be emptied.
+				grid.GetCellControl(1, 2).Text = "";
+				Assert.Equal("Locals.Voltages[3]", host.Step.GetValString("DataSourceArray[1]", 0));
+			}
+			Assert.Contains("Result.Measurement[1] named \"Current\"", Example.StepHost.Dump(host.Step));
 		}
 
 		[Fact]
