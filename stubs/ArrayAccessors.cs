@@ -172,23 +172,13 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		/// <summary>The value all objects share, or null when they differ.</summary>
 		public object Value
 		{
-			get { return Common(GetValues()); }
+			get { return PropertyValueAccessor.Shared(GetValues()); }
 			set { mEditManager.SetValueOnObjects(mObjects, mSpecifier, value); }
 		}
 
 		public object DefaultValue
 		{
-			get { return Common(GetDefaultValues()); }
-		}
-
-		static object Common(IList values)
-		{
-			if (values.Count == 0)
-				return null;
-			foreach (object value in values)
-				if (!object.Equals(value, values[0]))
-					return null;
-			return values[0];
+			get { return PropertyValueAccessor.Shared(GetDefaultValues()); }
 		}
 
 		public IList GetValues()

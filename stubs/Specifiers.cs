@@ -262,7 +262,7 @@ namespace NationalInstruments.TestStand.SeqEdit.Support
 		}
 
 		/// <summary>The value all selected steps share, or null when they differ.</summary>
-		static object Shared(IList values)
+		internal static object Shared(IList values)
 		{
 			if (values.Count == 0)
 				return null;
