@@ -500,14 +500,14 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             public object GetStateForUndo(object stepObject)
             {
-                // The undo state is whatever GetValue returns, so it can be the "UNKNOWN_VALUE"
-                // string. Restoring that string goes through SetValue's double unbox.
-                return ((IPropertySpecifier)this).GetValue(stepObject);
+                // The undo state is the stored property value itself, so a value outside the
+                // enum is saved and restored as it was.
+                return GetPropertyObjectValues(stepObject);
             }
 
             public void RestoreStateForUndo(object stepObject, object stateObject)
             {
-                ((IPropertySpecifier)this).SetValue(stepObject, stateObject);
+                SetPropertyObjectValues(stepObject, stateObject);
             }
 
 
