@@ -50,17 +50,13 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		    // more details, look at the comment in the NotifyResponseTabChange override of the String 
 		    // Value(Anyting) step type code.
 		    int prevFlags = step.AsPropertyObject().GetFlags("Result.Response", 0);
-		    // The tab-page flag follows the new value, so the Response tab shows only while
-		    // ShowResponse is true. Other bits of the existing flags are kept.
-		    if((bool)newValue)
-                step.AsPropertyObject().SetFlags("Result.Response", 0, prevFlags & ~HideTabPageFlag);
-		    else
-                step.AsPropertyObject().SetFlags("Result.Response", 0, prevFlags | HideTabPageFlag);
+		    // Other bits of the existing flags are kept.
+		    step.AsPropertyObject().SetFlags("Result.Response", 0, prevFlags & ~HideTabPageFlag);
 		}
 
 		/// <summary>
 		/// Undo captures only the boolean. Restoring goes through SetValue, so the Result.Response
-		/// flag is recomputed from it rather than restored on its own.
+		/// flag is cleared again rather than restored on its own.
 		/// </summary>
 		public object GetStateForUndo(object stepObject)
 		{

@@ -104,7 +104,7 @@ namespace Tests
 
 			test.Find<TSCheckBox>("mEnableResponseCheckBox").Checked = false;
 			Assert.False(response.Enabled);
-			Assert.NotEqual(0, step.GetFlags("Result.Response", 0));
+			Assert.Equal(0, step.GetFlags("Result.Response", 0));
 		}
 
 		[Fact]
