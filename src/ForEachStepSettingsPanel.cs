@@ -381,7 +381,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 				};
 			
 				// If it is an array, then update expectedType accordingly.
-				if ((arrayOptions != null) && (arrayOptions.Type.ValueType == (PropertyValueTypes)PropertyValueTypes.PropValTypeContainer))
+				if ((arrayOptions != null) && (arrayOptions.Type.ValueType == (PropertyValueTypes)PropertyValueTypes.PropValTypeArray))
 				{
 					// Update All
 					PropertyObjectType fromType = arrayOptions.Type.ElementType;		

@@ -55,7 +55,7 @@ namespace NationalInstruments.TestStand.Interop.API
 		}
 	}
 
-	/// <summary>The type of a property object: its value type, type name and, for an array, its element type.</summary>
+	/// <summary>The type of a property object: its value type (Array for an array), type name and, for an array, its element type.</summary>
 	public partial class PropertyObjectType
 	{
 		readonly PropertyObject mProperty;
@@ -67,7 +67,7 @@ namespace NationalInstruments.TestStand.Interop.API
 
 		public PropertyValueTypes ValueType
 		{
-			get { return mProperty.ValueType; }
+			get { return mProperty.IsArray ? PropertyValueTypes.PropValTypeArray : mProperty.ValueType; }
 		}
 
 		public string TypeName

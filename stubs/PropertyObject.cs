@@ -13,7 +13,7 @@ namespace NationalInstruments.TestStand.Interop.API
 	{
 		PropValType_Number = 2, PropValType_String = 1, PropValType_Boolean = 4, PropValType_Container = 6,
 		PropValType_Reference = 8, PropValType_NamedType = 10,
-		PropValTypeContainer = PropValType_Container,
+		PropValTypeArray = 12,
 	}
 
 	public enum PropertyOptions
