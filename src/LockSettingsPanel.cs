@@ -336,20 +336,19 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 PropertyObject step = stepObject as PropertyObject;
 
                 // Values outside the enum are ignored, so the property keeps its previous value;
-                // this includes a restored undo state that was the unknown-value text only if it
-                // casts to double.
+                // undo bypasses this and restores the stored number directly.
                 if (Enum.IsDefined(mEnumType, (int)((double)newValue)))
                     step.SetValNumber(mLookup, 0, (double)newValue);
             }
 
             public object GetStateForUndo(object stepObject)
             {
-                return this.GetValue(stepObject);
+                return (stepObject as PropertyObject).GetValNumber(mLookup, 0);
             }
 
             public void RestoreStateForUndo(object stepObject, object stateObject)
             {
-                this.SetValue(stepObject, stateObject);
+                (stepObject as PropertyObject).SetValNumber(mLookup, 0, (double)stateObject);
             }
 
             public object GetDefaultValue(object stepObject)
