@@ -332,10 +332,12 @@ namespace NationalInstruments.TestStand.StepTypeControls
 					try
 					{
 						// Open the file
-						BinaryReader br = new BinaryReader(File.OpenRead(filePaths[0]));
-						
-						// Convert contents of file to a byte array
-						byte[] contents = br.ReadBytes ((int) br.BaseStream.Length);
+						byte[] contents;
+						using (BinaryReader br = new BinaryReader(File.OpenRead(filePaths[0])))
+						{
+							// Convert contents of file to a byte array
+							contents = br.ReadBytes ((int) br.BaseStream.Length);
+						}
 						
 						// Set the step data
 						if (SelectedSteps.EditManager.BeginEdit (mImportButton))
@@ -451,12 +453,12 @@ namespace NationalInstruments.TestStand.StepTypeControls
 						SelectedSteps.GetPropertyAccessor ("RespFontData.Conform").SetValue (false);
 						editBegan = true;
 					}
-					// Unlike the font handler, EndEdit here runs only after OK. An edit opened
-					// before a cancelled dialog is not ended in this method.
-					if (editBegan)
-					{
-						SelectedSteps.EditManager.EndEdit ();
-					}
+				}
+				// As in the font handler, EndEdit runs whenever an edit began, including when the
+				// dialog is cancelled.
+				if (editBegan)
+				{
+					SelectedSteps.EditManager.EndEdit ();
 				}
 			}
 		}
