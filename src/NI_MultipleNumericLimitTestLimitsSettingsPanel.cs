@@ -826,7 +826,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
         {
             // The stack is popped twice to reach the third entry, and those two entries are pushed
             // back when the location is not in the limits editor.
-            if (childControls.Count > 1)
+            if (childControls.Count > 2)
             {
                 Control thirdControl = childControls.Pop() as Control;
                 Control secondControl = childControls.Pop() as Control;
