@@ -575,17 +575,17 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			}
 
 			/// <summary>
-			/// Undo state is the displayed value. If that was the UNKNOWN_VALUE text, restoring it
-			/// passes a string to SetValue.
+			/// Undo state is the stored number, so a value outside the enum is restored as it
+			/// was.
 			/// </summary>
 			public object GetStateForUndo(object stepObject)
 			{
-				return GetValue(stepObject);
+				return (stepObject as PropertyObject).GetValNumber(mLookup, 0);
 			}
 
 			public void RestoreStateForUndo(object stepObject, object stateObject)
 			{
-				SetValue(stepObject, stateObject);
+				(stepObject as PropertyObject).SetValNumber(mLookup, 0, (double)stateObject);
 			}
 
 			public object GetDefaultValue(object stepObject)
