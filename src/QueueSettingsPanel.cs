@@ -319,8 +319,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             {
                 PropertyObject stepPropObject = stepObject as PropertyObject;
                 // Values that are not members of the enum are ignored and the step keeps its old
-                // value. An undo state captured while the text was UNKNOWN_VALUE is a string, so
-                // the (double) cast used here applies only to numeric states.
+                // value.
                 if (Enum.IsDefined(mEnumType, (int)(double)newValue))
                 {
                     stepPropObject.SetValNumber(mLookup, 0, (double)newValue);
@@ -329,12 +328,14 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             public object GetStateForUndo(object stepObject)
             {
-                return GetValue(stepObject);
+                // The undo state is the stored number, so a value outside the enum is restored as
+                // it was.
+                return (stepObject as PropertyObject).GetValNumber(mLookup, 0);
             }
 
             public void RestoreStateForUndo(object stepObject, object stateObject)
             {
-                SetValue(stepObject, stateObject);
+                (stepObject as PropertyObject).SetValNumber(mLookup, 0, (double)stateObject);
             }
 
             public object GetDefaultValue(object stepObject)
