@@ -161,8 +161,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             {
                 PropertyObject step = (PropertyObject)stepObject;
                 
-                // Values outside the enum are silently ignored, so restoring an undo state holding
-                // the placeholder string is not written back as a number.
+                // Values outside the enum are silently ignored.
                 if (Enum.IsDefined(mEnumType, (int)(double)newValue))
                 {
                     step.SetValNumber(mLookup, 0, (double)newValue);
@@ -170,14 +169,14 @@ namespace NationalInstruments.TestStand.StepTypeControls
             }
             public object GetStateForUndo(object stepObject)
             {
-                // Undo state is just the current value, since this specifier only ever writes its
-                // single numeric property.
-                return GetValue(stepObject);
+                // Undo state is just the stored number, since this specifier only ever writes its
+                // single numeric property; a value outside the enum is restored as it was.
+                return ((PropertyObject)stepObject).GetValNumber(mLookup, 0);
             }
 
             public void RestoreStateForUndo(object stepObject, object stateObject)
             {
-                SetValue(stepObject, stateObject);
+                ((PropertyObject)stepObject).SetValNumber(mLookup, 0, (double)stateObject);
             }
 
             public object GetDefaultValue(object stepObject)
