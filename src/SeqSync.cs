@@ -140,14 +140,16 @@ namespace NationalInstruments.TestStand.StepTypeControls
             // Here's where you retrieve/restore state for the step settings manager's edit mode undo manager.
             public object GetStateForUndo(object stepObject)
             {
-                // The undo state is whatever GetValue returns. Restoring the unknown-value text
-                // would fail the cast to double in SetValue.
-                return this.GetValue(stepObject);
+                // The undo state is the raw stored number, so an out-of-range value is restored
+                // as it was.
+                PropertyObject step = stepObject as PropertyObject;
+                return step.GetValNumber(mLookup, 0);
             }
 
             public void RestoreStateForUndo(object stepObject, object stateObject)
             {
-                this.SetValue(stepObject, stateObject);
+                PropertyObject step = stepObject as PropertyObject;
+                step.SetValNumber(mLookup, 0, (double)stateObject);
             }
 
             public object GetDefaultValue(object stepObject)
