@@ -191,9 +191,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
                 double value = step.GetValNumber(mLookup, 0);
                 // Values that are not members of the enum are shown as a translated placeholder,
-                // not as raw numbers. GetStateForUndo then holds that string, and
-                // RestoreStateForUndo passes it to SetValue, whose double cast only works on a
-                // number.
+                // not as raw numbers.
                 if (Enum.IsDefined(mEnumType, (int)value))
                 {
                     return value;
@@ -224,7 +222,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             /// <returns>Returns a value representing the state of the step property.</returns>
             public object GetStateForUndo(Object stepObject)
             {
-                return GetValue(stepObject);
+                return (stepObject as PropertyObject).GetValNumber(mLookup, 0);
             }
 
             /// <summary>
@@ -237,7 +235,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             /// <param name="stateObject">The state object to restore the step property to.</param>
             public void RestoreStateForUndo(Object stepObject, Object stateObject)
             {
-                SetValue(stepObject, stateObject);
+                (stepObject as PropertyObject).SetValNumber(mLookup, 0, (double)stateObject);
             }
 
             /// <summary>
