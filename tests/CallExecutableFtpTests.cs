@@ -71,6 +71,7 @@ namespace Tests
 
 					Assert.True(test.Host.Step.GetValBoolean("RemoteSettings.Enabled", 0));
 					Assert.Equal("testhost", test.Host.Step.GetValString("RemoteSettings.Host", 0));
+					Assert.True(Find<TSTextBox>(form, "mPasswordTextBox").Visible);
 					Find<TSCheckBox>(form, "mPasswordByExprCheckBox").Checked = true;
 					Find<TSExprTextBox>(form, "mPasswordExpr").Text = "Locals.Pw";
 					Assert.Equal("Locals.Pw", test.Host.Step.GetValString("RemoteSettings.Password", 0));

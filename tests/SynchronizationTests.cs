@@ -284,14 +284,27 @@ namespace Tests
 			Assert.False(reference.Visible);
 		}
 
-		[Fact]
-		public void AnUnknownLifetimeIsNotWrittenBack()
+		[Theory]
+		[InlineData("Queue", "QueueTabInfo", "mCreatePanel", "mLifetimeComboBox", "Lifetime")]
+		[InlineData("Lock", "LockTabInfo", "mCreatePanel", "mLifetimeComboBox", "Lifetime")]
+		[InlineData("Semaphore", "SemaphoreTabInfo", "mCreatePanel", "mLifetimeComboBox", "Lifetime")]
+		[InlineData("Rendezvous", "RendezvousTabInfo", "mCreatePanel", "mLifetimeComboBox", "Lifetime")]
+		[InlineData("Notification", "NotificationTabInfo", "mCreatePanel", "mLifetimeComboBox", "Lifetime")]
+		[InlineData("Batch Specification", "BatchTabInfo", "mCreatePanel", "mLifetimeComboBox", "Lifetime")]
+		[InlineData("Batch Synchronization", "BatchSyncTabInfo", "mEnterPanel", "mSectTypeComboBox", "SectionType")]
+		public void AnUnknownValueIsNotWrittenBackAndUndoBringsItBack(string stepType, string tabInfo, string panel, string comboBox, string lookup)
 		{
-			PanelTest test = new PanelTest("Queue", "QueueTabInfo");
-			test.Host.Step.SetValNumber("Lifetime", 0, 9);
+			PanelTest test = new PanelTest(stepType, tabInfo);
+			test.Host.Step.SetValNumber(lookup, 0, 9);
 			test.Panel.RefreshPanel(StepSettingsPanel.RefreshReasons.Initial);
-			Assert.Equal(-1, In<TSComboBox>(test, "mCreatePanel", "mLifetimeComboBox").SelectedIndex);
-			Assert.Equal(9.0, test.Host.Step.GetValNumber("Lifetime", 0));
+			TSComboBox values = In<TSComboBox>(test, panel, comboBox);
+			Assert.Equal(-1, values.SelectedIndex);
+			Assert.Equal(9.0, test.Host.Step.GetValNumber(lookup, 0));
+
+			values.SelectedIndex = 1;
+			Assert.NotEqual(9.0, test.Host.Step.GetValNumber(lookup, 0));
+			test.Host.EditManager.Undo();
+			Assert.Equal(9.0, test.Host.Step.GetValNumber(lookup, 0));
 		}
 
 		[Fact]
