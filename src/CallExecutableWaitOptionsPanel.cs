@@ -166,21 +166,21 @@ namespace NationalInstruments.TestStand.StepTypeControls
             // reordering those inserts changes which wait condition enables this box.
             mTimeToWait.Enabled = (index == 2);
 
-            // Despite its name, this flag becomes true when any one selected step has WAIT_NONE,
-            // so a single non-waiting step disables the exit-code and terminate controls for the
-            // whole selection.
-            var allStepsDisableWait = false; 
+            // This flag becomes true when any one selected step has WAIT_NONE, so a single
+            // non-waiting step disables the exit-code and terminate controls for the whole
+            // selection.
+            var anyStepDisablesWait = false; 
             foreach (String waitCondition in SelectedSteps.GetPropertyAccessor("WaitCondition").GetValues())
             {
                 // The loop does not stop at the first match; every selected step's value is read.
                 if (waitCondition == WAIT_NONE)
-                    allStepsDisableWait = true;
+                    anyStepDisablesWait = true;
             }
 
-            mTermExeCheckBox.Enabled = !allStepsDisableWait;
-            mExitCodeStatusActionComboBox.Enabled = !allStepsDisableWait;
-            mExitCodeErrorActionComboBox.Enabled = !allStepsDisableWait;
-            mSetErrorCodeCheckBox.Enabled = !allStepsDisableWait;
+            mTermExeCheckBox.Enabled = !anyStepDisablesWait;
+            mExitCodeStatusActionComboBox.Enabled = !anyStepDisablesWait;
+            mExitCodeErrorActionComboBox.Enabled = !anyStepDisablesWait;
+            mSetErrorCodeCheckBox.Enabled = !anyStepDisablesWait;
 
             // Enable Store Process Handle only if we are not executing on a remote computer.
             var executeOnRemoteComputer = SelectedSteps.GetPropertyAccessor("RemoteSettings.Enabled", PropertyObjectElements.PropObjElement_Value).Value;
