@@ -381,7 +381,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 				};
 			
 				// If it is an array, then update expectedType accordingly.
-				if ((arrayOptions != null) && (arrayOptions.Type.ValueType == (PropertyValueTypes)PropertyValueTypes.PropValTypeArray))
+				if ((arrayOptions != null) && (arrayOptions.Type.ValueType == PropertyValueTypes.PropValTypeArray))
 				{
 					// Update All
 					PropertyObjectType fromType = arrayOptions.Type.ElementType;		
