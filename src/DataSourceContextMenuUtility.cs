@@ -34,7 +34,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		/// </param>
 		public static void BuildDataSourceContextMenu(ContextMenuStrip contextMenuDataSource, EventHandler itemEventHanlder, PropertyObject seqContext, bool isIndividualDataSource, IList defaultVals)
 		{
-			// Stored statically and read later by GetStepDataSources; the list must contain only
+			// Stored statically and read later by AddDefaultDataSources; the list must contain only
 			// strings, and a null list fails there.
 			mDefaultDataSources = defaultVals;
 
@@ -124,7 +124,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
 			// Defaults are appended last so they come after every discovered source in the
 			// unordered list.
-			GetStepDataSources();
+			AddDefaultDataSources();
 		}
 
 		#region Private methods
@@ -291,7 +291,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		}
 
 		// Adds the default datasources if they do not already exist
-		private static void GetStepDataSources()
+		private static void AddDefaultDataSources()
 		{
 			for(int i = 0; i < mDefaultDataSources.Count; i++)
 			{
@@ -367,10 +367,10 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			string aDimension, aDataType;
 			int actualSize;
 			arrayObj.GetDimensions("", 0, out aDimension, out aDataType, out actualSize, out elementType);
-			int b = aDimension.IndexOf('[');
+			int firstBracket = aDimension.IndexOf('[');
 			// The dimension string has one "[" per dimension, e.g. "[0..4]" is 1D and
 			// "[0..4][0..2]" is not; 1D means no second "[" after the first.
-			is1DArray = (aDimension.IndexOf('[', b + 1) == -1);
+			is1DArray = (aDimension.IndexOf('[', firstBracket + 1) == -1);
 			return actualSize;
 		}
 
@@ -379,23 +379,16 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		{
 			bool isANumericLimitTestStepType = false;
 			PropertyObject parentTypeDef = propObject.GetTypeDefinition("", 0);
-			PropertyObject tempParentTypeDef;
 			if (parentTypeDef != null)
 			{
 				// Climbs to the root type definition so steps whose types derive from the numeric
 				// limit test types are also recognized.
 				while (parentTypeDef.IsRootTypeDefinition != true)
 				{
-					tempParentTypeDef = parentTypeDef.Parent;
-
-					parentTypeDef = null;
-					parentTypeDef = tempParentTypeDef;
-					tempParentTypeDef = null;
+					parentTypeDef = parentTypeDef.Parent;
 				}
 
-				string numericMeasurement = _NumericMeasurement;
-				string multiNumericMeasurement = _MultiNumericMeasurement;
-				if (parentTypeDef.Name == numericMeasurement || parentTypeDef.Name == multiNumericMeasurement)
+				if (parentTypeDef.Name == _NumericMeasurement || parentTypeDef.Name == _MultiNumericMeasurement)
 				{
 
 					isANumericLimitTestStepType = true;
