@@ -18,9 +18,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
         {
             // Every column from 2 up maps to column 2 for individual sources or column 3 for the
             // shared one, so both modes show in one column slot.
-            if (columnId >= 2)
+            if (columnId >= (int)NI_MultipleNumericLimitTestDataSourceSettingsPanel.ColumnIds.kDataSource)
             {
-                columnId = mPanel.IsUsingIndividualDataSources() ? 2 : 3;
+                columnId = mPanel.IsUsingIndividualDataSources() ? (int)NI_MultipleNumericLimitTestDataSourceSettingsPanel.ColumnIds.kDataSource : (int)NI_MultipleNumericLimitTestDataSourceSettingsPanel.ColumnIds.kDefaultDataSource;
             }
             return base.GetPropertyCellBinder(columnId);
         }
