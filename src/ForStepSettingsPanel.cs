@@ -39,8 +39,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			
             // Only an init expression ending in exactly " = 0" is parsed; anything else leaves
             // both outputs empty, so the loop counts as custom.
-            String condSub = MiscUtil.Right(initExpr, 4);
-            if (condSub == " = 0")
+            String initSuffix = MiscUtil.Right(initExpr, 4);
+            if (initSuffix == " = 0")
             {
                 // For "Locals.i = 0" this strips the last 4 characters and gives "Locals.i".
                 loopVar = MiscUtil.Left(initExpr, initExpr.Length - 4);
