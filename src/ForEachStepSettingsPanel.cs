@@ -366,12 +366,12 @@ namespace NationalInstruments.TestStand.StepTypeControls
 				expectedType = Engine.NewEvaluationTypes((int)PropertyValueTypeMasks.PropValTypeAll);			
 		
 				// Evaluate the value of the expression array expression
-				PropertyObject arrayOptions = null;
-				// If evaluation fails, arrayOptions stays null and the element keeps accepting all
+				PropertyObject arrayValue = null;
+				// If evaluation fails, arrayValue stays null and the element keeps accepting all
 				// types.
 				try
 				{
-					arrayOptions = mArrayExprEdit.Evaluate((int)EvalOptionConstants.EvalOptionTab);		
+					arrayValue = mArrayExprEdit.Evaluate((int)EvalOptionConstants.EvalOptionTab);		
 				}
 				catch (System.Runtime.InteropServices.COMException)
 				{
@@ -381,10 +381,10 @@ namespace NationalInstruments.TestStand.StepTypeControls
 				};
 			
 				// If it is an array, then update expectedType accordingly.
-				if ((arrayOptions != null) && (arrayOptions.Type.ValueType == PropertyValueTypes.PropValTypeArray))
+				if ((arrayValue != null) && (arrayValue.Type.ValueType == PropertyValueTypes.PropValTypeArray))
 				{
 					// Update All
-					PropertyObjectType fromType = arrayOptions.Type.ElementType;		
+					PropertyObjectType fromType = arrayValue.Type.ElementType;		
 					// This narrows expectedType to the array's element type. When the element type
 					// is named, it further requires that exact type name.
 					MiscUtil.PropertyObjectTypeToEvaluationTypes(fromType, ref expectedType);				
