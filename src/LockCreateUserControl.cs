@@ -290,7 +290,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
         {
             IPropertyValueAccessor accessor = selectedSteps.GetPropertyAccessor("Operation");
             double operation;
-            return (accessor.TryGetValue(out operation) && (int)operation == 0);
+            return (accessor.TryGetValue(out operation) && (int)operation == (int)LockSettingsPanel.LockOptions.Create);
         }
 
     }

@@ -225,7 +225,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
         {
             IPropertyValueAccessor accessor = selectedSteps.GetPropertyAccessor("Operation");
             double operation;
-            return (accessor.TryGetValue(out operation) && (int)operation == 3);
+            return (accessor.TryGetValue(out operation) && (int)operation == (int)LockSettingsPanel.LockOptions.GetStatus);
         }
     }
 }

@@ -198,8 +198,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             //Set up the binding information for the controls
             mLockNameExprEdit.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("NameOrRefExpr");
-            // The default 0.0 corresponds to SameAsSequence.
-            mLifetimeComboBox.PropertySpecifier = new LockSettingsPanel.ComboBoxPropertySpecifier("LockLifetime", this.Translator, typeof(LifetimeOptions), 0.0);
+            mLifetimeComboBox.PropertySpecifier = new LockSettingsPanel.ComboBoxPropertySpecifier("LockLifetime", this.Translator, typeof(LifetimeOptions), (double)LifetimeOptions.SameAsSequence);
             mLifetimeExprEdit.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("LifetimeRefExpr");
             mCreateCheckBox.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("CreateIfDoesNotExist");
 
@@ -214,7 +213,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             mLockNameExprEdit.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.ECCheckRequiredTypes;
 
             // The lifetime expression accepts only the object type, unlike the name expression.
-            mLifetimeExprEdit.RequiredTypes = 8;    // OBJECT
+            mLifetimeExprEdit.RequiredTypes = (int)PropertyValueTypeFlags.PropValTypeFlag_Reference;
             mLifetimeExprEdit.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.ECCheckRequiredTypes;
         }
         public void RegisterControlForGotoLocation()
@@ -243,7 +242,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             double operation;
             // 1 selects the lock operation, while the unlock panel checks for 2. Steps whose
             // operation cannot be read never enable goto.
-            return operationAccessor.TryGetValue(out operation) && Convert.ToInt32(operation) == 1;
+            return operationAccessor.TryGetValue(out operation) && Convert.ToInt32(operation) == (int)LockSettingsPanel.LockOptions.Lock;
         }
         ///<summary>
         /// Shows or hides the object ref text box

@@ -72,12 +72,12 @@ namespace NationalInstruments.TestStand.StepTypeControls
         {
             // Every child panel is refreshed, not only the visible one, so switching operations
             // later shows current values.
-            PropertyObject step = SelectedSteps.EditManager.EditContext as PropertyObject;
+            PropertyObject context = SelectedSteps.EditManager.EditContext as PropertyObject;
 
-            mCreatePanel.RefreshContents(step);
-            mLockPanel.RefreshContents(step);
-            mUnlockPanel.RefreshContents(step);
-            mGetStatusPanel.RefreshContents(step);
+            mCreatePanel.RefreshContents(context);
+            mLockPanel.RefreshContents(context);
+            mUnlockPanel.RefreshContents(context);
+            mGetStatusPanel.RefreshContents(context);
 
             mCreateRadioButton.RefreshControlValue();
             mGetstatusRadioButton.RefreshControlValue();
@@ -179,32 +179,32 @@ namespace NationalInstruments.TestStand.StepTypeControls
         {
             this.UpdateVisibleOperationPanel();
 
-            PropertyObject step = this.SelectedSteps.EditManager.EditContext as PropertyObject;
-            this.mCreatePanel.RefreshContents(step);
+            PropertyObject context = this.SelectedSteps.EditManager.EditContext as PropertyObject;
+            this.mCreatePanel.RefreshContents(context);
         }
 
         private void mLockRadioButton_CommittedValue(object sender, EventArgs e)
         {
             this.UpdateVisibleOperationPanel();
 
-            PropertyObject step = this.SelectedSteps.EditManager.EditContext as PropertyObject;
-            this.mLockPanel.RefreshContents(step);
+            PropertyObject context = this.SelectedSteps.EditManager.EditContext as PropertyObject;
+            this.mLockPanel.RefreshContents(context);
         }
 
         private void mUnlockRadioButton_CommittedValue(object sender, EventArgs e)
         {
             this.UpdateVisibleOperationPanel();
 
-            PropertyObject step = this.SelectedSteps.EditManager.EditContext as PropertyObject;
-            this.mUnlockPanel.RefreshContents(step);
+            PropertyObject context = this.SelectedSteps.EditManager.EditContext as PropertyObject;
+            this.mUnlockPanel.RefreshContents(context);
         }
 
         private void mGetstatusRadioButton_CommittedValue(object sender, EventArgs e)
         {
             this.UpdateVisibleOperationPanel();
 
-            PropertyObject step = this.SelectedSteps.EditManager.EditContext as PropertyObject;
-            this.mGetStatusPanel.RefreshContents(step);
+            PropertyObject context = this.SelectedSteps.EditManager.EditContext as PropertyObject;
+            this.mGetStatusPanel.RefreshContents(context);
         }
 
         #endregion
@@ -321,12 +321,12 @@ namespace NationalInstruments.TestStand.StepTypeControls
             public object GetValue(object stepObject)
             {
                 PropertyObject step = stepObject as PropertyObject;
-                double lockNameWaitResultVal = step.GetValNumber(mLookup, 0);
+                double storedValue = step.GetValNumber(mLookup, 0);
 
                 // Undefined stored values show as a translated unknown-value text rather than a
                 // number.
-                if (Enum.IsDefined(mEnumType, (int)lockNameWaitResultVal))
-                    return lockNameWaitResultVal;
+                if (Enum.IsDefined(mEnumType, (int)storedValue))
+                    return storedValue;
 
                 return mTranslator.Translate("UNKNOWN_VALUE");
             }

@@ -132,11 +132,11 @@ namespace NationalInstruments.TestStand.StepTypeControls
         {
             //Goto location applies only to the unlock operation.
             IPropertyValueAccessor operationAccessor = selectedSteps.GetPropertyAccessor("Operation");
-            double unlockOperation;
+            double operation;
             // If the operation value cannot be read for the selection, TryGetValue fails and goto
             // stays disabled. The double is rounded to an int, so 2.0 matches the unlock
             // operation.
-            return operationAccessor.TryGetValue(out unlockOperation) && Convert.ToInt32(unlockOperation) == 2;
+            return operationAccessor.TryGetValue(out operation) && Convert.ToInt32(operation) == (int)LockSettingsPanel.LockOptions.Unlock;
         }
 	}
 }
