@@ -145,38 +145,30 @@ namespace NationalInstruments.TestStand.StepTypeControls
                         mBatchNameExprEdit.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.ecOnLostFocus;
 
                         mPropertyPanelManager = new PropertyListPropertyPanelManager(mPropertyPanelControl);
-                        var propertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("AlreadyExistsExpr");
-                        var exprTextBoxPropertyPanelCellBinder =
-                                new ExprTextBoxPropertyPanelCellBinder(propertySpecifier, Translator.Translate("EDIT_ALREADY_EXISTS"));
-                        NationalInstruments.TestStand.Interop.API.EvaluationTypes evaluationTypes1 = Engine.NewEvaluationTypes(1);
-                        exprTextBoxPropertyPanelCellBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = evaluationTypes1;
-                        exprTextBoxPropertyPanelCellBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.ecOnLostFocus;
+                        var batchExistsCellBinder =
+                                new ExprTextBoxPropertyPanelCellBinder(PropertyObjectCollectionBase.GetPropertySpecifier("AlreadyExistsExpr"), Translator.Translate("EDIT_ALREADY_EXISTS"));
+                        batchExistsCellBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes(1);
+                        batchExistsCellBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.ecOnLostFocus;
 
-                        var propertySpecifier1 = PropertyObjectCollectionBase.GetPropertySpecifier("NumThreadsWaitingExpr");
-                        var exprTextBoxPropertyPanelCellBinder1 =
-                                new ExprTextBoxPropertyPanelCellBinder(propertySpecifier1, Translator.Translate("EDIT_NUM_THR_WAIT"));
-                        NationalInstruments.TestStand.Interop.API.EvaluationTypes evaluationTypes2 = Engine.NewEvaluationTypes(2);
-                        exprTextBoxPropertyPanelCellBinder1.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = evaluationTypes2;
-                        exprTextBoxPropertyPanelCellBinder1.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.ecOnLostFocus;
+                        var numThreadsWaitingCellBinder =
+                                new ExprTextBoxPropertyPanelCellBinder(PropertyObjectCollectionBase.GetPropertySpecifier("NumThreadsWaitingExpr"), Translator.Translate("EDIT_NUM_THR_WAIT"));
+                        numThreadsWaitingCellBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes(2);
+                        numThreadsWaitingCellBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.ecOnLostFocus;
 
-                        var propertySpecifier2 = PropertyObjectCollectionBase.GetPropertySpecifier("NumThreadsInBatchExpr");
-                        var exprTextBoxPropertyPanelCellBinder2 =
-                                new ExprTextBoxPropertyPanelCellBinder(propertySpecifier2, Translator.Translate("EDIT_NUM_THR_BATCH"));
-                        NationalInstruments.TestStand.Interop.API.EvaluationTypes evaluationTypes3 = Engine.NewEvaluationTypes(2);
-                        exprTextBoxPropertyPanelCellBinder2.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = evaluationTypes3;
-                        exprTextBoxPropertyPanelCellBinder2.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.ecOnLostFocus;
+                        var numThreadsInBatchCellBinder =
+                                new ExprTextBoxPropertyPanelCellBinder(PropertyObjectCollectionBase.GetPropertySpecifier("NumThreadsInBatchExpr"), Translator.Translate("EDIT_NUM_THR_BATCH"));
+                        numThreadsInBatchCellBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes(2);
+                        numThreadsInBatchCellBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.ecOnLostFocus;
 
-                        var propertySpecifier3 = PropertyObjectCollectionBase.GetPropertySpecifier("DefaultBatchSyncOutExpr");
-                        var exprTextBoxPropertyPanelCellBinder3 =
-                                new ExprTextBoxPropertyPanelCellBinder(propertySpecifier3, Translator.Translate("EDIT_BATCH_SYNC"));
-                        NationalInstruments.TestStand.Interop.API.EvaluationTypes evaluationTypes4 = Engine.NewEvaluationTypes(2);
-                        exprTextBoxPropertyPanelCellBinder3.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = evaluationTypes4;
-                        exprTextBoxPropertyPanelCellBinder3.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.ecOnLostFocus;
+                        var batchSyncCellBinder =
+                                new ExprTextBoxPropertyPanelCellBinder(PropertyObjectCollectionBase.GetPropertySpecifier("DefaultBatchSyncOutExpr"), Translator.Translate("EDIT_BATCH_SYNC"));
+                        batchSyncCellBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes(2);
+                        batchSyncCellBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.ecOnLostFocus;
 
-                        mPropertyPanelManager.AddRow(Translator.Translate("BATCH_EXISTS"), exprTextBoxPropertyPanelCellBinder);
-                        mPropertyPanelManager.AddRow(Translator.Translate("NUM_THR_WAIT"), exprTextBoxPropertyPanelCellBinder1);
-                        mPropertyPanelManager.AddRow(Translator.Translate("NUM_THR_BATCH"), exprTextBoxPropertyPanelCellBinder2);
-                        mPropertyPanelManager.AddRow(Translator.Translate("BATCH_SYNC"), exprTextBoxPropertyPanelCellBinder3);
+                        mPropertyPanelManager.AddRow(Translator.Translate("BATCH_EXISTS"), batchExistsCellBinder);
+                        mPropertyPanelManager.AddRow(Translator.Translate("NUM_THR_WAIT"), numThreadsWaitingCellBinder);
+                        mPropertyPanelManager.AddRow(Translator.Translate("NUM_THR_BATCH"), numThreadsInBatchCellBinder);
+                        mPropertyPanelManager.AddRow(Translator.Translate("BATCH_SYNC"), batchSyncCellBinder);
 
                         SetColumnSizes();
 
@@ -187,25 +179,24 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 // Sets the size of the columns of the property panel
                 private void SetColumnSizes()
                 {
-                        var size = TextRenderer.MeasureText(Translator.Translate("BATCH_EXISTS"), mParentPanel.Font);
-                        var maxLabelWidth = size.Width;
+                        var maxLabelWidth = TextRenderer.MeasureText(Translator.Translate("BATCH_EXISTS"), mParentPanel.Font).Width;
 
-                        var size1 = TextRenderer.MeasureText(Translator.Translate("NUM_THR_WAIT"), mParentPanel.Font);
-                        if (size1.Width > maxLabelWidth)
+                        var numThreadsWaitingLabelSize = TextRenderer.MeasureText(Translator.Translate("NUM_THR_WAIT"), mParentPanel.Font);
+                        if (numThreadsWaitingLabelSize.Width > maxLabelWidth)
                         {
-                                maxLabelWidth = size1.Width;
+                                maxLabelWidth = numThreadsWaitingLabelSize.Width;
                         }
 
-                        var size2 = TextRenderer.MeasureText(Translator.Translate("NUM_THR_BATCH"), mParentPanel.Font);
-                        if (size2.Width > maxLabelWidth)
+                        var numThreadsInBatchLabelSize = TextRenderer.MeasureText(Translator.Translate("NUM_THR_BATCH"), mParentPanel.Font);
+                        if (numThreadsInBatchLabelSize.Width > maxLabelWidth)
                         {
-                                maxLabelWidth = size2.Width;
+                                maxLabelWidth = numThreadsInBatchLabelSize.Width;
                         }
 
-                        var size3 = TextRenderer.MeasureText(Translator.Translate("BATCH_SYNC"), mParentPanel.Font);
-                        if (size3.Width > maxLabelWidth)
+                        var batchSyncLabelSize = TextRenderer.MeasureText(Translator.Translate("BATCH_SYNC"), mParentPanel.Font);
+                        if (batchSyncLabelSize.Width > maxLabelWidth)
                         {
-                                maxLabelWidth = size3.Width;
+                                maxLabelWidth = batchSyncLabelSize.Width;
                         }
 
                         // The -4 because of the border on the panel.
@@ -244,8 +235,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 {
                         double value;
                         var propertyAccessor = selectedSteps.GetPropertyAccessor("Operation");
-                        var result = propertyAccessor.TryGetValue(out value);
-                        return result && (int)value == 3;
+                        return propertyAccessor.TryGetValue(out value) && (int)value == (int)BatchSettingsPanel.BatchOptions.GetStatus;
                 }
                 #endregion Methods
         }
