@@ -241,12 +241,12 @@ namespace NationalInstruments.TestStand.StepTypeControls
         private bool CanGotoAdd(StepCollection selectedSteps)
         {
             // Only go to location for "add" operation specific controls
-            double d;
+            double operation;
             IPropertyValueAccessor accessor = selectedSteps.GetPropertyAccessor("Operation");
             // TryGetValue fails when the "Operation" value can't be read as a double, and then the
             // answer is false. Otherwise the value is truncated to an int, so 1.0 and 1.7 both
             // count as the add operation and 0 or 2 do not.
-            return accessor.TryGetValue<double>(out d) && ((int)d == 1);
+            return accessor.TryGetValue<double>(out operation) && ((int)operation == (int)BatchSettingsPanel.BatchOptions.Add);
         }
     }
 }

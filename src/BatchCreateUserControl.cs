@@ -419,7 +419,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
 			// Only Operation 0 enables Goto for these fields. If the Operation value can't be
 			// read, for example when the selected steps disagree, the menu item stays off.
-			return (int)operation == 0;
+			return (int)operation == (int)BatchSettingsPanel.BatchOptions.Create;
 		}
 
 		private void mDefaultSyncExprEdit_CommittedValue(object sender, EventArgs e)

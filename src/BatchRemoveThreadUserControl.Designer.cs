@@ -104,7 +104,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                         mParentPanel = parentPanel;
 
                         mThreadRefExprEdit.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("ThreadRefExpr");
-                        mThreadRefExprEdit.RequiredTypes = 8;
+                        mThreadRefExprEdit.RequiredTypes = (short)NationalInstruments.TestStand.Interop.UI.ExpressionType.ObjectReference;
                         mThreadRefExprEdit.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.ecOnLostFocus;
                 }
 
@@ -124,8 +124,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 {
                         double value;
                         var propertyAccessor = selectedSteps.GetPropertyAccessor("Operation");
-                        var result = propertyAccessor.TryGetValue(out value);
-                        return result && (int)value == 2;
+                        return propertyAccessor.TryGetValue(out value) && (int)value == (int)BatchSettingsPanel.BatchOptions.Remove;
                 }
                 #endregion Methods
         }

@@ -127,7 +127,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             // shared value, navigation is refused.
             if (propertyAccessor.TryGetValue(out operation))
             {
-                return (int)operation == 0;
+                return (int)operation == (int)BatchSyncSettingsPanel.BatchSyncOptions.Enter;
             }
             return false;
         }

@@ -93,7 +93,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             // navigation.
             if (propertyAccessor.TryGetValue(out operation))
             {
-                return (int)operation == 1;
+                return (int)operation == (int)BatchSyncSettingsPanel.BatchSyncOptions.Exit;
             }
             return false;
         }
