@@ -28,15 +28,15 @@ namespace NationalInstruments.TestStand.StepTypeControls
             // returned as is.
             if (groupNum != -1 && step.Sequence.StepNameExists(name, (StepGroups)groupNum))
             {
-                Step step1 = step.Sequence.GetStepByName(name, (StepGroups)groupNum);
-				NationalInstruments.TestStand.Interop.AdapterAPI.SequenceCallModule seqModule = step1.Module as NationalInstruments.TestStand.Interop.AdapterAPI.SequenceCallModule;
+                Step calledStep = step.Sequence.GetStepByName(name, (StepGroups)groupNum);
+				NationalInstruments.TestStand.Interop.AdapterAPI.SequenceCallModule seqModule = calledStep.Module as NationalInstruments.TestStand.Interop.AdapterAPI.SequenceCallModule;
 
 				// A step that is not a sequence call counts as None, so it never matches either
 				// option and falls back to its name.
-				SeqCallMultithreadOptions seqMultiThread = (step1.IsSequenceCall == true ? seqModule.MultithreadingAndRemoteExecOption : SeqCallMultithreadOptions.SeqCallMultithreadOptions_None);
+				SeqCallMultithreadOptions seqMultiThread = (calledStep.IsSequenceCall == true ? seqModule.MultithreadingAndRemoteExecOption : SeqCallMultithreadOptions.SeqCallMultithreadOptions_None);
 				if ((isThreadSpecifier && seqMultiThread == SeqCallMultithreadOptions.SeqCallMultithreadOptions_UseNewThread) ||
 					(!isThreadSpecifier && seqMultiThread == SeqCallMultithreadOptions.SeqCallMultithreadOptions_UseNewExecution))
-				return step1.UniqueStepId;
+				return calledStep.UniqueStepId;
 			}
 			// Returned when the step is missing or is the wrong kind of call, keeping the raw name
 			// visible instead of dropping it.

@@ -373,14 +373,14 @@ namespace NationalInstruments.TestStand.StepTypeControls
       bool readOnly = SelectedSteps.EditManager.ReadOnly;
       // CountMin of the accessor is the bound that the selection and the remove and move limits
       // below are checked against.
-      int mandatoryCount = SelectedSteps.GetPropertyObjectArrayAccessor("ResourceExpressions").CountMin;
+      int countMin = SelectedSteps.GetPropertyObjectArrayAccessor("ResourceExpressions").CountMin;
       
       Debug.Assert(mLocksPropertyPanelControl != null);
       // The move and remove buttons need a selection whose first row lies below that count.
-      bool validRow = mLocksPropertyPanelControl.SelectedRows.IsAnyRowSelected && mLocksPropertyPanelControl.SelectedRows.FirstSelectedRow < mandatoryCount;
+      bool validRow = mLocksPropertyPanelControl.SelectedRows.IsAnyRowSelected && mLocksPropertyPanelControl.SelectedRows.FirstSelectedRow < countMin;
       // Removal stays enabled only while the count minus the number of selected rows is still
       // above zero.
-      int afterRemovalCount = mandatoryCount - mLocksPropertyPanelControl.SelectedRows.Count;
+      int afterRemovalCount = countMin - mLocksPropertyPanelControl.SelectedRows.Count;
 
       // -1 stands in when there is no valid selection; the buttons that use these indices are
       // already disabled in that case.
@@ -394,7 +394,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
       // Down is disabled when the last selected row is already at the final index, and up when the
       // first selected row is at index 0.
-      mMoveDownLockButton.Enabled = validRow && !readOnly && lastIndex != mandatoryCount - 1;
+      mMoveDownLockButton.Enabled = validRow && !readOnly && lastIndex != countMin - 1;
       mMoveUpLockButton.Enabled = validRow && !readOnly && firstIndex != 0;
     }
 
@@ -615,26 +615,26 @@ namespace NationalInstruments.TestStand.StepTypeControls
       {
         IList<int> orderedIndexList = (IList<int>)arguments[0];
         bool moveDown = (bool)arguments[1];
-        PropertyObject sourceModelLockArray = stepObject.GetPropertyObject("ResourceExpressions", 0);
+        PropertyObject lockExprArray = stepObject.GetPropertyObject("ResourceExpressions", 0);
         
-        int num = orderedIndexList.Count;
+        int reverseIndex = orderedIndexList.Count;
         
         // Moving down walks the list from its last entry and moving up walks it from its first.
         // Each element then lands in a slot its neighbour has already left. For example, rows 2
         // and 3 moving down go 3 to 4 first, then 2 to 3.
         for (int i = 0; i < orderedIndexList.Count; i++)
         {
-          // num counts down from Count - 1 to 0 while i counts up, so both ends of the list are
+          // reverseIndex counts down from Count - 1 to 0 while i counts up, so both ends of the list are
           // reachable in one loop.
-          --num;
-          int currentItemIndex = moveDown ? orderedIndexList[num] : orderedIndexList[i];
+          --reverseIndex;
+          int currentItemIndex = moveDown ? orderedIndexList[reverseIndex] : orderedIndexList[i];
           int newItemIndex = moveDown ? currentItemIndex + 1 : currentItemIndex - 1;
 
-          PropertyObject moveSubject = sourceModelLockArray.GetPropertyObjectByOffset(currentItemIndex, 0);
+          PropertyObject moveSubject = lockExprArray.GetPropertyObjectByOffset(currentItemIndex, 0);
           // The element is held in moveSubject before the delete, so removing it from the array
           // does not lose it before it is reinserted one slot away.
-          sourceModelLockArray.DeleteElements(currentItemIndex, 1, 0);
-          sourceModelLockArray.SetPropertyObjectByOffset(newItemIndex, 1, moveSubject);
+          lockExprArray.DeleteElements(currentItemIndex, 1, 0);
+          lockExprArray.SetPropertyObjectByOffset(newItemIndex, 1, moveSubject);
           
         }
         return true;
