@@ -96,7 +96,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                   {
                      // Only the error stream owns StdError options; leaving Ignore would otherwise
                      // keep an action that depends on captured error text.
-                     step.SetValNumber("StdError.Action", 0, 0);
+                     step.SetValNumber("StdError.Action", 0, (double)CallExecutableOutputOptionsPanel.ErrorAction.NoAction);
                   }
 
                   this.ClearProperties(step, true);
@@ -116,12 +116,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
                      currOutputMethod != CallExecutableOutputOptionsPanel.OutputMethod.LocalFile
                   )
                   {
-                     bool pathByExpression =
-                        step.GetValBoolean(this.mPathByExprLookupString, 0);
-
                      // If the path was an expression, restore the default expression; otherwise
                      // use an empty literal.
-                     this.ClearProperties(step, pathByExpression);
+                     this.ClearProperties(step, step.GetValBoolean(this.mPathByExprLookupString, 0));
                   }
                   break;
             }
@@ -158,14 +155,14 @@ namespace NationalInstruments.TestStand.StepTypeControls
          if (this.mIsError)
          {
             bool setErrorMessage = step.GetValBoolean("StdError.SetErrorMsg", 0);
-            double errorMessageType = step.GetValNumber("StdError.Action", 0);
+            double errorAction = step.GetValNumber("StdError.Action", 0);
 
             return new CallExecutableMethodUndoState(
                   typeOfInputOrOutput,
                   destinationLookupValue,
                   pathByExpression,
                   setErrorMessage,
-                  errorMessageType);
+                  errorAction);
          }
          else
          {

@@ -97,18 +97,18 @@ namespace NationalInstruments.TestStand.StepTypeControls
 				false);
 			// The item values must stay 0.0 to 3.0 in OutputMethod order, because
 			// ConvertDoubleToOutputMethod casts them straight to the enum.
-			mOutputDestinationComboBox.Items.Insert(-1, "OUTPUT_TYPE_IGNORE", -1, 0.0);
-			mOutputDestinationComboBox.Items.Insert(-1, "OUTPUT_TYPE_VARIABLE", -1, 1.0);
-			mOutputDestinationComboBox.Items.Insert(-1, "OUTPUT_TYPE_LOCAL_FILE", -1, 2.0);
-			mOutputDestinationComboBox.Items.Insert(-1, "OUTPUT_TYPE_REMOTE_FILE", -1, 3.0);
+			mOutputDestinationComboBox.Items.Insert(-1, "OUTPUT_TYPE_IGNORE", -1, (double)OutputMethod.Ignore);
+			mOutputDestinationComboBox.Items.Insert(-1, "OUTPUT_TYPE_VARIABLE", -1, (double)OutputMethod.Variable);
+			mOutputDestinationComboBox.Items.Insert(-1, "OUTPUT_TYPE_LOCAL_FILE", -1, (double)OutputMethod.LocalFile);
+			mOutputDestinationComboBox.Items.Insert(-1, "OUTPUT_TYPE_REMOTE_FILE", -1, (double)OutputMethod.RemoteFile);
 			mOutputDestinationComboBox.Localize("CALLEXEC_STEP_TYPE");
 			mOutputDestinationExpr.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("StdOutput.Expr");
 			mOutputPathControl.PropertySpecifier = new CallExecutableStringToExprSpecifier(Engine, "StdOutput.Expr");
 			mOutputPathByExprCheckbox.PropertySpecifier = new CallExecutableIsExprSpecifier(Engine, "StdOutput.IsExpr", "StdOutput.Expr");
-			mErrorDestinationComboBox.Items.Insert(-1, "OUTPUT_TYPE_IGNORE", -1, 0.0);
-			mErrorDestinationComboBox.Items.Insert(-1, "OUTPUT_TYPE_VARIABLE", -1, 1.0);
-			mErrorDestinationComboBox.Items.Insert(-1, "OUTPUT_TYPE_LOCAL_FILE", -1, 2.0);
-			mErrorDestinationComboBox.Items.Insert(-1, "OUTPUT_TYPE_REMOTE_FILE", -1, 3.0);
+			mErrorDestinationComboBox.Items.Insert(-1, "OUTPUT_TYPE_IGNORE", -1, (double)OutputMethod.Ignore);
+			mErrorDestinationComboBox.Items.Insert(-1, "OUTPUT_TYPE_VARIABLE", -1, (double)OutputMethod.Variable);
+			mErrorDestinationComboBox.Items.Insert(-1, "OUTPUT_TYPE_LOCAL_FILE", -1, (double)OutputMethod.LocalFile);
+			mErrorDestinationComboBox.Items.Insert(-1, "OUTPUT_TYPE_REMOTE_FILE", -1, (double)OutputMethod.RemoteFile);
 			mErrorDestinationComboBox.Localize("CALLEXEC_STEP_TYPE");
 			mErrorDestinationComboBox.PropertySpecifier = new CallExecutableOutputMethodChangeSpecifier
 				("StdError.Dest",
@@ -119,9 +119,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			mErrorDestinationExpr.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("StdError.Expr");
 			mErrorPathByExprCheckbox.PropertySpecifier = new CallExecutableIsExprSpecifier(Engine, "StdError.IsExpr", "StdError.Expr");
 			// These values, 0.0 to 2.0, follow ErrorAction order from NoAction to StepError.
-			mErrorActionComboBox.Items.Insert(-1, "OUTPUT_ON_ERROR_NO_ACTION", -1, 0.0);
-			mErrorActionComboBox.Items.Insert(-1, "OUTPUT_ON_ERROR_SET_FAIL", -1, 1.0);
-			mErrorActionComboBox.Items.Insert(-1, "OUTPUT_ON_ERROR_SET_ERROR", -1, 2.0);
+			mErrorActionComboBox.Items.Insert(-1, "OUTPUT_ON_ERROR_NO_ACTION", -1, (double)ErrorAction.NoAction);
+			mErrorActionComboBox.Items.Insert(-1, "OUTPUT_ON_ERROR_SET_FAIL", -1, (double)ErrorAction.StepFail);
+			mErrorActionComboBox.Items.Insert(-1, "OUTPUT_ON_ERROR_SET_ERROR", -1, (double)ErrorAction.StepError);
 			mErrorActionComboBox.Localize("CALLEXEC_STEP_TYPE");
 			mErrorActionComboBox.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("StdError.Action");
 			mSetErrorMsgCheckBox.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("StdError.SetErrorMsg");
@@ -194,7 +194,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
 			//See if any error destination is ignored - disable the error action if so
 			ArrayList destinations = (ArrayList)(this.SelectedSteps.GetPropertyAccessor("StdError.Dest").GetValues());
-			bool destinationVariable = false;
+			bool anyErrorDestinationIgnored = false;
 
 			for (int i = 0; i < destinations.Count; i++)
 			{
@@ -202,13 +202,13 @@ namespace NationalInstruments.TestStand.StepTypeControls
 				// action for the whole selection.
 				if((int)ConvertDoubleToOutputMethod((double)destinations[i]) == (int)OutputMethod.Ignore)
 				{
-					destinationVariable = true;
+					anyErrorDestinationIgnored = true;
 					break;
 				}
 			}
 			// If no step ignores standard error, the error action follows the same WAIT_NONE rule
 			// as the other controls.
-			if (destinationVariable)
+			if (anyErrorDestinationIgnored)
 				mErrorActionComboBox.Enabled = false;
 			else
 				mErrorActionComboBox.Enabled = !isWaitNone;
@@ -276,8 +276,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		
 		private bool ErrorPathByExprIsVisible(StepCollection selectedSteps)
 		{
-			OutputMethod outputMethod = GetErrorMethod();
-			return (outputMethod == OutputMethod.LocalFile) || (outputMethod == OutputMethod.RemoteFile);
+			OutputMethod errorMethod = GetErrorMethod();
+			return (errorMethod == OutputMethod.LocalFile) || (errorMethod == OutputMethod.RemoteFile);
 		}
 
 		private bool OutputDestinationIsExpr(StepCollection selectedSteps)

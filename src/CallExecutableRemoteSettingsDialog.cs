@@ -66,8 +66,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
             // The expression controls need the current edit context before their values are
             // refreshed so expressions resolve against the selected step.
             mRemoteHost.RefreshContents(SelectedSteps.EditManager.EditContext as PropertyObject);
-            (mRemotePortExpr as Interop.UI.Ax.AxExpressionEdit).Context = SelectedSteps.EditManager.EditContext as PropertyObject;
-            (mPasswordExpr as Interop.UI.Ax.AxExpressionEdit).Context = SelectedSteps.EditManager.EditContext as PropertyObject;
+            mRemotePortExpr.Context = SelectedSteps.EditManager.EditContext as PropertyObject;
+            mPasswordExpr.Context = SelectedSteps.EditManager.EditContext as PropertyObject;
 
             mPasswordTextBox.RefreshControlValue();
             mRemotePortExpr.RefreshControlValue();
@@ -136,8 +136,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             public object GetValue(object rootProperty)
             {
-                PropertyObject webServicePropObj = rootProperty as PropertyObject;
-                return webServicePropObj.GetValBoolean("RemoteSettings.HostByExpr", 0);
+                PropertyObject sourceObject = rootProperty as PropertyObject;
+                return sourceObject.GetValBoolean("RemoteSettings.HostByExpr", 0);
             }
 
             public object GetDefaultValue(object rootProperty)
@@ -152,18 +152,18 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             public void SetValue(object rootProperty, object newValue)
             {
-                PropertyObject sourceObject = (PropertyObject)GetStep(rootProperty).AsPropertyObject();
+                PropertyObject sourceObject = GetStep(rootProperty).AsPropertyObject();
                 bool currentState = sourceObject.GetValBoolean("RemoteSettings.HostByExpr", 0);
                 // Switching from expression to literal: a quoted string literal is unquoted and
                 // unescaped so the host keeps its text; any other expression cannot become a
                 // literal, so the host is cleared to "".
                 if (currentState && (bool)newValue == false)
                 {
-                    ExpressionWrapper lhsExpression = new ExpressionWrapper(mEngine);
-                    lhsExpression.Text = sourceObject.GetValString("RemoteSettings.Host", 0);
-                    if (lhsExpression.IsStringLiteral())
+                    ExpressionWrapper hostExpression = new ExpressionWrapper(mEngine);
+                    hostExpression.Text = sourceObject.GetValString("RemoteSettings.Host", 0);
+                    if (hostExpression.IsStringLiteral())
                     {
-                        sourceObject.SetValString("RemoteSettings.Host", 0, MiscUtil.UnescapeSpecialChars(lhsExpression.GetStringConstant(0), false));
+                        sourceObject.SetValString("RemoteSettings.Host", 0, MiscUtil.UnescapeSpecialChars(hostExpression.GetStringConstant(0), false));
                     }
                     else
                     {
@@ -189,14 +189,14 @@ namespace NationalInstruments.TestStand.StepTypeControls
             /// </summary>
             public object GetStateForUndo(object rootProperty)
             {
-                PropertyObject sourceObject = (PropertyObject)GetStep(rootProperty).AsPropertyObject();
+                PropertyObject sourceObject = GetStep(rootProperty).AsPropertyObject();
                 return new RestoreStateForUndoHostIsExpr(sourceObject.GetValBoolean("RemoteSettings.HostByExpr", 0), sourceObject.GetValString("RemoteSettings.Host", 0));
             }
 
             public void RestoreStateForUndo(object rootProperty, object stateObject)
             {
                 RestoreStateForUndoHostIsExpr savedValues = (RestoreStateForUndoHostIsExpr)stateObject;
-                PropertyObject sourceObject = (PropertyObject)GetStep(rootProperty).AsPropertyObject();
+                PropertyObject sourceObject = GetStep(rootProperty).AsPropertyObject();
 
                 // The saved text is written back directly rather than through SetValue, which
                 // would re-quote or clear it when the flag changes.

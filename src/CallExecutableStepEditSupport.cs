@@ -70,12 +70,12 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             // Leaving option 3 clears the expression fields, so a later switch back to 3 starts
             // from a blank expression, not the old one.
-            if (oldWorkingDirOption == 3 && (Double)newValue != 3)
+            if (oldWorkingDirOption == CallExecutableSettingsPanel.WORKING_DIR_SPECIFIC && (Double)newValue != CallExecutableSettingsPanel.WORKING_DIR_SPECIFIC)
             {
                 tsStep.SetValBoolean("WorkingDir.IsExpr", PropOption.NoOptions, false);
                 tsStep.SetValString("WorkingDir.Expr", PropOption.NoOptions, "");
             }
-            else if (oldWorkingDirOption != 3 && (Double)newValue == 3)
+            else if (oldWorkingDirOption != CallExecutableSettingsPanel.WORKING_DIR_SPECIFIC && (Double)newValue == CallExecutableSettingsPanel.WORKING_DIR_SPECIFIC)
             {
                 // Entering option 3 seeds the expression with an empty string literal (two quote
                 // characters), but only when IsExpr is false, so an expression the user already
@@ -158,10 +158,10 @@ namespace NationalInstruments.TestStand.StepTypeControls
             // path instead of this note.
             if (tsStep.GetValBoolean("RemoteSettings.Enabled", PropOption.NoOptions))
             {
-                object stringVal = null;
+                object found = null;
                 // The key itself is passed as the fallback text, so a missing resource still
                 // yields a non-null display value.
-                return mEngine.GetResourceString("CALL_EXECUTABLE_STEP_TYPE", "ON_REMOTE_SYSTEM", "ON_REMOTE_SYSTEM", out stringVal);
+                return mEngine.GetResourceString("CALL_EXECUTABLE_STEP_TYPE", "ON_REMOTE_SYSTEM", "ON_REMOTE_SYSTEM", out found);
             }
 
             return null;
