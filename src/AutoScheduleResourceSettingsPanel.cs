@@ -279,8 +279,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
       ExprTextBoxPropertyPanelCellBinder ExprCellBinder = new ExprTextBoxPropertyPanelCellBinder(PropertyObjectCollectionBase.GetPropertySpecifier(""),"EDIT_ALT_LOCK");
       mLocksPropertyPanelManager.AddColumn(ResourceExpressionColumn, ExprCellBinder);
       
-      EvaluationTypes EvalTypes = Engine.NewEvaluationTypes(780);
-      ExprCellBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = EvalTypes;
+      ExprCellBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes(780);
       // A lock expression cell may not be left empty, and it must evaluate to one of the allowed
       // types.
       ExprCellBinder.ExprTextBoxProperties.EvaluationArgs.AllowEmpty = false;

@@ -166,8 +166,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             {
                 // The topic number must match the help mapping for this panel; changing it changes
                 // which topic opens.
-                const int contextID = 9801;
-                return contextID;
+                return 9801;
             }
 		}
 		#endregion

@@ -255,12 +255,12 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 // Remove remote file restriction (0x00003);
                 //      ensures buit controls do not remove it when set for remote file
                 // and remove absolute path requirement (0x00080)
-                mInputPathControl.FileDialogOptions.AdditionalFlags &= ~((int)0x00003 | (int)0x00080);
+                mInputPathControl.FileDialogOptions.AdditionalFlags &= ~(0x00003 | 0x00080);
             }
             else if (eInputType == InputMethod.RemoteFile)
             {
                 // enable remote file restriction
-                mInputPathControl.FileDialogOptions.AdditionalFlags |= ((int)0x00003 | (int)0x00080);
+                mInputPathControl.FileDialogOptions.AdditionalFlags |= (0x00003 | 0x00080);
             }
 
             

@@ -161,10 +161,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
         private void UpdateEnable()
         {
             // Enable the Time to Wait control iff the Time to Wait option is selected.
-            int index = mWaitConditionComboBox.SelectedIndex;
             // Index 2 is the third item inserted in Initialize, WAIT_FOR_SPECIFIED_TIME, so
             // reordering those inserts changes which wait condition enables this box.
-            mTimeToWait.Enabled = (index == 2);
+            mTimeToWait.Enabled = (mWaitConditionComboBox.SelectedIndex == 2);
 
             // This flag becomes true when any one selected step has WAIT_NONE, so a single
             // non-waiting step disables the exit-code and terminate controls for the whole
