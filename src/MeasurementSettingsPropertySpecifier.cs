@@ -39,18 +39,18 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			// comparison string is not a known type.
 			string measSettings = mDetailsControl.Translator.Translate("COMP_TYPE_USING_EXPR", "NI_MULTINUMERIC_STEP_TYPE");
 			string compString = "";
-			bool localized = false;
+			bool typeExists = false;
 
 			bool useCompExpr = measObject.GetValBoolean("UseCompExpr", 0);
 			// if the comparison type is not dynamic
 			if (!useCompExpr)
 			{
 				compString = measObject.GetValString("Comp", 0);
-				// localized is set by reference and tells whether the stored Comp string matched a
+				// typeExists is set by reference and tells whether the stored Comp string matched a
 				// known comparison type.
-				NumLimitUserControl.ComparisonType measComparison = mDetailsControl.ComparisonTypesCollection.FindByCompString(compString, ref localized);
+				NumLimitUserControl.ComparisonType measComparison = mDetailsControl.ComparisonTypesCollection.FindByCompString(compString, ref typeExists);
 				// if the comparison type is not custom
-				if (localized)
+				if (typeExists)
 				{
 					string strLowLimit = string.Empty;
 					string strHighLimit = string.Empty;
@@ -129,7 +129,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			// type.
 			string measSettings = mDetailsControl.Translator.Translate("THRESHOLD_TYPE_USING_EXPR", "NI_MULTINUMERIC_STEP_TYPE");
 			string thresholdTypeString = "";
-			bool localized = false;
+			bool typeExists = false;
 
 			double nominal = measObject.GetValNumber("Limits.Nominal", 0);
 			// The sign of the nominal is passed on so the sentence for an expression-based limit
@@ -142,8 +142,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			{
 				thresholdTypeString = measObject.GetValString("Limits.ThresholdType", 0);
 				NumLimitUserControl.ThresholdType thresType =
-					mDetailsControl.ThresholdTypesCollection.FindByThresholdString(thresholdTypeString, ref localized);
-				if (localized)
+					mDetailsControl.ThresholdTypesCollection.FindByThresholdString(thresholdTypeString, ref typeExists);
+				if (typeExists)
 				{
 					string strLowLimit = string.Empty;
 					string strHighLimit = string.Empty;
