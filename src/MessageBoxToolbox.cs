@@ -124,12 +124,10 @@ namespace NationalInstruments.TestStand.StepTypeControls
             // reads these stored fields back.
             selectedSteps.GetPropertyAccessor(lookupStringBase + ".Size").SetValue(fontDialog.Font.Size);
             selectedSteps.GetPropertyAccessor(lookupStringBase + ".FontColor").SetValue(MessageBoxToolbox.ColorToInt(fontDialog.Color));
-            // The style masks are the FontStyle flag values: Bold is 1, Italic 2, Underline 4 and
-            // Strikeout 8.
-            selectedSteps.GetPropertyAccessor(lookupStringBase + ".Bold").SetValue((1 == (1 & (int)fontDialog.Font.Style)));
-            selectedSteps.GetPropertyAccessor(lookupStringBase + ".Underline").SetValue((4 == (4 & (int)fontDialog.Font.Style)));
-            selectedSteps.GetPropertyAccessor(lookupStringBase + ".Strikethru").SetValue((8 == (8 & (int)fontDialog.Font.Style)));
-            selectedSteps.GetPropertyAccessor(lookupStringBase + ".Italics").SetValue((2 == (2 & (int)fontDialog.Font.Style)));
+            selectedSteps.GetPropertyAccessor(lookupStringBase + ".Bold").SetValue(((int)FontStyle.Bold == ((int)FontStyle.Bold & (int)fontDialog.Font.Style)));
+            selectedSteps.GetPropertyAccessor(lookupStringBase + ".Underline").SetValue(((int)FontStyle.Underline == ((int)FontStyle.Underline & (int)fontDialog.Font.Style)));
+            selectedSteps.GetPropertyAccessor(lookupStringBase + ".Strikethru").SetValue(((int)FontStyle.Strikeout == ((int)FontStyle.Strikeout & (int)fontDialog.Font.Style)));
+            selectedSteps.GetPropertyAccessor(lookupStringBase + ".Italics").SetValue(((int)FontStyle.Italic == ((int)FontStyle.Italic & (int)fontDialog.Font.Style)));
             selectedSteps.GetPropertyAccessor(lookupStringBase + ".Name").SetValue(fontDialog.Font.Name);
             selectedSteps.GetPropertyAccessor(lookupStringBase + ".Conform").SetValue(false);
 

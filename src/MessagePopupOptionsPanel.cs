@@ -101,9 +101,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			}
 			
 			// Fill the file source combo box
-			mFileSourceComboBox.Items.Insert (-1, "FILE", -1, (double) FILE);
-			mFileSourceComboBox.Items.Insert (-1, "FILE_BY_EXPR", -1, (double) FILE_BY_EXPR);
-			mFileSourceComboBox.Items.Insert (-1, "STEP", -1, (double) STEP);
+			mFileSourceComboBox.Items.Insert (-1, "FILE", -1, FILE);
+			mFileSourceComboBox.Items.Insert (-1, "FILE_BY_EXPR", -1, FILE_BY_EXPR);
+			mFileSourceComboBox.Items.Insert (-1, "STEP", -1, STEP);
 			mFileSourceComboBox.Localize ("MESSAGE_POPUP_STEP_TYPE");
 			mPathControl.FileDialogOptions.Title = Translator.Translate ("SELECT_FILE");
 			mPathControl.FileDialogOptions.Filter = 
@@ -202,14 +202,12 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
 		private bool FileDataIsFile (StepCollection selectedSteps)
 		{
-			bool visible = (double) selectedSteps.GetPropertyAccessor ("FileData.Source").Value == FILE;
-			return visible;
+			return (double) selectedSteps.GetPropertyAccessor ("FileData.Source").Value == FILE;
 		}
 
 		private bool FileDataIsFileExpr (StepCollection selectedSteps)
 		{
-			bool visible = (double) selectedSteps.GetPropertyAccessor ("FileData.Source").Value == FILE_BY_EXPR;
-			return visible;
+			return (double) selectedSteps.GetPropertyAccessor ("FileData.Source").Value == FILE_BY_EXPR;
 		}
 		
 		/// <summary>
