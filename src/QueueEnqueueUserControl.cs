@@ -234,14 +234,14 @@ namespace NationalInstruments.TestStand.StepTypeControls
         {
             mParentPanel = parentPanel;
 
-            ((Interop.Controls.Ax.AxTSComboBox)mInsertAtComboBox).Items.Insert(-1, "INSERT_FRONT", -1, (double)QueueSettingsPanel.FrontBackComboValues.Front);
-            ((Interop.Controls.Ax.AxTSComboBox)mInsertAtComboBox).Items.Insert(-1, "INSERT_BACK", -1, (double)QueueSettingsPanel.FrontBackComboValues.Back);
-            ((Interop.Controls.Ax.AxTSComboBox)mInsertAtComboBox).Localize(mParentPanel.ResourceStringCategory);
-            ((Interop.Controls.Ax.AxTSComboBox)mIfQueueFullComboBox).Items.Insert(-1, "WAIT", -1, (double)FullQueueComboValues.Wait);
-            ((Interop.Controls.Ax.AxTSComboBox)mIfQueueFullComboBox).Items.Insert(-1, "DISCARD_FRONT", -1, (double)FullQueueComboValues.DiscardFront);
-            ((Interop.Controls.Ax.AxTSComboBox)mIfQueueFullComboBox).Items.Insert(-1, "DISCARD_BACK", -1, (double)FullQueueComboValues.DiscardBack);
-            ((Interop.Controls.Ax.AxTSComboBox)mIfQueueFullComboBox).Items.Insert(-1, "DONT_ENQUEUE", -1, (double)FullQueueComboValues.DontEnqueue);
-            ((Interop.Controls.Ax.AxTSComboBox)mIfQueueFullComboBox).Localize(mParentPanel.ResourceStringCategory);
+            mInsertAtComboBox.Items.Insert(-1, "INSERT_FRONT", -1, (double)QueueSettingsPanel.FrontBackComboValues.Front);
+            mInsertAtComboBox.Items.Insert(-1, "INSERT_BACK", -1, (double)QueueSettingsPanel.FrontBackComboValues.Back);
+            mInsertAtComboBox.Localize(mParentPanel.ResourceStringCategory);
+            mIfQueueFullComboBox.Items.Insert(-1, "WAIT", -1, (double)FullQueueComboValues.Wait);
+            mIfQueueFullComboBox.Items.Insert(-1, "DISCARD_FRONT", -1, (double)FullQueueComboValues.DiscardFront);
+            mIfQueueFullComboBox.Items.Insert(-1, "DISCARD_BACK", -1, (double)FullQueueComboValues.DiscardBack);
+            mIfQueueFullComboBox.Items.Insert(-1, "DONT_ENQUEUE", -1, (double)FullQueueComboValues.DontEnqueue);
+            mIfQueueFullComboBox.Localize(mParentPanel.ResourceStringCategory);
 
             mQueueNameExprEdit.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("NameOrRefExpr");
             mNewElementExprEdit.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("DataExpr");
@@ -254,12 +254,12 @@ namespace NationalInstruments.TestStand.StepTypeControls
             mIfQueueFullComboBox.PropertySpecifier = new QueueSettingsPanel.ComboBoxPropertySpecifier("FullQueueOption", Translator, typeof(FullQueueComboValues), (double)FullQueueComboValues.Wait);
             mTimeoutControl.Initialize(PropertyObjectCollectionBase.GetPropertySpecifier("TimeoutEnabled"), PropertyObjectCollectionBase.GetPropertySpecifier("TimeoutExpr"), PropertyObjectCollectionBase.GetPropertySpecifier("ErrorOnTimeout"));
 
-            ((Interop.UI.Ax.AxExpressionEdit)mQueueNameExprEdit).RequiredTypes = 12;
-            ((Interop.UI.Ax.AxExpressionEdit)mQueueNameExprEdit).ErrorCheck = ErrorCheck.ErrorCheck_ResultMustNotBeError;
+            mQueueNameExprEdit.RequiredTypes = 12;
+            mQueueNameExprEdit.ErrorCheck = ErrorCheck.ErrorCheck_ResultMustNotBeError;
 
             // The new element expression can evaluate to anything.
-            ((Interop.UI.Ax.AxExpressionEdit)mNewElementExprEdit).RequiredTypes = -1;
-            ((Interop.UI.Ax.AxExpressionEdit)mNewElementExprEdit).ErrorCheck = ErrorCheck.ErrorCheck_ResultMustNotBeError;
+            mNewElementExprEdit.RequiredTypes = -1;
+            mNewElementExprEdit.ErrorCheck = ErrorCheck.ErrorCheck_ResultMustNotBeError;
         }
 
         /// <summary>
@@ -308,7 +308,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 // The value is stored as a double and truncated to int before comparing with Wait.
                 // Every other choice disables the timeout, including DiscardFront, DiscardBack and
                 // DontEnqueue.
-                mTimeoutControl.Enabled = ((int)(double)((Interop.Controls.Ax.AxTSComboBox)mIfQueueFullComboBox).SelectedValue == (int)FullQueueComboValues.Wait);
+                mTimeoutControl.Enabled = ((int)(double)mIfQueueFullComboBox.SelectedValue == (int)FullQueueComboValues.Wait);
             }
         }
 
@@ -318,8 +318,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
         /// </summary>
         public void RefreshContents(PropertyObject context)
         {
-            ((Interop.UI.Ax.AxExpressionEdit)mQueueNameExprEdit).Context = context;
-            ((Interop.UI.Ax.AxExpressionEdit)mNewElementExprEdit).Context = context;
+            mQueueNameExprEdit.Context = context;
+            mNewElementExprEdit.Context = context;
 
             mQueueNameExprEdit.RefreshControlValue();
             mIfQueueFullComboBox.RefreshControlValue();

@@ -144,11 +144,11 @@ namespace NationalInstruments.TestStand.StepTypeControls
             // binds to its new-element box.
             mStoreArrayExprEdit.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("DataExpr");
 
-            ((Interop.UI.Ax.AxExpressionEdit)mQueueNameExprEdit).RequiredTypes = 12;
-            ((Interop.UI.Ax.AxExpressionEdit)mQueueNameExprEdit).ErrorCheck = ErrorCheck.ErrorCheck_ResultMustNotBeError;
+            mQueueNameExprEdit.RequiredTypes = 12;
+            mQueueNameExprEdit.ErrorCheck = ErrorCheck.ErrorCheck_ResultMustNotBeError;
 
-            ((Interop.UI.Ax.AxExpressionEdit)mStoreArrayExprEdit).RequiredTypes = -1;
-            ((Interop.UI.Ax.AxExpressionEdit)mStoreArrayExprEdit).ErrorCheck = ErrorCheck.ErrorCheck_ResultMustNotBeError;
+            mStoreArrayExprEdit.RequiredTypes = -1;
+            mStoreArrayExprEdit.ErrorCheck = ErrorCheck.ErrorCheck_ResultMustNotBeError;
         }
 
         /// <summary>
@@ -157,8 +157,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
         /// </summary>
         public void RefreshContents(PropertyObject context)
         {
-            ((Interop.UI.Ax.AxExpressionEdit)mStoreArrayExprEdit).Context = context;
-            ((Interop.UI.Ax.AxExpressionEdit)mQueueNameExprEdit).Context = context;
+            mStoreArrayExprEdit.Context = context;
+            mQueueNameExprEdit.Context = context;
 
             mQueueNameExprEdit.RefreshControlValue();
             mStoreArrayExprEdit.RefreshControlValue();

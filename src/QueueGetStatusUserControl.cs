@@ -63,52 +63,46 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			this.mPropertyPanelManager = new PropertyListPropertyPanelManager(mPropertyPanelControl);
 
 			IPropertySpecifier alreadyExistsSpecifier = NationalInstruments.TestStand.SeqEdit.Support.PropertyObjectCollectionBase.GetPropertySpecifier("AlreadyExistsExpr");
-			ExprTextBoxPropertyPanelCellBinder binder0 = new ExprTextBoxPropertyPanelCellBinder(alreadyExistsSpecifier, this.Translator.Translate("EDIT_ALREADY_EXISTS", new object[0]));
+			ExprTextBoxPropertyPanelCellBinder alreadyExistsBinder = new ExprTextBoxPropertyPanelCellBinder(alreadyExistsSpecifier, this.Translator.Translate("EDIT_ALREADY_EXISTS", new object[0]));
 			// This mask applies to the exists row only. The four count rows below share a
 			// different mask.
-			EvaluationTypes typesAlreadyExists = this.Engine.NewEvaluationTypes(0x01);
-			binder0.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = typesAlreadyExists;
-			binder0.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.ErrorCheck_Generic;
+			alreadyExistsBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = this.Engine.NewEvaluationTypes(0x01);
+			alreadyExistsBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.ErrorCheck_Generic;
 
 			IPropertySpecifier numThreadsEnqSpecifier = NationalInstruments.TestStand.SeqEdit.Support.PropertyObjectCollectionBase.GetPropertySpecifier("NumThreadsWaitingEnqueueExpr");
-			ExprTextBoxPropertyPanelCellBinder binder1 = new ExprTextBoxPropertyPanelCellBinder(numThreadsEnqSpecifier, this.Translator.Translate("EDIT_THR_ENQ", new object[0]));
-			EvaluationTypes typesNumThreadsEnq = this.Engine.NewEvaluationTypes(0x02);
-			binder1.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = typesNumThreadsEnq;
-			binder1.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.ErrorCheck_Generic;
+			ExprTextBoxPropertyPanelCellBinder numThreadsEnqueueBinder = new ExprTextBoxPropertyPanelCellBinder(numThreadsEnqSpecifier, this.Translator.Translate("EDIT_THR_ENQ", new object[0]));
+			numThreadsEnqueueBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = this.Engine.NewEvaluationTypes(0x02);
+			numThreadsEnqueueBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.ErrorCheck_Generic;
 
 			IPropertySpecifier numThreadsDeqSpecifier = NationalInstruments.TestStand.SeqEdit.Support.PropertyObjectCollectionBase.GetPropertySpecifier("NumThreadsWaitingDequeueExpr");
-			ExprTextBoxPropertyPanelCellBinder binder2 = new ExprTextBoxPropertyPanelCellBinder(numThreadsDeqSpecifier, this.Translator.Translate("EDIT_THR_DEQ", new object[0]));
-			EvaluationTypes typesNumThreadsDeq = this.Engine.NewEvaluationTypes(0x02);
-			binder2.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = typesNumThreadsDeq;
-			binder2.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.ErrorCheck_Generic;
+			ExprTextBoxPropertyPanelCellBinder numThreadsDequeueBinder = new ExprTextBoxPropertyPanelCellBinder(numThreadsDeqSpecifier, this.Translator.Translate("EDIT_THR_DEQ", new object[0]));
+			numThreadsDequeueBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = this.Engine.NewEvaluationTypes(0x02);
+			numThreadsDequeueBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.ErrorCheck_Generic;
 
 			IPropertySpecifier maxNumElementsSpecifier = NationalInstruments.TestStand.SeqEdit.Support.PropertyObjectCollectionBase.GetPropertySpecifier("MaxNumElementsOutExpr");
-			ExprTextBoxPropertyPanelCellBinder binder3 = new ExprTextBoxPropertyPanelCellBinder(maxNumElementsSpecifier, this.Translator.Translate("EDIT_MAX_ELTS", new object[0]));
-			EvaluationTypes typesMaxNumElements = this.Engine.NewEvaluationTypes(0x02);
-			binder3.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = typesMaxNumElements;
-			binder3.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.ErrorCheck_Generic;
+			ExprTextBoxPropertyPanelCellBinder maxNumElementsBinder = new ExprTextBoxPropertyPanelCellBinder(maxNumElementsSpecifier, this.Translator.Translate("EDIT_MAX_ELTS", new object[0]));
+			maxNumElementsBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = this.Engine.NewEvaluationTypes(0x02);
+			maxNumElementsBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.ErrorCheck_Generic;
 
 			IPropertySpecifier numElementsSpecifier = NationalInstruments.TestStand.SeqEdit.Support.PropertyObjectCollectionBase.GetPropertySpecifier("NumElementsExpr");
-			ExprTextBoxPropertyPanelCellBinder binder4 = new ExprTextBoxPropertyPanelCellBinder(numElementsSpecifier, this.Translator.Translate("EDIT_NUM_ELTS", new object[0]));
-			EvaluationTypes typesNumElements = this.Engine.NewEvaluationTypes(0x02);
-			binder4.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = typesNumElements;
-			binder4.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.ErrorCheck_Generic;
+			ExprTextBoxPropertyPanelCellBinder numElementsBinder = new ExprTextBoxPropertyPanelCellBinder(numElementsSpecifier, this.Translator.Translate("EDIT_NUM_ELTS", new object[0]));
+			numElementsBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = this.Engine.NewEvaluationTypes(0x02);
+			numElementsBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.ErrorCheck_Generic;
 
 			IPropertySpecifier dataExprSpecifier = NationalInstruments.TestStand.SeqEdit.Support.PropertyObjectCollectionBase.GetPropertySpecifier("DataExpr");
-			ExprTextBoxPropertyPanelCellBinder binder5 = new ExprTextBoxPropertyPanelCellBinder(dataExprSpecifier, this.Translator.Translate("EDIT_ST_ARRAY", new object[0]));
+			ExprTextBoxPropertyPanelCellBinder dataBinder = new ExprTextBoxPropertyPanelCellBinder(dataExprSpecifier, this.Translator.Translate("EDIT_ST_ARRAY", new object[0]));
 			// The data row passes -1 instead of the mask used by the count rows.
-			EvaluationTypes typesDataExpr = this.Engine.NewEvaluationTypes(-1);
-			binder5.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = typesDataExpr;
-			binder5.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.ErrorCheck_Generic;
+			dataBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = this.Engine.NewEvaluationTypes(-1);
+			dataBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.ErrorCheck_Generic;
 
 			// The rows appear in the order they are added. SetColumnSizes measures these same
 			// translation keys, so a row whose label key changes here needs the same change there.
-			this.mPropertyPanelManager.AddRow(this.Translator.Translate("QUEUE_EXISTS", new object[0]), binder0);
-			this.mPropertyPanelManager.AddRow(this.Translator.Translate("NUM_THREADS_ENQ", new object[0]), binder1);
-			this.mPropertyPanelManager.AddRow(this.Translator.Translate("NUM_THREADS_DEQ", new object[0]), binder2);
-			this.mPropertyPanelManager.AddRow(this.Translator.Translate("MAX_ELTS", new object[0]), binder3);
-			this.mPropertyPanelManager.AddRow(this.Translator.Translate("NUM_ELTS", new object[0]), binder4);
-			this.mPropertyPanelManager.AddRow(this.Translator.Translate("ST_ARR", new object[0]), binder5);
+			this.mPropertyPanelManager.AddRow(this.Translator.Translate("QUEUE_EXISTS", new object[0]), alreadyExistsBinder);
+			this.mPropertyPanelManager.AddRow(this.Translator.Translate("NUM_THREADS_ENQ", new object[0]), numThreadsEnqueueBinder);
+			this.mPropertyPanelManager.AddRow(this.Translator.Translate("NUM_THREADS_DEQ", new object[0]), numThreadsDequeueBinder);
+			this.mPropertyPanelManager.AddRow(this.Translator.Translate("MAX_ELTS", new object[0]), maxNumElementsBinder);
+			this.mPropertyPanelManager.AddRow(this.Translator.Translate("NUM_ELTS", new object[0]), numElementsBinder);
+			this.mPropertyPanelManager.AddRow(this.Translator.Translate("ST_ARR", new object[0]), dataBinder);
 
 			// Column widths depend on the translated labels, so they are set only after Translator
 			// is reachable.
@@ -180,7 +174,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		public void RefreshContents(PropertyObject context)
 		{
 			this.mPropertyPanelControl.Context = context;
-			(this.mQueueNameExprEdit as AxExpressionEdit).Context = context;
+			this.mQueueNameExprEdit.Context = context;
 			this.mQueueNameExprEdit.RefreshControlValue();
 			this.mPropertyPanelManager.Refresh();
 		}

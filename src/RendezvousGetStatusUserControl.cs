@@ -184,8 +184,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                                                                     Translator.Translate("EDIT_ALREADY_EXISTS"));
             // Only a Boolean result is accepted here, because this expression receives whether the
             // named item exists.
-            EvaluationTypes existsValidEvaluationsTypes = Engine.NewEvaluationTypes(EvalTypeBoolean);
-            alreadyExistsBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = existsValidEvaluationsTypes;
+            alreadyExistsBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes(EvalTypeBoolean);
             alreadyExistsBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.OnKillFocus;
 
             // Num Threads Waiting text box cell - Expression
@@ -194,16 +193,14 @@ namespace NationalInstruments.TestStand.StepTypeControls
                                                                         Translator.Translate("EDIT_NUM_THREADS_WAITING"));
             // Both thread-count expressions accept only numbers; the panel checks this when the
             // cell loses focus.
-            EvaluationTypes numThreadsValidEvaluationsTypes = Engine.NewEvaluationTypes(EvalTypeNumber);
-            numThreadsWaitingBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = numThreadsValidEvaluationsTypes;
+            numThreadsWaitingBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes(EvalTypeNumber);
             numThreadsWaitingBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.OnKillFocus;
 
             // Rendezvous Count Out text box cell - Expression
             IPropertySpecifier countOutSpec = PropertyObjectCollectionBase.GetPropertySpecifier("RendezvousCountOutExpr");
             ExprTextBoxPropertyPanelCellBinder countOutBinder = new ExprTextBoxPropertyPanelCellBinder(countOutSpec,
                                                                   Translator.Translate("EDIT_NUM_THREADS_PER"));
-            EvaluationTypes countOutValidEvaluationsTypes = Engine.NewEvaluationTypes(EvalTypeNumber);
-            countOutBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = countOutValidEvaluationsTypes;
+            countOutBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes(EvalTypeNumber);
             countOutBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.OnKillFocus;
 
 
@@ -285,9 +282,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             // If the value cannot be read, for example when the selected steps differ in their
             // operation, this returns false and no control is selected.
-            bool gotValue = optionsAccessor.TryGetValue(out optionsVal);
 
-            return gotValue && (DlgRendezvousOperation)optionsVal == DlgRendezvousOperation.eRendezvousOperationGetStatus;
+            return optionsAccessor.TryGetValue(out optionsVal) && (DlgRendezvousOperation)optionsVal == DlgRendezvousOperation.eRendezvousOperationGetStatus;
         }
 
         #endregion

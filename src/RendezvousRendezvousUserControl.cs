@@ -177,9 +177,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             // This returns false when the operation cannot be read as a single value, so a link is
             // followed only when every selected step performs the rendezvous operation.
-            bool gotValue = optionsAccessor.TryGetValue(out optionsVal);
 
-            return gotValue && (DlgRendezvousOperation)optionsVal == DlgRendezvousOperation.eRendezvousOperationRendezvous;
+            return optionsAccessor.TryGetValue(out optionsVal) && (DlgRendezvousOperation)optionsVal == DlgRendezvousOperation.eRendezvousOperationRendezvous;
         }
 
         /// <summary>This method should be called whenever the parent panel's Context property changes.</summary>

@@ -181,26 +181,22 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			ExprTextBoxPropertyPanelCellBinder alreadyExistsBinder = new ExprTextBoxPropertyPanelCellBinder(stepPropertyAlreadyExistsExpr, this.Translator.Translate("EDIT_ALREADY_EXISTS"));
 			// Evaluation types differ per row: 1 for the exists flag, 2 for the three count
 			// outputs.
-			EvaluationTypes alreadyExistsValidEvaluationTypes = this.Engine.NewEvaluationTypes(1);
-			alreadyExistsBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = alreadyExistsValidEvaluationTypes;
+			alreadyExistsBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = this.Engine.NewEvaluationTypes(1);
 			alreadyExistsBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.kErrorCheckManual;
 			// NumThreadsWaitingExpr
 			IPropertySpecifier stepPropertyNumThreadsWaitingExpr = PropertyObjectCollectionBase.GetPropertySpecifier("NumThreadsWaitingExpr");
 			ExprTextBoxPropertyPanelCellBinder numThreadsWaitingBinder = new ExprTextBoxPropertyPanelCellBinder(stepPropertyNumThreadsWaitingExpr, this.Translator.Translate("EDIT_NUM_THR"));
-			EvaluationTypes numThreadsWaitingValidEvaluationTypes = this.Engine.NewEvaluationTypes(2);
-			numThreadsWaitingBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = numThreadsWaitingValidEvaluationTypes;
+			numThreadsWaitingBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = this.Engine.NewEvaluationTypes(2);
 			numThreadsWaitingBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.kErrorCheckManual;
 			// InitialCountOutExpr
 			IPropertySpecifier stepPropertyInitialCountOutExpr = PropertyObjectCollectionBase.GetPropertySpecifier("InitialCountOutExpr");
 			ExprTextBoxPropertyPanelCellBinder initialCountBinder = new ExprTextBoxPropertyPanelCellBinder(stepPropertyInitialCountOutExpr, this.Translator.Translate("EDIT_INIT_COUNT"));
-			EvaluationTypes initialCountValidEvaluationTypes = this.Engine.NewEvaluationTypes(2);
-			initialCountBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = initialCountValidEvaluationTypes;
+			initialCountBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = this.Engine.NewEvaluationTypes(2);
 			initialCountBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.kErrorCheckManual;
 			// currentCountExpr
 			IPropertySpecifier stepPropertyCurrentCountExpr = PropertyObjectCollectionBase.GetPropertySpecifier("currentCountExpr");
 			ExprTextBoxPropertyPanelCellBinder currentCountBinder = new ExprTextBoxPropertyPanelCellBinder(stepPropertyCurrentCountExpr, this.Translator.Translate("EDIT_CURRENT_COUNT"));
-			EvaluationTypes currentCountValidEvaluationTypes = this.Engine.NewEvaluationTypes(2);
-			currentCountBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = currentCountValidEvaluationTypes;
+			currentCountBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = this.Engine.NewEvaluationTypes(2);
 			currentCountBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.kErrorCheckManual;
 			
 

@@ -99,21 +99,17 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             this.mLocationExprEdit.PropertySpecifier = SeqEditSupport.PropertyObjectCollectionBase.GetPropertySpecifier("GetPriorityExpr");
 
-            NationalInstruments.TestStand.Interop.UI.Ax.AxExpressionEdit expressionEdit;
-            expressionEdit = mLocationExprEdit as NationalInstruments.TestStand.Interop.UI.Ax.AxExpressionEdit;
             // The expression is limited to the required type code 2, and it is type-checked while
             // editing.
-            expressionEdit.RequiredTypes = 2;
-            expressionEdit.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.TypeCheck;            
+            mLocationExprEdit.RequiredTypes = 2;
+            mLocationExprEdit.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.TypeCheck;            
         }
 
         public void RefreshContents(NationalInstruments.TestStand.Interop.API.PropertyObject context)
         {
-            NationalInstruments.TestStand.Interop.UI.Ax.AxExpressionEdit expressionEdit;
-            expressionEdit = mLocationExprEdit as NationalInstruments.TestStand.Interop.UI.Ax.AxExpressionEdit;
             // The context must be set before the refresh so the expression is checked against the
             // current step's variables.
-            expressionEdit.Context = context;
+            mLocationExprEdit.Context = context;
             this.mLocationExprEdit.RefreshControlValue();
         }
 

@@ -130,21 +130,17 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             this.mNewPriorityExprEdit.PropertySpecifier = SeqEditSupport.PropertyObjectCollectionBase.GetPropertySpecifier("SetPriorityExpr");
 
-            NationalInstruments.TestStand.Interop.UI.Ax.AxExpressionEdit expressionEdit;
-            expressionEdit = mNewPriorityExprEdit as NationalInstruments.TestStand.Interop.UI.Ax.AxExpressionEdit;
             // The expression is limited to the required type code 2, the same as the get panel,
             // and it is type-checked while editing.
-            expressionEdit.RequiredTypes = 2;
-            expressionEdit.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.TypeCheck;            
+            mNewPriorityExprEdit.RequiredTypes = 2;
+            mNewPriorityExprEdit.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.TypeCheck;            
         }
 
         public void RefreshContents(NationalInstruments.TestStand.Interop.API.PropertyObject context)
         {
-            NationalInstruments.TestStand.Interop.UI.Ax.AxExpressionEdit expressionEdit;
-            expressionEdit = mNewPriorityExprEdit as NationalInstruments.TestStand.Interop.UI.Ax.AxExpressionEdit;
             // The context must be set before the refresh so the expression is checked against the
             // current step's variables.
-            expressionEdit.Context = context;
+            mNewPriorityExprEdit.Context = context;
             this.mNewPriorityExprEdit.RefreshControlValue();
         }
 
