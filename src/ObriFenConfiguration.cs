@@ -142,11 +142,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
 		public override System.ComponentModel.Component GotoChildControl( object childLocation, ref int selectionStart, ref int selectionLength )
 		{
-			System.ComponentModel.Component component = null;
 			// Selection bounds are passed by reference, so the hosted control may adjust the
 			// caller's selection.
-			component = mPropertyLoaderConfigurationControl.GotoChildControl(childLocation, ref selectionStart, ref selectionLength );
-			return component;
+			return mPropertyLoaderConfigurationControl.GotoChildControl(childLocation, ref selectionStart, ref selectionLength );
 		}
 
 		#endregion

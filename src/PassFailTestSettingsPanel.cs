@@ -117,7 +117,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		public int HelpID
 		{
 			// Help topic id looked up in the shared help file, since HelpFilePath is empty.
-			get { int nResult = 9190; return nResult; }
+			get { return 9190; }
 		}
 	}
 

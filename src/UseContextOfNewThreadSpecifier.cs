@@ -63,9 +63,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             // cannot shift the port and timeout segments.
             string[] hostSplit = host.Split(new char[] { '|' });
             remoteHostSplit[0] = hostSplit[0];
-            string connectionInfo = string.Join("|", remoteHostSplit);
-
-            step.SetValString("VIModule.ViCall.RemoteHost", 0, connectionInfo);
+            step.SetValString("VIModule.ViCall.RemoteHost", 0, string.Join("|", remoteHostSplit));
         }
 
         /// <summary>
@@ -149,9 +147,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             // Assumes an existing combined field has at least two segments; one without a '|'
             // would make this index fail.
             remoteHostSplit[1] = portString;
-            string connectionInfo = string.Join("|", remoteHostSplit);
-
-            step.SetValString("VIModule.ViCall.RemoteHost", 0, connectionInfo);
+            step.SetValString("VIModule.ViCall.RemoteHost", 0, string.Join("|", remoteHostSplit));
         }
 
         public object GetStateForUndo(object stepObject)
@@ -227,9 +223,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             // Assumes an existing combined field has all three segments; a shorter one would make
             // this index fail.
             remoteHostSplit[2] = timeoutString;
-            string connectionInfo = string.Join("|", remoteHostSplit);
-
-            step.SetValString("VIModule.ViCall.RemoteHost", 0, connectionInfo);
+            step.SetValString("VIModule.ViCall.RemoteHost", 0, string.Join("|", remoteHostSplit));
         }
 
         public object GetStateForUndo(object stepObject)
