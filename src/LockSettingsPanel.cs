@@ -251,7 +251,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                     {
                         // The Lock operation needs the TimeoutOccurred result, so it is created
                         // here; the other operations delete it if present.
-                        step.SetValBoolean("Result.TimeoutOccurred", 1, false);
+                        step.SetValBoolean("Result.TimeoutOccurred", (int)PropertyOptions.PropOption_InsertIfMissing, false);
                     }
                     else if (mOperation == LockOptions.Create || mOperation == LockOptions.Unlock || mOperation == LockOptions.GetStatus)
                     {

@@ -320,10 +320,10 @@ namespace NationalInstruments.TestStand.StepTypeControls
             RegisterControlForGotoLocation(mGetSystemRadioButton);
             // The expression box is a goto target only while a known operation is selected,
             // because it is hidden otherwise.
-            RegisterControlForGotoLocation(mExprEditBox, CanGotoGet);
+            RegisterControlForGotoLocation(mExprEditBox, CanGotoExpression);
         }
 
-        private bool CanGotoGet(StepCollection selectedSteps)
+        private bool CanGotoExpression(StepCollection selectedSteps)
         {
             return GetOperation() != ProcessorAffinityOperation.None;
         }

@@ -341,7 +341,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             IPropertyValueAccessor operationAccessor = selectedSteps.GetPropertyAccessor("Operation");
 
             double operationValue;
-            return operationAccessor.TryGetValue(out operationValue) && ((int)operationValue) == 0;
+            return operationAccessor.TryGetValue(out operationValue) && ((int)operationValue) == (int)QueueSettingsPanel.QueueOptions.Create;
         }
     }
 }

@@ -220,14 +220,14 @@ namespace NationalInstruments.TestStand.StepTypeControls
             // The item values are what gets stored in DequeueLocation: 0.0 for front and 1.0 for
             // back. Keep them in step with the combo box specifier's default of 0.0, so a new step
             // starts at the front.
-            mDequeueFromComboBox.Items.Insert(-1, "REMOVE_FRONT", -1, 0.0);
-            mDequeueFromComboBox.Items.Insert(-1, "REMOVE_BACK", -1, 1.0);
+            mDequeueFromComboBox.Items.Insert(-1, "REMOVE_FRONT", -1, (double)QueueSettingsPanel.FrontBackComboValues.Front);
+            mDequeueFromComboBox.Items.Insert(-1, "REMOVE_BACK", -1, (double)QueueSettingsPanel.FrontBackComboValues.Back);
             // Localize after inserting, so the resource keys of both items get translated.
             mDequeueFromComboBox.Localize(mParentPanel.ResourceStringCategory);
 
             mQueueNameExprEdit.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("NameOrRefExpr");
             mStoreElementExprEdit.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("DataExpr");
-            mDequeueFromComboBox.PropertySpecifier = new QueueSettingsPanel.ComboBoxPropertySpecifier("DequeueLocation", Translator, typeof(QueueSettingsPanel.FrontBackComboValues), 0.0);
+            mDequeueFromComboBox.PropertySpecifier = new QueueSettingsPanel.ComboBoxPropertySpecifier("DequeueLocation", Translator, typeof(QueueSettingsPanel.FrontBackComboValues), (double)QueueSettingsPanel.FrontBackComboValues.Front);
             mRemoveCheckBox.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("RemoveElement");
             mWhichQueueExprEdit.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("WhichQueueExpr");
             mTimeoutControl.Initialize(PropertyObjectCollectionBase.GetPropertySpecifier("TimeoutEnabled"), PropertyObjectCollectionBase.GetPropertySpecifier("TimeoutExpr"), PropertyObjectCollectionBase.GetPropertySpecifier("ErrorOnTimeout"));
@@ -237,7 +237,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             mQueueNameExprEdit.RequiredTypes = 780;
             mQueueNameExprEdit.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.RequireValid;
 
-            mStoreElementExprEdit.RequiredTypes = -1;
+            mStoreElementExprEdit.RequiredTypes = (int)NationalInstruments.TestStand.Interop.UI.DataTypeFlags.All;
             mStoreElementExprEdit.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.RequireValid;
 
             mWhichQueueExprEdit.RequiredTypes = 2;
@@ -269,9 +269,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
         /// </summary>
         private bool CanGotoDequeue(StepCollection selectedSteps)
         {
-            IPropertyValueAccessor mQueueOperationPropertyAccessor = selectedSteps.GetPropertyAccessor("Operation");
+            IPropertyValueAccessor operationAccessor = selectedSteps.GetPropertyAccessor("Operation");
             double value;
-            return (mQueueOperationPropertyAccessor.TryGetValue<double>(out value) && (int)value == 2);
+            return (operationAccessor.TryGetValue<double>(out value) && (int)value == (int)QueueSettingsPanel.QueueOptions.Dequeue);
         }
 
         /// <summary>

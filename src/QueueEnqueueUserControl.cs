@@ -258,7 +258,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             mQueueNameExprEdit.ErrorCheck = ErrorCheck.ErrorCheck_ResultMustNotBeError;
 
             // The new element expression can evaluate to anything.
-            mNewElementExprEdit.RequiredTypes = -1;
+            mNewElementExprEdit.RequiredTypes = (int)DataTypeFlags.All;
             mNewElementExprEdit.ErrorCheck = ErrorCheck.ErrorCheck_ResultMustNotBeError;
         }
 
@@ -287,7 +287,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             IPropertyValueAccessor operationAccessor = selectedSteps.GetPropertyAccessor("Operation");
 
             double operationValue;
-            return operationAccessor.TryGetValue(out operationValue) && ((int)operationValue) == 1;
+            return operationAccessor.TryGetValue(out operationValue) && ((int)operationValue) == (int)QueueSettingsPanel.QueueOptions.Enqueue;
         }
 
         /// <summary>
@@ -298,8 +298,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
         {
             // The selected item text is checked against the translated unknown-value text first.
             // In that case SelectedValue is never cast, and the timeout stays disabled.
-            string priorityAsString = mIfQueueFullComboBox.SelectedItemValue.ToString();
-            if (priorityAsString == Translator.Translate("UNKNOWN_VALUE"))
+            string fullQueueOptionText = mIfQueueFullComboBox.SelectedItemValue.ToString();
+            if (fullQueueOptionText == Translator.Translate("UNKNOWN_VALUE"))
             {
                 mTimeoutControl.Enabled = false;
             }

@@ -147,7 +147,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             mQueueNameExprEdit.RequiredTypes = 12;
             mQueueNameExprEdit.ErrorCheck = ErrorCheck.ErrorCheck_ResultMustNotBeError;
 
-            mStoreArrayExprEdit.RequiredTypes = -1;
+            mStoreArrayExprEdit.RequiredTypes = (int)DataTypeFlags.All;
             mStoreArrayExprEdit.ErrorCheck = ErrorCheck.ErrorCheck_ResultMustNotBeError;
         }
 

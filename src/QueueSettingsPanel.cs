@@ -238,11 +238,11 @@ namespace NationalInstruments.TestStand.StepTypeControls
                     // rather than from a single value.
                     if (mOperation == QueueOptions.Enqueue || mOperation == QueueOptions.Dequeue)
                     {
-                        stepPropObject.SetValBoolean("Result.TimeoutOccurred", 1, false);
+                        stepPropObject.SetValBoolean("Result.TimeoutOccurred", (int)PropertyOptions.PropOption_InsertIfMissing, false);
                     }
                     else
                     {
-                        stepPropObject.DeleteSubProperty("Result.TimeoutOccurred", 2);
+                        stepPropObject.DeleteSubProperty("Result.TimeoutOccurred", (int)PropertyOptions.PropOption_DeleteIfExists);
                     }
                     WindowsFunction.SetQueueAdditionalResultsHintsForOperation(stepPropObject as Step);
 

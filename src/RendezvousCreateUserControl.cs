@@ -63,7 +63,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             mRenNameExprEdit.RequiredTypes = 4;
             mRenNameExprEdit.ErrorCheck = ErrorCheck.EvaluateAndCheckType;
 
-            mLifetimeExprEdit.RequiredTypes = 8;
+            mLifetimeExprEdit.RequiredTypes = (int)PropertyValueTypeFlags.PropValTypeFlag_Reference;
             mLifetimeExprEdit.ErrorCheck = ErrorCheck.EvaluateAndCheckType;
 
             mAlreadyExistsExprEdit.RequiredTypes = 1;
@@ -88,7 +88,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             // This runs after the combo box refresh because it reads the freshly loaded
             // SelectedItemValue.
-            UpdateLifetimeVisisbility();
+            UpdateLifetimeVisibility();
         }
 
         public TSExprTextBox RenNameExprEdit
@@ -101,10 +101,10 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
         private void mLifetimeComboBox_CommittedValue(object sender, EventArgs e)
         {
-            UpdateLifetimeVisisbility();
+            UpdateLifetimeVisibility();
         }
 
-        private void UpdateLifetimeVisisbility()
+        private void UpdateLifetimeVisibility()
         {
             if (mLifetimeComboBox.SelectedItemValue != null)
             {
@@ -144,7 +144,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             IPropertyValueAccessor accessor = selectedSteps.GetPropertyAccessor("Operation");
 
             double value;
-            return accessor.TryGetValue<double>(out value) && (int)value == 0;
+            return accessor.TryGetValue<double>(out value) && (int)value == (int)RendezvousSettingsPanel.RendezvousOptions.Create;
         }
     }
 }

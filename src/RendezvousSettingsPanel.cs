@@ -81,8 +81,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 // Each radio button has its own specifier, and a commit of false is only the side
                 // effect of a sibling being chosen. Acting only on true means the step is written
                 // once per operation change, by the button that was picked.
-                bool bValueChanged = (bool)newValue;
-                if (bValueChanged)
+                bool isSelected = (bool)newValue;
+                if (isSelected)
                 {
                     PropertyObject step = stepObject as PropertyObject;
 
@@ -95,7 +95,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                         // Waiting at the meeting point can time out, so this operation needs a
                         // Result.TimeoutOccurred flag on the step; Create and GetStatus never set
                         // it, so they remove it.
-                        step.SetValBoolean("Result.TimeoutOccurred", 1, false);
+                        step.SetValBoolean("Result.TimeoutOccurred", (int)PropertyOptions.PropOption_InsertIfMissing, false);
                     }
                     else if ((RendezvousOptions.Create == mOperation) || (RendezvousOptions.GetStatus == mOperation))
                     {
@@ -598,12 +598,12 @@ namespace NationalInstruments.TestStand.StepTypeControls
             // entry.
             if (mCommittedRendezvousName)
             {
-                TSExprTextBox wSmartEdit = (TSExprTextBox)sender;
+                TSExprTextBox nameExprEdit = (TSExprTextBox)sender;
                 // An existing copy of the name is removed first, so that reusing a name moves it
                 // to the top instead of storing it twice.
-                if (mRendezvousNameList.Contains(wSmartEdit.Text))
+                if (mRendezvousNameList.Contains(nameExprEdit.Text))
                 {
-                    mRendezvousNameList.Remove(wSmartEdit.Text);
+                    mRendezvousNameList.Remove(nameExprEdit.Text);
                 }
                 // When the list is full, the oldest entry, at the end, is dropped. This happens
                 // before the empty-text check, so an empty commit on a full list still drops one
@@ -615,9 +615,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
                 // Empty names are never listed. The combo items are marked stale only when the
                 // list really gains an entry.
-                if (wSmartEdit.Text != "")
+                if (nameExprEdit.Text != "")
                 {
-                    mRendezvousNameList.Insert(0, wSmartEdit.Text);
+                    mRendezvousNameList.Insert(0, nameExprEdit.Text);
                     mIsComboBoxItemsValid = false;
                 }
                 mCommittedRendezvousName = false;

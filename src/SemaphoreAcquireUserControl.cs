@@ -39,9 +39,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             // The item values 0.0, 1.0 and 2.0 must match the lifetime values stored in the step,
             // and UpdateLifetimeAndAutoReleaseState tests for 2.0.
-            mLifetimeComboBox.Items.Insert(-1, "SAME_SEQUENCE", -1, 0.0);
-            mLifetimeComboBox.Items.Insert(-1, "SAME_THREAD", -1, 1.0);
-            mLifetimeComboBox.Items.Insert(-1, "USE_OBJ_REF", -1, 2.0);
+            mLifetimeComboBox.Items.Insert(-1, "SAME_SEQUENCE", -1, (double)SemaphoreSettingsPanel.LifetimeOptions.SameAsSequence);
+            mLifetimeComboBox.Items.Insert(-1, "SAME_THREAD", -1, (double)SemaphoreSettingsPanel.LifetimeOptions.SameAsThread);
+            mLifetimeComboBox.Items.Insert(-1, "USE_OBJ_REF", -1, (double)SemaphoreSettingsPanel.LifetimeOptions.UseObjectReference);
 
             // Localization runs after the items are added so their resource keys are translated
             // too.
@@ -51,7 +51,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 TestStand.SeqEdit.Support.PropertyObjectCollectionBase.GetPropertySpecifier(
                     "NameOrRefExpr");
             // The default value 0.0 corresponds to the SAME_SEQUENCE item.
-            mLifetimeComboBox.PropertySpecifier = new SemaphoreSettingsPanel.ComboBoxPropertySpecifier("AcquireLifetime", Translator, typeof(SemaphoreSettingsPanel.LifetimeOptions), 0.0);
+            mLifetimeComboBox.PropertySpecifier = new SemaphoreSettingsPanel.ComboBoxPropertySpecifier("AcquireLifetime", Translator, typeof(SemaphoreSettingsPanel.LifetimeOptions), (double)SemaphoreSettingsPanel.LifetimeOptions.SameAsSequence);
             mLifetimeExprEdit.PropertySpecifier =
                 TestStand.SeqEdit.Support.PropertyObjectCollectionBase.GetPropertySpecifier(
                     "LifetimeRefExpr");
@@ -65,7 +65,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             mSemaphoreNameExprEdit.RequiredTypes = 12;
             mSemaphoreNameExprEdit.ErrorCheck = ErrorCheck.Compile;
-            mLifetimeExprEdit.RequiredTypes = 8;
+            mLifetimeExprEdit.RequiredTypes = (int)PropertyValueTypeFlags.PropValTypeFlag_Reference;
             mLifetimeExprEdit.ErrorCheck = ErrorCheck.Compile;
         }
 
@@ -94,7 +94,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 return false;
 
             // The controls are registered only for steps whose Operation is 1 (acquire).
-            return (int) operationValue == 1 /*kAcquire*/;
+            return (int) operationValue == (int)SemaphoreSettingsPanel.SemaphoreOptions.Acquire;
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                     // Initialize, so it is cast to double before int; only 2.0 (USE_OBJ_REF) shows
                     // the object reference expression.
                     mLifetimeExprEdit.Visible = (int) (double) mLifetimeComboBox.SelectedItemValue ==
-                                                2 /*USE_OBJ_REF*/;
+                                                (int)SemaphoreSettingsPanel.LifetimeOptions.UseObjectReference;
                 }
 
                 // The label is shown and hidden together with its expression box so neither

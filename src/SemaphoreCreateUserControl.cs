@@ -231,17 +231,17 @@ namespace NationalInstruments.TestStand.StepTypeControls
             mParentPanel = parentPanel;
 
             // Combo box values
-            mLifetimeComboBox.Items.Insert(-1, "SAME_SEQUENCE", -1, 0.0);
-            mLifetimeComboBox.Items.Insert(-1, "SAME_THREAD", -1, 1.0);
-            mLifetimeComboBox.Items.Insert(-1, "SAME_EXEC", -1, 3.0);
-            mLifetimeComboBox.Items.Insert(-1, "USE_OBJ_REF", -1, 2.0);
+            mLifetimeComboBox.Items.Insert(-1, "SAME_SEQUENCE", -1, (double)SemaphoreSettingsPanel.LifetimeOptions.SameAsSequence);
+            mLifetimeComboBox.Items.Insert(-1, "SAME_THREAD", -1, (double)SemaphoreSettingsPanel.LifetimeOptions.SameAsThread);
+            mLifetimeComboBox.Items.Insert(-1, "SAME_EXEC", -1, (double)SemaphoreSettingsPanel.LifetimeOptions.SameAsExecution);
+            mLifetimeComboBox.Items.Insert(-1, "USE_OBJ_REF", -1, (double)SemaphoreSettingsPanel.LifetimeOptions.UseObjectReference);
             mLifetimeComboBox.Localize(mParentPanel.ResourceStringCategory);
 
             mSemaphoreNameExprEdit.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("NameOrRefExpr");
             mAlreadyExistsExprEdit.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("AlreadyExistsExpr");
             // The last argument 3.0 matches the SAME_EXEC item value, so it is presumably the
             // fallback used when the stored Lifetime cannot be mapped through LifetimeOptions.
-            mLifetimeComboBox.PropertySpecifier = new SemaphoreSettingsPanel.ComboBoxPropertySpecifier("Lifetime", Translator, typeof(SemaphoreSettingsPanel.LifetimeOptions), 3.0);
+            mLifetimeComboBox.PropertySpecifier = new SemaphoreSettingsPanel.ComboBoxPropertySpecifier("Lifetime", Translator, typeof(SemaphoreSettingsPanel.LifetimeOptions), (double)SemaphoreSettingsPanel.LifetimeOptions.SameAsExecution);
             mLifetimeExprEdit.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("LifetimeRefExpr");
             mInitialCountExprEdit.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("InitialCountExpr");
 
@@ -251,7 +251,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             mSemaphoreNameExprEdit.RequiredTypes = 4;
             mSemaphoreNameExprEdit.ErrorCheck = ErrorCheck.Warn;
 
-            mLifetimeExprEdit.RequiredTypes = 8;
+            mLifetimeExprEdit.RequiredTypes = (int)PropertyValueTypeFlags.PropValTypeFlag_Reference;
             mLifetimeExprEdit.ErrorCheck = ErrorCheck.Warn;
             
             mAlreadyExistsExprEdit.RequiredTypes = 1;
@@ -306,7 +306,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                     // Item values are stored as doubles, so the cast unboxes to double before
                     // truncating to int. A direct (int) cast on the boxed value would throw
                     // InvalidCastException.
-                    mLifetimeExprEdit.Visible = (int)(double)mLifetimeComboBox.SelectedItemValue == 2;
+                    mLifetimeExprEdit.Visible = (int)(double)mLifetimeComboBox.SelectedItemValue == (int)SemaphoreSettingsPanel.LifetimeOptions.UseObjectReference;
                 }
 
                 // Only show the object reference label when the Lifetime Expression Edit box is also Visible.
@@ -333,15 +333,15 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
         private bool CanGotoCreate(StepCollection selectedSteps)
         {
-            double intOperation;
+            double operationValue;
             IPropertyValueAccessor operationAccessor = selectedSteps.GetPropertyAccessor("Operation");
             // If Operation cannot be read as a single value across the selected steps, these
             // controls are not offered as goto targets.
-            if (operationAccessor.TryGetValue(out intOperation))
+            if (operationAccessor.TryGetValue(out operationValue))
             {
                 // Operation 0 is the Create mode this panel edits. Any other value returns false
                 // so that a different mode's panel handles the goto.
-                if ((int)intOperation == 0)
+                if ((int)operationValue == (int)SemaphoreSettingsPanel.SemaphoreOptions.Create)
                     return true;
             }
             return false;

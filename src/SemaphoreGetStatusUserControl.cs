@@ -293,10 +293,10 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		/// </summary>
 		private bool CanGotoGetStatus(StepCollection selectedSteps)
 		{
-			double doubleValue;
-			IPropertyValueAccessor operation = selectedSteps.GetPropertyAccessor("Operation");
+			double operationValue;
+			IPropertyValueAccessor operationAccessor = selectedSteps.GetPropertyAccessor("Operation");
 			// The value is read as a double and truncated to an int before comparing.
-			return operation.TryGetValue(out doubleValue) && (int)doubleValue == 3;
+			return operationAccessor.TryGetValue(out operationValue) && (int)operationValue == (int)SemaphoreSettingsPanel.SemaphoreOptions.GetStatus;
 		}
 
 	}

@@ -161,9 +161,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		/// </summary>
 		private bool CanGotoRelease(StepCollection selectedSteps)
 		{
-			IPropertyValueAccessor operation = selectedSteps.GetPropertyAccessor("Operation");
-			double operationType;
-			return operation.TryGetValue(out operationType) && (int)operationType == 2;
+			IPropertyValueAccessor operationAccessor = selectedSteps.GetPropertyAccessor("Operation");
+			double operationValue;
+			return operationAccessor.TryGetValue(out operationValue) && (int)operationValue == (int)SemaphoreSettingsPanel.SemaphoreOptions.Release;
 		}
 
 		/// <summary>

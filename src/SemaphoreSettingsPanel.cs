@@ -80,13 +80,13 @@ namespace NationalInstruments.TestStand.StepTypeControls
                     // the step's result layout follows the operation.
                     if (mOperation == SemaphoreOptions.Acquire)
                     {
-                        step.SetValBoolean("Result.TimeoutOccurred", 1, false);
+                        step.SetValBoolean("Result.TimeoutOccurred", (int)PropertyOptions.PropOption_InsertIfMissing, false);
                     }
                     else if (mOperation == SemaphoreOptions.Create ||
                              mOperation == SemaphoreOptions.GetStatus ||
                              mOperation == SemaphoreOptions.Release)
                     {
-                        step.DeleteSubProperty("Result.TimeoutOccurred", 2);
+                        step.DeleteSubProperty("Result.TimeoutOccurred", (int)PropertyOptions.PropOption_DeleteIfExists);
                     }
 
                     // Additional results hints depend on the operation, so they are reset after

@@ -139,12 +139,12 @@ namespace NationalInstruments.TestStand.StepTypeControls
             string regexCaseSensitiveText;
             string noComparisonText;
 
-            object v1;
-            ignoreCaseText =  Engine.GetResourceString ("NI_SUBSTEPS", "STRMEAS_COMP_CASE_INSENSITIVE", "STRMEAS_COMP_CASE_INSENSITIVE", out v1);
-            caseSensitiveText = Engine.GetResourceString ("NI_SUBSTEPS", "STRMEAS_COMP_CASE_SENSITIVE", "STRMEAS_COMP_CASE_SENSITIVE", out v1);
-            regexIgnoreCaseText = Engine.GetResourceString ("NI_SUBSTEPS", "STRMEAS_COMP_REGEX_CASE_INSENSITIVE", "STRMEAS_COMP_REGEX_CASE_INSENSITIVE", out v1);
-            regexCaseSensitiveText = Engine.GetResourceString ("NI_SUBSTEPS", "STRMEAS_COMP_REGEX_CASE_SENSITIVE", "STRMEAS_COMP_REGEX_CASE_SENSITIVE", out v1);
-            noComparisonText = Engine.GetResourceString( "NI_SUBSTEPS", "STRMEAS_COMP_LOG","STRMEAS_COMP_LOG", out v1);
+            object found;
+            ignoreCaseText =  Engine.GetResourceString ("NI_SUBSTEPS", "STRMEAS_COMP_CASE_INSENSITIVE", "STRMEAS_COMP_CASE_INSENSITIVE", out found);
+            caseSensitiveText = Engine.GetResourceString ("NI_SUBSTEPS", "STRMEAS_COMP_CASE_SENSITIVE", "STRMEAS_COMP_CASE_SENSITIVE", out found);
+            regexIgnoreCaseText = Engine.GetResourceString ("NI_SUBSTEPS", "STRMEAS_COMP_REGEX_CASE_INSENSITIVE", "STRMEAS_COMP_REGEX_CASE_INSENSITIVE", out found);
+            regexCaseSensitiveText = Engine.GetResourceString ("NI_SUBSTEPS", "STRMEAS_COMP_REGEX_CASE_SENSITIVE", "STRMEAS_COMP_REGEX_CASE_SENSITIVE", out found);
+            noComparisonText = Engine.GetResourceString( "NI_SUBSTEPS", "STRMEAS_COMP_LOG","STRMEAS_COMP_LOG", out found);
             
             // The specifiers take the engine so they can parse, evaluate and escape literal text.
             mComparisonTypeExprTextBox.PropertySpecifier = new ComparisonTypePropertySpecifier( Engine);
@@ -197,10 +197,10 @@ namespace NationalInstruments.TestStand.StepTypeControls
                         // whole literal.
                         e.errorStartPosition = 0;
                         e.errorEndPosition = mComparisonTypeExprTextBox.Text.Length;
-                        object v1;
+                        object found;
                         // The out value from GetResourceString is not used, here and in the other
                         // lookups.
-                        e.errorDescription = SelectedSteps.EditManager.EditContext.Engine.GetResourceString("ERR_DESCR", "NUM_LIMIT_INVALID_COMP_TYPE_CONSTANT", "NUM_LIMIT_INVALID_COMP_TYPE_CONSTANT",out v1);
+                        e.errorDescription = SelectedSteps.EditManager.EditContext.Engine.GetResourceString("ERR_DESCR", "NUM_LIMIT_INVALID_COMP_TYPE_CONSTANT", "NUM_LIMIT_INVALID_COMP_TYPE_CONSTANT",out found);
                     }
                 }
             }
@@ -292,18 +292,18 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
         private void mComparisonTypeExprTextBox_Change(object sender, EventArgs e)
         {
-            object v1;
+            object found;
             // The label reads as a pattern for either regular-expression mode and as a string
             // otherwise. Only a literal typed in the control switches it, never an expression that
             // evaluates to one of these modes.
             if (MiscUtil.StringEqualsIgnoreCase(mComparisonTypeExprTextBox.Text, _regexCaseSensitive)
                 || MiscUtil.StringEqualsIgnoreCase(mComparisonTypeExprTextBox.Text, _regexIgnoreCase))
             {
-                tsLabelExpectedString.Text = Engine.GetResourceString("STRING_VALUE_STEP_TYPE", "EXPECTED_PATTERN_LABEL", "EXPECTED_PATTERN_LABEL", out v1);
+                tsLabelExpectedString.Text = Engine.GetResourceString("STRING_VALUE_STEP_TYPE", "EXPECTED_PATTERN_LABEL", "EXPECTED_PATTERN_LABEL", out found);
             }
             else
             {
-                tsLabelExpectedString.Text = Engine.GetResourceString("STRING_VALUE_STEP_TYPE", "EXPECTED_STRING_LABEL", "EXPECTED_STRING_LABEL", out v1);
+                tsLabelExpectedString.Text = Engine.GetResourceString("STRING_VALUE_STEP_TYPE", "EXPECTED_STRING_LABEL", "EXPECTED_STRING_LABEL", out found);
             }
 
             // In LOG mode no comparison is made, so the expected string is disabled together with

@@ -126,7 +126,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             SeqEditSupport.IPropertyValueAccessor operationPropertyAccessor = selectedSteps.GetPropertyAccessor("Operation");
             // If the value can't be read, for example when the selected steps hold different
             // operations, this returns false.
-            return ( operationPropertyAccessor.TryGetValue(out getOperationValue) && (int)getOperationValue == 1); //1 refers to Operation Get
+            return ( operationPropertyAccessor.TryGetValue(out getOperationValue) && (int)getOperationValue == (int)ThreadPrioritySettingsPanel.ThreadPriorityOptions.GetThreadPriority);
         }
 
         private NationalInstruments.TestStand.SeqEdit.Support.TSExprTextBox mLocationExprEdit;

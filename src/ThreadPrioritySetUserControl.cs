@@ -157,7 +157,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             SeqEditSupport.IPropertyValueAccessor operationPropertyAccessor = selectedSteps.GetPropertyAccessor("Operation");
             // If the value can't be read, for example when the selected steps hold different
             // operations, this returns false.
-            return (operationPropertyAccessor.TryGetValue(out operationValue) && (int)operationValue == 0); //0 refers to Operation Set
+            return (operationPropertyAccessor.TryGetValue(out operationValue) && (int)operationValue == (int)ThreadPrioritySettingsPanel.ThreadPriorityOptions.SetThreadPriority);
         }
 
         private NationalInstruments.TestStand.SeqEdit.Support.TSExprTextBox mNewPriorityExprEdit;

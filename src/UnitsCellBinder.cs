@@ -76,7 +76,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		{
 			// Button ids 20 and 21 must match the ids the grid layout assigns to the units prefix
 			// and units buttons.
-			return elementId == (NationalInstruments.DragonNet.ElementId)20;
+			return elementId == NationalInstruments.DragonNet.ElementId.FirstIndirectButton;
 		}
 
 		static private bool IsUnitsButton(NationalInstruments.DragonNet.ElementId elementId)

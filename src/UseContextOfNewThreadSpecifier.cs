@@ -387,7 +387,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             PropertyObject propertyObjectStep = stepObject as PropertyObject;
             PropertyObject propertyObject = propertyObjectStep.GetPropertyObject("VIModule", 0);
             // Option 1 lets the set create the attribute when it does not exist yet.
-            propertyObject.Attributes.SetValBoolean("UseContextOfNewThread", 1,(bool)newValue);
+            propertyObject.Attributes.SetValBoolean("UseContextOfNewThread", (int)PropertyOptions.PropOption_InsertIfMissing,(bool)newValue);
         }
 
         public object GetStateForUndo(object stepObject)

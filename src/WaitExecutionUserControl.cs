@@ -158,7 +158,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             // RequiredTypes limits the reference expression to the type flag 8; with
             // ErrorCheck_Abort an expression that fails this check is reported as an error.
-            mReferenceExprEdit.RequiredTypes = 8;
+            mReferenceExprEdit.RequiredTypes = (int)PropertyValueTypeFlags.PropValTypeFlag_Reference;
             mReferenceExprEdit.ErrorCheck = ErrorCheck.ErrorCheck_Abort;
         }
 
@@ -187,7 +187,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
         {
             double waitFor;
             IPropertyValueAccessor waitForAccessor = selectedSteps.GetPropertyAccessor("WaitForTarget");
-            return waitForAccessor.TryGetValue(out waitFor) && (int)waitFor == 3;
+            return waitForAccessor.TryGetValue(out waitFor) && (int)waitFor == (int)WaitSettingsPanel.WaitOptions.Execution;
         }
 
         /// <summary>Refresh the control with data from the Context</summary>
@@ -295,10 +295,10 @@ namespace NationalInstruments.TestStand.StepTypeControls
                     bool asyncStep = (step.Module as SequenceCallModule).MultithreadingAndRemoteExecOption == SeqCallMultithreadOptions.SeqCallMultithreadOpt_UseNewExecution;
                     if (asyncStep)
                     {
-                        TSComboBoxItem wsci = new TSComboBoxItem(step.Name, step.UniqueStepId, step.SmallIconIndex);
+                        TSComboBoxItem stepItem = new TSComboBoxItem(step.Name, step.UniqueStepId, step.SmallIconIndex);
                         // Indented so that items appear under their group label.
-                        wsci.IndentationLevel = 2;
-                        stepNames.Add(wsci);
+                        stepItem.IndentationLevel = 2;
+                        stepNames.Add(stepItem);
                     }
                 }
             }

@@ -106,7 +106,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
         {
             double waitFor;
             IPropertyValueAccessor waitForAccessor = selectedSteps.GetPropertyAccessor("WaitForTarget");
-            return waitForAccessor.TryGetValue(out waitFor) && (int)waitFor == 0;
+            return waitForAccessor.TryGetValue(out waitFor) && (int)waitFor == (int)WaitSettingsPanel.WaitOptions.Interval;
         }
 	}
 }

@@ -119,7 +119,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		{
 			double waitFor;
 			IPropertyValueAccessor waitForAccessor = selectedSteps.GetPropertyAccessor("WaitForTarget");
-			return waitForAccessor.TryGetValue(out waitFor) && (int)waitFor == 1;
+			return waitForAccessor.TryGetValue(out waitFor) && (int)waitFor == (int)WaitSettingsPanel.WaitOptions.Multiple;
 		}
 	}
 }

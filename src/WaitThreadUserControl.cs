@@ -167,7 +167,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
 			// Restricts what the expression may evaluate to; with ErrorOnly, only errors are
 			// flagged while editing.
-			mReferenceExprEdit.RequiredTypes = 8;
+			mReferenceExprEdit.RequiredTypes = (int)PropertyValueTypeFlags.PropValTypeFlag_Reference;
 			mReferenceExprEdit.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.ErrorOnly;
 		}
 
@@ -194,8 +194,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		bool CanGotoThread(StepCollection selectedSteps)
 		{
 			IPropertyValueAccessor wfAccessor = selectedSteps.GetPropertyAccessor("WaitForTarget");
-			double d;
-			return wfAccessor.TryGetValue(out d) && (int) d == 2;
+			double waitFor;
+			return wfAccessor.TryGetValue(out waitFor) && (int) waitFor == (int)WaitSettingsPanel.WaitOptions.Thread;
 		}
 
 		/// <summary>
@@ -250,25 +250,25 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			Sequence sequence = SelectedSteps.SequenceAccessor.Value as Sequence;
 			List<TSComboBoxItem> items = new List<TSComboBoxItem>();
 
-			List<TSComboBoxItem> immediateItems = GetAsyncStepNames(sequence, StepGroups.StepGroup_Setup);
-			if (immediateItems.Count > 0)
+			List<TSComboBoxItem> groupItems = GetAsyncStepNames(sequence, StepGroups.StepGroup_Setup);
+			if (groupItems.Count > 0)
 			{
 				items.Add(new TSComboBoxLabel(Translator.Translate("SETUP")));
-				items.AddRange(immediateItems);
+				items.AddRange(groupItems);
 			}
 	
-			immediateItems = GetAsyncStepNames(sequence, StepGroups.StepGroup_Main);
-			if (immediateItems.Count > 0)
+			groupItems = GetAsyncStepNames(sequence, StepGroups.StepGroup_Main);
+			if (groupItems.Count > 0)
 			{
 				items.Add(new TSComboBoxLabel(Translator.Translate("MAIN")));
-				items.AddRange(immediateItems);
+				items.AddRange(groupItems);
 			}
 	
-			immediateItems = GetAsyncStepNames(sequence, StepGroups.StepGroup_Cleanup);
-			if (immediateItems.Count > 0)
+			groupItems = GetAsyncStepNames(sequence, StepGroups.StepGroup_Cleanup);
+			if (groupItems.Count > 0)
 			{
 				items.Add(new TSComboBoxLabel(Translator.Translate("CLEANUP")));
-				items.AddRange(immediateItems);
+				items.AddRange(groupItems);
 			}
 
 			if (items.Count > 0)
