@@ -315,12 +315,12 @@ namespace NationalInstruments.TestStand.StepTypeControls
         protected override void RefreshContents(RefreshReasons refreshReason) {
             // Every expression box must get its context before the refresh calls below, because
             // each one reads its value from that property object.
-            PropertyObject temp = (((PropertySource)SelectedSteps).EditManager.EditContext as PropertyObject);
-            mNumLoopsExprEdit.Context = temp;
-            mLoopVarExprEdit.Context = temp;
-            mInitExprEdit.Context = temp;
-            mCondExprEdit.Context = temp;
-            mIncExprEdit.Context  = temp;
+            PropertyObject editContext = (((PropertySource)SelectedSteps).EditManager.EditContext as PropertyObject);
+            mNumLoopsExprEdit.Context = editContext;
+            mLoopVarExprEdit.Context = editContext;
+            mInitExprEdit.Context = editContext;
+            mCondExprEdit.Context = editContext;
+            mIncExprEdit.Context  = editContext;
 
             // Refresh the radio buttons before UpdateEnable, since UpdateEnable reads their
             // Checked state to pick which fields are usable.
@@ -356,13 +356,13 @@ namespace NationalInstruments.TestStand.StepTypeControls
         /// </summary>
         private void UpdateEnable() {
             bool fixedLoop = IsFixed;
-            bool custom = !IsCustom;
+            bool readOnly = !IsCustom;
             mNumLoopsExprEdit.Enabled = fixedLoop;
             mLoopVarExprEdit.Enabled  = fixedLoop;
 
-            mInitExprEdit.ReadOnly = custom;
-            mCondExprEdit.ReadOnly = custom;
-            mIncExprEdit.ReadOnly  = custom;
+            mInitExprEdit.ReadOnly = readOnly;
+            mCondExprEdit.ReadOnly = readOnly;
+            mIncExprEdit.ReadOnly  = readOnly;
         }
 
         /// <summary>
@@ -478,22 +478,22 @@ namespace NationalInstruments.TestStand.StepTypeControls
         /// </summary>
         public object GetValue(object stepObject)
         {
-            // Only the first two outputs feed the conversion; loopVar is read but not used here.
-            string dummy1, dummy2;
-            string loopVar;
+            // Only the first two outputs feed the conversion; incExpr is read but not used here.
+            string initExpr, condExpr;
+            string incExpr;
 
             // Get the value of the underlying step type properties
-            ForUtils.GetForLoopData(stepObject as PropertyObject, out dummy1, out dummy2, out loopVar);
+            ForUtils.GetForLoopData(stepObject as PropertyObject, out initExpr, out condExpr, out incExpr);
 
             // convert the underlying data to the data use by this user interface.
-            string newValue1;
-            string param2;
+            string loopVar;
+            string numLoops;
             // The first output of the conversion is the value this specifier shows.
             // NumLoopsPropertySpecifier takes the second output from the same call.
-            ForUtils.GetNonCustomLoopData(dummy1, dummy2, out newValue1, out param2);
+            ForUtils.GetNonCustomLoopData(initExpr, condExpr, out loopVar, out numLoops);
 
             // return the temporary property value
-            return newValue1;
+            return loopVar;
         }
 
         ///////////////////////////////////////////////////////////////////////////////////////////////////////
@@ -509,13 +509,13 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             // The new value is cast straight to string, so a non-string value throws
             // InvalidCastException here.
-            string newNumLoops = (string)newValue;
+            string newLoopVar = (string)newValue;
             // The other fixed-loop field is taken from the control's on-screen text, not from the
             // step. A value typed but not yet committed there is written too.
-            string newLoopVar = mNumLoopsExprEdit.Text;
+            string newNumLoops = mNumLoopsExprEdit.Text;
 
             // convert the data to the underlying "real" step type's properties
-            ForUtils.BuildCustomLoopData(newNumLoops, newLoopVar, out newInitExpr, out newCondExpr, out newIncExpr);
+            ForUtils.BuildCustomLoopData(newLoopVar, newNumLoops, out newInitExpr, out newCondExpr, out newIncExpr);
 
             // set the "real" step type properties
             ForUtils.SetForLoopData(stepObject as PropertyObject, newInitExpr, newCondExpr, newIncExpr);
@@ -600,21 +600,21 @@ namespace NationalInstruments.TestStand.StepTypeControls
         /// </summary>
         public object GetValue(object stepObject)
         {
-            string dummy1, dummy2;
-            string loopVar;
+            string initExpr, condExpr;
+            string incExpr;
 
             // Get the value of the underlying step type properties.
-            ForUtils.GetForLoopData(stepObject as PropertyObject, out dummy1, out dummy2, out loopVar);
+            ForUtils.GetForLoopData(stepObject as PropertyObject, out initExpr, out condExpr, out incExpr);
 
             // Convert the underlying data to the data use by this user interface.
-            string param1;
-            string newValue2;
+            string loopVar;
+            string numLoops;
             // The second output of the conversion is the loop count. The first is the loop
             // variable, which LoopVarPropertySpecifier returns.
-            ForUtils.GetNonCustomLoopData(dummy1, dummy2, out param1, out newValue2);
+            ForUtils.GetNonCustomLoopData(initExpr, condExpr, out loopVar, out numLoops);
 
             // return the temporary property value
-            return newValue2;
+            return numLoops;
         }
 
         ///////////////////////////////////////////////////////////////////////////////////////////////////////
