@@ -581,9 +581,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
                 // Example: grid width 413, direction 180, overwrite 70 gives 413 - 180 - 70 - 4 =
                 // 159. Each path column then gets 79, and integer division drops the odd pixel.
-                int halfWidthMinusOverWriteWidthAndSeperators = mFiles.Width - directionCol.Width - overwriteCol.Width - 4;
+                int pathColumnsWidth = mFiles.Width - directionCol.Width - overwriteCol.Width - 4;
                 // 4 numbers of border width
-                int newWidth = halfWidthMinusOverWriteWidthAndSeperators/2;
+                int newWidth = pathColumnsWidth/2;
                 localCol.Width = newWidth;
                 remoteCol.Width = newWidth;
             }

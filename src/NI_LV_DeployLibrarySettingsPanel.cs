@@ -268,18 +268,18 @@ namespace NationalInstruments.TestStand.StepTypeControls
             // TestStand numbers come back as double, so the value is cast to double first and then
             // truncated to int. For example, 1.0 becomes 1, which is Undeploy.
             object dValue = SelectedSteps.GetPropertyAccessor("Operation").Value;
-            DeployLibraryOptions deploy = DeployLibraryOptions.Null;
+            DeployLibraryOptions operation = DeployLibraryOptions.Null;
             
             if (dValue != null)
             {
                 int val = (int) ((double) dValue);
-                if (Enum.IsDefined(deploy.GetType(), val))
+                if (Enum.IsDefined(operation.GetType(), val))
                 {
-                    deploy = (DeployLibraryOptions) val;
+                    operation = (DeployLibraryOptions) val;
                 }
             }
 
-            return deploy;
+            return operation;
         }
 
         #endregion

@@ -419,15 +419,15 @@ namespace NationalInstruments.TestStand.StepTypeControls
         }
         protected override void RefreshContents(NationalInstruments.TestStand.SeqEdit.Support.StepSettingsPanel.RefreshReasons refreshReason)
         {
-            PropertyObject mPropertyContext = SelectedSteps.EditManager.EditContext as PropertyObject;
+            PropertyObject propertyContext = SelectedSteps.EditManager.EditContext as PropertyObject;
             // Resetting expression boxes contexts
-            mDataSourceExprTextBox.Context = mPropertyContext;
+            mDataSourceExprTextBox.Context = propertyContext;
             mDataSourceExprTextBox.RefreshControlValue();
             mUseIndividualDataSources.RefreshControlValue();
             mMoreDataThanMeasurementsComboBox.RefreshControlValue();
             mMoreMeasurementsThanDataComboBox.RefreshControlValue();
             RefreshRepeatMeasComBoBox();
-            mDataSourcesPropertyPanelControl.Context = mPropertyContext;
+            mDataSourcesPropertyPanelControl.Context = propertyContext;
             mDataSourcesPanelManager.RefreshContents(SelectedSteps.GetPropertyObjectArrayAccessor(MeasLookupString));
             EnableDataSourceControls();
             RefreshReadOnlyState();
@@ -554,13 +554,13 @@ namespace NationalInstruments.TestStand.StepTypeControls
             {
                 PropertyObject dataSource = stepObject.GetPropertyObject("DataSource", (int)PropertyOptions.PropOption_NoOptions);
 
-                string mDataSourcePropertyPath = dataSource.GetValString("", (int)PropertyOptions.PropOption_NoOptions);
+                string dataSourcePropertyPath = dataSource.GetValString("", (int)PropertyOptions.PropOption_NoOptions);
                 // An empty DataSource still yields usable defaults: the fallback path
                 // "Step.NumericArray" is indexed instead, e.g. element 2 becomes
                 // "Step.NumericArray[2]".
-                if (mDataSourcePropertyPath.Length == 0)
+                if (dataSourcePropertyPath.Length == 0)
                 {
-                    mDataSourcePropertyPath = "Step.NumericArray";
+                    dataSourcePropertyPath = "Step.NumericArray";
                 }
 
                 PropertyObject dataSourceArray = stepObject.GetPropertyObject("DataSourceArray", (int)PropertyOptions.PropOption_NoOptions);
@@ -568,7 +568,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 for (int i = 0; i < numElements; i++)
                 {
                     PropertyObject element = dataSourceArray.GetPropertyObjectByOffset(i, (int)PropertyOptions.PropOption_NoOptions);
-                    element.SetValString("", (int)PropertyOptions.PropOption_NoOptions, mDataSourcePropertyPath + "[" + NationalInstruments.TestStand.TSUtils.MiscUtil.IntToString(i) + "]");
+                    element.SetValString("", (int)PropertyOptions.PropOption_NoOptions, dataSourcePropertyPath + "[" + NationalInstruments.TestStand.TSUtils.MiscUtil.IntToString(i) + "]");
                 }
 
                 return true;
@@ -703,9 +703,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
                     // The row's defaults (for example "Locals.Data[2]") are offered in the menu;
                     // true marks the menu as built for individual sources.
                     IList defaultValues = propertySource.GetPropertyAccessor(PropertySpecifier).GetDefaultValues();
-                    PropertyObject mPropertyContext = mPanel.SelectedSteps.EditManager.EditContext as PropertyObject;
+                    PropertyObject propertyContext = mPanel.SelectedSteps.EditManager.EditContext as PropertyObject;
 
-                    NationalInstruments.TestStand.StepTypeControls.DataSourceContextMenuUtility.BuildDataSourceContextMenu(mPanel.mContextMenuDataSource, item_Click, mPropertyContext, true, defaultValues);
+                    NationalInstruments.TestStand.StepTypeControls.DataSourceContextMenuUtility.BuildDataSourceContextMenu(mPanel.mContextMenuDataSource, item_Click, propertyContext, true, defaultValues);
                     mPanel.mContextMenuDataSource.Show(mPanel.mDataSourcesPropertyPanelControl, mousePosition);
                     return;
                 }
@@ -753,8 +753,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
                     // array; it stays -1 if not found, which would then appear as "[-1]".
                     for (int offset = 0; offset < count; ++offset)
                     {
-                        PropertyObject measurement2 = (PropertyObject)measurementArray.GetPropertyObjectByOffset(offset, (int)PropertyOptions.PropOption_NoOptions);
-                        if (measurement2 == measurementProperty)
+                        PropertyObject element = (PropertyObject)measurementArray.GetPropertyObjectByOffset(offset, (int)PropertyOptions.PropOption_NoOptions);
+                        if (element == measurementProperty)
                         {
                             index = offset;
                             break;
@@ -762,11 +762,11 @@ namespace NationalInstruments.TestStand.StepTypeControls
                     }
                     // Walks up two parent levels from the measurement array to reach the object
                     // that holds DataSource, so this relies on that property nesting.
-                    PropertyObject localDataSourceArray = measurementArray.Parent;
-                    if (localDataSourceArray != null)
+                    PropertyObject resultProperty = measurementArray.Parent;
+                    if (resultProperty != null)
                     {
-                        PropertyObject localMeasurementArray = localDataSourceArray.Parent;
-                        PropertyObject dataSourceProperty = localMeasurementArray.GetPropertyObject("DataSource", (int)PropertyOptions.PropOption_NoOptions);
+                        PropertyObject stepProperty = resultProperty.Parent;
+                        PropertyObject dataSourceProperty = stepProperty.GetPropertyObject("DataSource", (int)PropertyOptions.PropOption_NoOptions);
                         string dataSource = dataSourceProperty.GetValString("", (int)PropertyOptions.PropOption_NoOptions);
                         if (dataSource.Length > 0)
                         {
@@ -842,9 +842,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 {
                     PropertyObject measurementProperty = measurement as PropertyObject;
                     PropertyObject measurementArray = measurementProperty.Parent;
-                    PropertyObject stepArray = measurementArray.Parent;
-                    PropertyObject measurementBlock = stepArray.Parent;
-                    PropertyObject dataSourceArray = measurementBlock.GetPropertyObject("DataSourceArray",
+                    PropertyObject resultProperty = measurementArray.Parent;
+                    PropertyObject stepProperty = resultProperty.Parent;
+                    PropertyObject dataSourceArray = stepProperty.GetPropertyObject("DataSourceArray",
                              (int)PropertyOptions.PropOption_NoOptions);
                     if (dataSourceArray.GetNumElements() > index)
                     {
@@ -907,9 +907,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 {
                     PropertyObject measurementProperty = measurement as PropertyObject;
                     PropertyObject measurementArray = measurementProperty.Parent;
-                    PropertyObject stepArray = measurementArray.Parent;
-                    PropertyObject measurementBlock = stepArray.Parent;
-                    PropertyObject dataSourceProperty = measurementBlock.GetPropertyObject("DataSource",
+                    PropertyObject resultProperty = measurementArray.Parent;
+                    PropertyObject stepProperty = resultProperty.Parent;
+                    PropertyObject dataSourceProperty = stepProperty.GetPropertyObject("DataSource",
                              (int)PropertyOptions.PropOption_NoOptions);
                     string value = dataSourceProperty.GetValString("", (int)PropertyOptions.PropOption_NoOptions);
                     if (value.Length > 0)
@@ -918,7 +918,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                     }
                     else
                     {
-                        StepType stepType = this.GetStep(measurementBlock).StepType;
+                        StepType stepType = this.GetStep(stepProperty).StepType;
                         PropertyObject stepTypeProperty = stepType as PropertyObject;
                         value = stepTypeProperty.GetValString("DataSource", (int)PropertyOptions.PropOption_NoOptions);
                         return value + "[" + MiscUtil.IntToString(index) + "]";
@@ -938,22 +938,22 @@ namespace NationalInstruments.TestStand.StepTypeControls
             #region IPropertySpecifier Members
             public object GetValue(object step)
             {
-                PropertyObject mStepProperty = step as PropertyObject;
-                bool value = mStepProperty.GetValBoolean("UseIndividualDataSources", (int)PropertyOptions.PropOption_NoOptions);
+                PropertyObject stepProperty = step as PropertyObject;
+                bool value = stepProperty.GetValBoolean("UseIndividualDataSources", (int)PropertyOptions.PropOption_NoOptions);
                 return value;
             }
             public void SetValue(object step, object newValue)
             {
-                PropertyObject mStepProperty = step as PropertyObject;
+                PropertyObject stepProperty = step as PropertyObject;
                 bool value = (bool)newValue;
                 // The flag is written before the array is touched, so the array update below sees
                 // the new mode; undo restores both through RestoreStateForUndo.
-                mStepProperty.SetValBoolean("UseIndividualDataSources", (int)PropertyOptions.PropOption_NoOptions, value);
+                stepProperty.SetValBoolean("UseIndividualDataSources", (int)PropertyOptions.PropOption_NoOptions, value);
 
                 // Update data Sources!
                 if (value) // using individual data sources 
                 {
-                    PropertyObject DataSourceArray = mStepProperty.GetPropertyObject("DataSourceArray", (int)PropertyOptions.PropOption_NoOptions);
+                    PropertyObject DataSourceArray = stepProperty.GetPropertyObject("DataSourceArray", (int)PropertyOptions.PropOption_NoOptions);
                     int arraySize = DataSourceArray.GetNumElements();
                     for (int i = 0; i < arraySize; ++i)
                     {
@@ -963,7 +963,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                         // edits.
                         if (String.IsNullOrEmpty(dataSource)) // avoid overwriting preexisting values.
                         {
-                            string localDataSource = mStepProperty.GetValString("DataSource", (int)PropertyOptions.PropOption_NoOptions);
+                            string localDataSource = stepProperty.GetValString("DataSource", (int)PropertyOptions.PropOption_NoOptions);
                             DataSourceArray.SetValStringByOffset(i, (int)PropertyOptions.PropOption_NoOptions, localDataSource + "[" + MiscUtil.IntToString(i) + "]");
                         }
                     }
@@ -976,11 +976,11 @@ namespace NationalInstruments.TestStand.StepTypeControls
             /// </summary>
             public object GetStateForUndo(object step)
             {
-                PropertyObject mStepProperty = step as PropertyObject;
-                PropertyObject DataSourceArray = mStepProperty.GetPropertyObject("DataSourceArray", (int)PropertyOptions.PropOption_NoOptions);
+                PropertyObject stepProperty = step as PropertyObject;
+                PropertyObject DataSourceArray = stepProperty.GetPropertyObject("DataSourceArray", (int)PropertyOptions.PropOption_NoOptions);
                 int arraySize = DataSourceArray.GetNumElements();
                 List<string> arrayElements = new List<string>();
-                bool useIndividualDataSources = mStepProperty.GetValBoolean("UseIndividualDataSources", (int)PropertyOptions.PropOption_NoOptions);
+                bool useIndividualDataSources = stepProperty.GetValBoolean("UseIndividualDataSources", (int)PropertyOptions.PropOption_NoOptions);
                 for (int i = 0; i < arraySize; ++i)
                 {
                     arrayElements.Add(DataSourceArray.GetValStringByOffset(i, (int)PropertyOptions.PropOption_NoOptions));
@@ -1003,9 +1003,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
             /// </summary>
             public void RestoreStateForUndo(object step, object stateObject)
             {
-                PropertyObject mStepProperty = step as PropertyObject;
+                PropertyObject stepProperty = step as PropertyObject;
                 UndoStateData restore = (UndoStateData)stateObject;
-                PropertyObject DataSourceArray = mStepProperty.GetPropertyObject("DataSourceArray", (int)PropertyOptions.PropOption_NoOptions);
+                PropertyObject DataSourceArray = stepProperty.GetPropertyObject("DataSourceArray", (int)PropertyOptions.PropOption_NoOptions);
                 if (restore.arrayElements != null)
                 {
                     for (int i = 0; i < restore.arrayElements.Count; i++)
@@ -1013,13 +1013,13 @@ namespace NationalInstruments.TestStand.StepTypeControls
                         DataSourceArray.SetValStringByOffset(i, (int)PropertyOptions.PropOption_NoOptions, restore.arrayElements[i]);
                     }
                 }
-                mStepProperty.SetValBoolean("UseIndividualDataSources", (int)PropertyOptions.PropOption_NoOptions, restore.useIndividualDataSources);
+                stepProperty.SetValBoolean("UseIndividualDataSources", (int)PropertyOptions.PropOption_NoOptions, restore.useIndividualDataSources);
             }
             public object GetDefaultValue(object step)
             {
                 StepType stepType = this.GetStep(step).StepType;
-                PropertyObject mStepProperty = stepType as PropertyObject;
-                bool value = mStepProperty.GetValBoolean("UseIndividualDataSources", (int)PropertyOptions.PropOption_NoOptions);
+                PropertyObject stepTypeProperty = stepType as PropertyObject;
+                bool value = stepTypeProperty.GetValBoolean("UseIndividualDataSources", (int)PropertyOptions.PropOption_NoOptions);
                 return value;
             }
 
