@@ -39,7 +39,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
         private MoveMeasMethodSpecifier mMoveMeasMethodSpecifier;
         private RemoveMeasMethodSpecifier mRemoveMeasMethodSpecifier;
-        private InsertMeasMethodSpecifier mInsertMeasMethodSpeciier;
+        private InsertMeasMethodSpecifier mInsertMeasMethodSpecifier;
 
         /// <summary>
         /// Property source for the limits editor. Each call builds a new accessor for the rows
@@ -223,17 +223,17 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 // index is used, so the three arrays can be moved in step. Without this, a shorter
                 // data-source array would fail on GetPropertyObjectByOffset for a selected row.
                 MethodSpecifierUtility.FixArrayInconsistencies(this.mEngine, stepObject, measArray, dataSourceArray, numericArray);
-                // newIndex counts down from the end of the ordered selection. Moving down walks
+                // reversePosition counts down from the end of the ordered selection. Moving down walks
                 // the selection from last to first, so a row never lands on a slot that a later
                 // selected row still has to leave. With rows 2 and 3 moving down, 3 goes to 4
                 // first, then 2 goes to 3.
-                int newIndex = selectedIndexes.Count;
+                int reversePosition = selectedIndexes.Count;
                 for (int selectedIndex = 0; selectedIndex < selectedIndexes.Count; selectedIndex++)
                 {
-                    newIndex--;
+                    reversePosition--;
                     // Moving up walks the selection from first to last for the same reason. With
                     // rows 2 and 3 moving up, 2 goes to 1 first, then 3 goes to 2.
-                    int from = moveDown ? selectedIndexes[newIndex] : selectedIndexes[selectedIndex];
+                    int from = moveDown ? selectedIndexes[reversePosition] : selectedIndexes[selectedIndex];
                     int to = moveDown ? from + 1 : from - 1;
 
                     PropertyObject measToBeMoved = measArray.GetPropertyObjectByOffset(from, 0);
@@ -302,19 +302,19 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 // Selection {1, 3, 4} deletes at 1, then 2, then 2.
                 for (int i = 0; i < selectedIndexes.Count; i++)
                 {
-                    int index2 = selectedIndexes[i];
-                    index2 -= i;
+                    int currentIndex = selectedIndexes[i];
+                    currentIndex -= i;
 
                     int numMeasurements = measArray.GetNumElements();
                     // Indices outside the current array are skipped instead of throwing, for
                     // example stale selections left after an external edit.
-                    if (index2 >= 0 && index2 < numMeasurements)
+                    if (currentIndex >= 0 && currentIndex < numMeasurements)
                     {
-                        measArray.DeleteElements(index2, 1, 0);
+                        measArray.DeleteElements(currentIndex, 1, 0);
                         
-                        dataSourceArray.DeleteElements(index2, 1, 0);
+                        dataSourceArray.DeleteElements(currentIndex, 1, 0);
                         
-                        numericArray.DeleteElements(index2, 1, 0); // delete the numerics in this loop so I don't have to pass selected indexes
+                        numericArray.DeleteElements(currentIndex, 1, 0); // delete the numerics in this loop so I don't have to pass selected indexes
                     }
                 }
 
@@ -356,7 +356,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 int insertionIndex = 0;
                 // arguments[0] is the index of the measurement to copy. The caller passes -1 when
                 // no row is selected, which gives a default measurement instead of a clone.
-                int cloneablePr = (int)arguments[0];
+                int cloneSourceIndex = (int)arguments[0];
 
                 PropertyObject measurementsArray = stepObject.GetPropertyObject(mArrayPath, 0);
                 PropertyObject dataSourceArray = stepObject.GetPropertyObject(mDataSourceArrayPath, 0);
@@ -373,9 +373,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
                 // add new element in Measurements array
                 PropertyObject measurementObj;
-                if (cloneablePr >= 0 && cloneablePr < numMeasurements) // if clonable, clone rom clonablePr
+                if (cloneSourceIndex >= 0 && cloneSourceIndex < numMeasurements) // if clonable, clone rom clonablePr
                 {
-                    PropertyObject clonableMeas = measurementsArray.GetPropertyObjectByOffset(cloneablePr, 0);
+                    PropertyObject clonableMeas = measurementsArray.GetPropertyObjectByOffset(cloneSourceIndex, 0);
                     // Cloning copies the selected row's limits and comparison, so the new row
                     // starts with the same settings. The name is replaced below.
                     measurementObj = clonableMeas.Clone("", 671088640);
@@ -478,7 +478,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             this.mMoveMeasMethodSpecifier = new MoveMeasMethodSpecifier(MeasLookupString, this.Engine, DataSourceArrayLookupString, NumericArrayLookupString);
             this.mRemoveMeasMethodSpecifier = new RemoveMeasMethodSpecifier(MeasLookupString, this.Engine, DataSourceArrayLookupString, NumericArrayLookupString, ExpectedNumMeasLookupString);
-            this.mInsertMeasMethodSpeciier = new InsertMeasMethodSpecifier(MeasLookupString, this.Engine, DataSourceArrayLookupString, NumericArrayLookupString, ExpectedNumMeasLookupString);
+            this.mInsertMeasMethodSpecifier = new InsertMeasMethodSpecifier(MeasLookupString, this.Engine, DataSourceArrayLookupString, NumericArrayLookupString, ExpectedNumMeasLookupString);
 
             this.mMeasurementsPanelManager = new PropertyArrayPropertyPanelManager(this.mMeasurementsPropertyPanelControl);
 
@@ -639,7 +639,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             int selectedIndex = this.SelectedMeasIndexes.IsAnyRowSelected ? this.SelectedMeasIndexes.LastSelectedRow : -1;
 
             StepCollection rootCollection = this.MeasurementsCollection.RootCollection as StepCollection;
-            ModifyingMethodInvoker methodInvoker = rootCollection.GetModifyingMethodInvoker((IModifyingMethodSpecifier)this.mInsertMeasMethodSpeciier);
+            ModifyingMethodInvoker methodInvoker = rootCollection.GetModifyingMethodInvoker((IModifyingMethodSpecifier)this.mInsertMeasMethodSpecifier);
             // The undo record points at the appended row, which is at index numMeasurements.
             IList<int> attachUndoIndices = new List<int>(1);
             attachUndoIndices.Add(numMeasurements);

@@ -29,9 +29,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
             }
             if (isDirectory)
             {
-                TestStandInterop.Expression newFileName = context.Engine.NewExpression();
-                newFileName.Text = properties.GetValString("FileNameExpr", 0);
-                PropertyObject newNameProp = newFileName.Evaluate(context.AsPropertyObject(), 0);
+                TestStandInterop.Expression fileNameExpr = context.Engine.NewExpression();
+                fileNameExpr.Text = properties.GetValString("FileNameExpr", 0);
+                PropertyObject newNameProp = fileNameExpr.Evaluate(context.AsPropertyObject(), 0);
                 // Bit 1 of the value type marks a string; any other non-null result is rejected
                 // before it is combined into the path.
                 if (newNameProp != null && ((int)newNameProp.Type.ValueType & 1) == 0)
@@ -44,10 +44,10 @@ namespace NationalInstruments.TestStand.StepTypeControls
             }
             TestStandInterop.Expression expr = context.Engine.NewExpression();
             expr.Text = properties.GetValString("PathVariableExpr", 0);
-            PropertyObject p = expr.Evaluate(context.AsPropertyObject(), 0);
+            PropertyObject pathVariable = expr.Evaluate(context.AsPropertyObject(), 0);
             // The result is written into whatever property PathVariableExpr evaluates to,
             // overwriting its value.
-            p.SetValString("", 0, path);
+            pathVariable.SetValString("", 0, path);
         }
     }
 }

@@ -549,13 +549,13 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			public object GetValue(object stepObject)
 			{
 				PropertyObject pObject = stepObject as PropertyObject;
-				double func = pObject.GetValNumber(mLookup, 0);
+				double storedValue = pObject.GetValNumber(mLookup, 0);
 
 				// A stored number that is not an enum member is shown as the translated
 				// UNKNOWN_VALUE text instead of the raw number.
-				if (System.Enum.IsDefined(mEnumType, (int)func))
+				if (System.Enum.IsDefined(mEnumType, (int)storedValue))
 				{
-					return func;
+					return storedValue;
 				}
 				else
 				{

@@ -210,26 +210,26 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			if (e.btn.Kind == quickSelectionButton)
 			{
 				// Get the position of the button, so that the computed list of data sources can be position correctly on the data source control.
-				Win32Interop.RECT button = new Win32Interop.RECT();
+				Win32Interop.RECT buttonRect = new Win32Interop.RECT();
 				// The native handle of the button is used to find its screen rectangle, so the
 				// menu opens at the button.
 				HandleRef hButtonRef = new HandleRef(e.btn, new IntPtr(e.btn.hWnd));
-				Win32Interop.WindowsFunction.GetWindowRect(hButtonRef, out button);
-				Point pt = button.Center;
+				Win32Interop.WindowsFunction.GetWindowRect(hButtonRef, out buttonRect);
+				Point pt = buttonRect.Center;
 
 				// compute a list of the data sources.
 				ResetDataSourceContextMenu();
-				IList dontRaiseAboveIgnoreList = new List<String>();
+				IList defaultValues = new List<String>();
 
 				PropertyObject stepObject = SelectedSteps.EditManager.EditContext as PropertyObject;
 				String defaultValue = (String)SelectedSteps.GetPropertyAccessor(mDataSourceExprTextBox.PropertySpecifier).DefaultValue;
 				// The step's default data source goes into the list passed to the menu builder;
 				// when there is no default, the list stays empty.
 				if (defaultValue != null)
-					dontRaiseAboveIgnoreList.Add(defaultValue);
+					defaultValues.Add(defaultValue);
 
 				DataSourceContextMenuUtility.BuildDataSourceContextMenu(mContextMenuDataSource, new System.EventHandler(this.item_Click),
-					stepObject, true, dontRaiseAboveIgnoreList);
+					stepObject, true, defaultValues);
 
 				// display the menu
 				mContextMenuDataSource.Show(pt);
