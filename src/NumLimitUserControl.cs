@@ -1183,26 +1183,26 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		private bool IsLimitConstant(bool low, out double limitValue)
 		{
 			string limitPath;
-			string limitExprPath;
+			string useLimitExprPath;
 			if (low)
 			{
 				limitPath = mLowLimitPath;
-				limitExprPath = mUseLowLimitExprPath;
+				useLimitExprPath = mUseLowLimitExprPath;
 			}
 			else
 			{
 				limitPath = mHighLimitPath;
-				limitExprPath = mUseHighLimitExprPath;
+				useLimitExprPath = mUseHighLimitExprPath;
 			}
 
 			IPropertySource propSource = mPropertyListManager.PropertySource;
-			IPropertySpecifier limitExprSpecifier = PropertyObjectCollectionBase.GetPropertySpecifier(limitExprPath, PropertyObjectElements.Value);
+			IPropertySpecifier limitExprSpecifier = PropertyObjectCollectionBase.GetPropertySpecifier(useLimitExprPath, PropertyObjectElements.Value);
 			object val = propSource.GetPropertyAccessor(limitExprSpecifier).Value;
-			bool isConstant = true;
+			bool useExpr = true;
 			if (val != null)
-				isConstant = (bool)val;
+				useExpr = (bool)val;
 
-			if (!isConstant)
+			if (!useExpr)
 			{
 				// try getting the limit value itself
 				IPropertySpecifier limitSpecifier = PropertyObjectCollectionBase.GetPropertySpecifier(limitPath, PropertyObjectElements.Value);
@@ -1341,7 +1341,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 				if (typeExists)
 				{
 					double nominalValue = 0;
-					double threholdValue = 0;
+					double thresholdValue = 0;
 					double highLimitValue = 0;
 					string lowSide = string.Empty;
 					string highSide = string.Empty;
@@ -1364,7 +1364,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 					bool isValidThresholdValue = expr.IsNumericLiteral();
 					if (isValidThresholdValue)
 					{
-						threholdValue = expr.Expression.Evaluate(null, 0).GetValNumber("", 0);
+						thresholdValue = expr.Expression.Evaluate(null, 0).GetValNumber("", 0);
 					}
 
 					// Getting Upper Threshold Value
@@ -1379,7 +1379,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 					// Getting Expression Value
 					if (isValidNominalValue && isValidThresholdValue)
 					{
-						double tempLowThreshold = threshold.GetThresholdLimit(nominalValue, threholdValue, true);
+						double tempLowThreshold = threshold.GetThresholdLimit(nominalValue, thresholdValue, true);
 						// The computed limit is formatted with the invariant culture, then
 						// localized and evaluated again. This lets GetFormattedValue apply the
 						// panel's numeric format, so the sentence shows the limit as the user will
@@ -1458,12 +1458,12 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			// the selected Result.Measurement[] elements.
 			if (multiple)
 			{
-				PropertyObject tempCurObj = curStepObj.GetPropertyObject("Result.Measurement", 0);
+				PropertyObject measurementArray = curStepObj.GetPropertyObject("Result.Measurement", 0);
 
 				foreach (int i in mLeftControlPanelManager.PropertyPanelControl.SelectedRows)
 				{
 					// Get a hold of the individual measurement.
-					PropertyObject curObject = tempCurObj.GetPropertyObjectByOffset(i, 0);
+					PropertyObject curObject = measurementArray.GetPropertyObjectByOffset(i, 0);
 					ValidateMeasurement(curObject, ref stepErrorDesc, step.Name, curObject.Name);
 				}
 			}
@@ -1854,7 +1854,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			// Check whether we are in multi-num mode.
 			if (mMultipleNum)
 			{
-				PropertyObject tempCurObj = curStepObj.GetPropertyObject("Result.Measurement", 0);
+				PropertyObject measurementArray = curStepObj.GetPropertyObject("Result.Measurement", 0);
 
 				// Validate Measurements.
 				bool currStepValid = true;
@@ -1865,7 +1865,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 					bool currMeasValid = true;
 
 					// Get a hold of the individual measurement.
-					PropertyObject curMeasObj = tempCurObj.GetPropertyObjectByOffset(i, 0);
+					PropertyObject curMeasObj = measurementArray.GetPropertyObjectByOffset(i, 0);
 
 					string currMeasWarnMsg = "";
 					currMeasValid = ValidateMeasNumFormatChange(ref curMeasObj, ref currMeasWarnMsg, numFormat, curStep.Name, curMeasObj.Name);
@@ -2036,7 +2036,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		/// </summary>
 		private void GetScaleTags(string tagsString, ArrayList tagNames)
 		{
-			object value;
+			object found;
 			string tagName;
 			string[] strArray = tagsString.Split(null);
 			// iterate through the split string array and search for acceptable member name tokens
@@ -2044,21 +2044,21 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			{
 				// The out value is a boolean telling whether the resource entry was found. The
 				// returned string is not used here.
-				Engine.GetResourceString("SCALE_CATEGORIES", strArray[i], strArray[i], out value);
-				if ((bool)value)
+				Engine.GetResourceString("SCALE_CATEGORIES", strArray[i], strArray[i], out found);
+				if ((bool)found)
 				{
 					tagNames.Add(strArray[i]);
 
 					tagName = strArray[i] + NumLimitUserControl.AbbrevSuffix;
-					Engine.GetResourceString("SCALE_CATEGORIES", tagName, tagName, out value);
-					if ((bool)value)
+					Engine.GetResourceString("SCALE_CATEGORIES", tagName, tagName, out found);
+					if ((bool)found)
 					{
 						tagNames.Add(tagName);
 					}
 
 					tagName = strArray[i] + NumLimitUserControl.CommentSuffix;
-					Engine.GetResourceString("SCALE_CATEGORIES", tagName, tagName, out value);
-					if ((bool)value)
+					Engine.GetResourceString("SCALE_CATEGORIES", tagName, tagName, out found);
+					if ((bool)found)
 					{
 						tagNames.Add(tagName);
 					}
@@ -2078,20 +2078,20 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		{
 			for (int j=0; j<tagNames.Count;j++)
 			{
-				object test;
+				object found;
 				NumLimitUserControl.ScaleUnitMenuItem occMenuItem = new NumLimitUserControl.ScaleUnitMenuItem();
 				// get the menu string item (also called the first member the the resource string
 				if (subMenuIndex != -1)
 				{
 					string tagName; 
 					tagName = (string)tagNames[j];
-					occMenuItem.Category = Engine.GetResourceString("UNIT_CATEGORIES", category, category, out test);
+					occMenuItem.Category = Engine.GetResourceString("UNIT_CATEGORIES", category, category, out found);
 					occMenuItem.SubMenuIndex = subMenuIndex;
-					occMenuItem.Name = Engine.GetResourceString (category, tagName, tagName, out test);
+					occMenuItem.Name = Engine.GetResourceString (category, tagName, tagName, out found);
 					string member = tagName;
 					member += NumLimitUserControl.AbbrevSuffix;
-					member = Engine.GetResourceString(category, member, member, out test);
-					if ((bool)test)
+					member = Engine.GetResourceString(category, member, member, out found);
+					if ((bool)found)
 					{
 						occMenuItem.ShortName = member;
 						j++;
@@ -2102,8 +2102,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
 					}
 					member = tagName;
 					member += NumLimitUserControl.CommentSuffix;
-					member = Engine.GetResourceString(category, member, member, out test);
-					if ((bool)test)
+					member = Engine.GetResourceString(category, member, member, out found);
+					if ((bool)found)
 					{
 						occMenuItem.Comment = member;
 						j++;
@@ -2114,11 +2114,11 @@ namespace NationalInstruments.TestStand.StepTypeControls
 				{
 					string tagName; 
 					tagName = (string)tagNames[j];
-					occMenuItem.Name = Engine.GetResourceString (category, tagName, tagName, out test);
+					occMenuItem.Name = Engine.GetResourceString (category, tagName, tagName, out found);
 					string member = tagName;
 					member += NumLimitUserControl.AbbrevSuffix;
-					member = Engine.GetResourceString(category, member, member, out test);
-					if ((bool)test)
+					member = Engine.GetResourceString(category, member, member, out found);
+					if ((bool)found)
 					{
 						occMenuItem.ShortName = member;
 						j++;
@@ -2129,8 +2129,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
 					}
 					member = tagName;
 					member += NumLimitUserControl.CommentSuffix;
-					member = Engine.GetResourceString(category, member, member, out test);
-					if ((bool)test)
+					member = Engine.GetResourceString(category, member, member, out found);
+					if ((bool)found)
 					{
 						occMenuItem.Comment = member;
 						j++;
@@ -2239,26 +2239,26 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		/// </summary>
 		private void InsertMenuItemToContextMenu(Menu menu, NumLimitUserControl.ScaleUnitMenuItem menuItem, int index, bool scaleMenu)
 		{
-			string newMenuItem;
+			string menuText;
 			string fullMenuFormat = "{0}";
 			string longShortMenuFormat = "{0} ({1})";
 
 			// Create the menu string based on whether the names are identical or not
 			if (menuItem.Name != menuItem.ShortName)
 			{
-				newMenuItem = string.Format(longShortMenuFormat, menuItem.Name, menuItem.ShortName);
+				menuText = string.Format(longShortMenuFormat, menuItem.Name, menuItem.ShortName);
 			}
 			else
 			{
-				newMenuItem = string.Format(fullMenuFormat, menuItem.Name);
+				menuText = string.Format(fullMenuFormat, menuItem.Name);
 			}
 			if (menuItem.Comment != string.Empty)
 			{
-				newMenuItem += "\t";
-				newMenuItem += menuItem.Comment;
+				menuText += "\t";
+				menuText += menuItem.Comment;
 			}
 
-			NumLimitUserControl.NumLimitMenuItem aMenuItem = new NumLimitUserControl.NumLimitMenuItem(newMenuItem, index);
+			NumLimitUserControl.NumLimitMenuItem aMenuItem = new NumLimitUserControl.NumLimitMenuItem(menuText, index);
 			if (scaleMenu)
 			{
 				aMenuItem.Click += new System.EventHandler(Scale_MenuClick);
@@ -3359,11 +3359,11 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			public object GetStateForUndo(object root)
 			{
 				PropertyObject curObj = root as PropertyObject;
-				bool isEQTComparison = panel.ContainsEQTProperties;
-				double nominalValue = isEQTComparison ? curObj.GetValNumber(this.nominalValuePath, 0) : 0;
+				bool containsEQTProperties = panel.ContainsEQTProperties;
+				double nominalValue = containsEQTProperties ? curObj.GetValNumber(this.nominalValuePath, 0) : 0;
 				double lowValue = curObj.GetValNumber(this.lowLimitPath, 0);
 				double highValue = curObj.GetValNumber(this.highLimitPath, 0);
-				PropertyObject nominalObj = isEQTComparison ? curObj.GetPropertyObject(this.nominalValuePath, 0) : null;
+				PropertyObject nominalObj = containsEQTProperties ? curObj.GetPropertyObject(this.nominalValuePath, 0) : null;
 				PropertyObject lowObj = curObj.GetPropertyObject(this.lowLimitPath, 0);
 				PropertyObject highObj = curObj.GetPropertyObject(this.highLimitPath, 0);
 				string numFormatNominal = nominalObj?.NumericFormat ?? string.Empty, numFormatLow = lowObj.NumericFormat, numFormatHigh = highObj.NumericFormat;
@@ -3405,7 +3405,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			{
 				PropertyObject curObj = root as PropertyObject;
 				NumericFormatData nfd = (NumericFormatData)stateObject;
-				bool isEQTComparison = panel.ContainsEQTProperties;
+				bool containsEQTProperties = panel.ContainsEQTProperties;
 				if (panel.ContainsEQTProperties)
 				{
 					PropertyObject nominalObj = curObj.GetPropertyObject(this.nominalValuePath, 0);
