@@ -70,10 +70,10 @@ namespace NationalInstruments.TestStand.StepTypeControls
             mPropertyPanelManager.ArrayLookupString = "FilesToFTP";
 
             // Add the various columns to the grid.
-            DragonNet.HeaderManager.Column direction = new DragonNet.HeaderManager.Column(Translator.Translate("DIRECTION"), 180, 0, true, 1);
-            DragonNet.HeaderManager.Column overwrite = new DragonNet.HeaderManager.Column(Translator.Translate("OVERWRITE"), 70, 0, true, 3);
-            DragonNet.HeaderManager.Column local = new DragonNet.HeaderManager.Column(Translator.Translate("LOCAL_PATH"), 110, 50, true, 2);
-            DragonNet.HeaderManager.Column remote = new DragonNet.HeaderManager.Column(Translator.Translate("REMOTE_PATH"), 110, 50, true, 4);
+            DragonNet.HeaderManager.Column direction = new DragonNet.HeaderManager.Column(Translator.Translate("DIRECTION"), 180, 0, true, FTPUtil.ID_DIRECTION);
+            DragonNet.HeaderManager.Column overwrite = new DragonNet.HeaderManager.Column(Translator.Translate("OVERWRITE"), 70, 0, true, FTPUtil.ID_OVERWRITE);
+            DragonNet.HeaderManager.Column local = new DragonNet.HeaderManager.Column(Translator.Translate("LOCAL_PATH"), 110, 50, true, FTPUtil.ID_LOCAL_PATH);
+            DragonNet.HeaderManager.Column remote = new DragonNet.HeaderManager.Column(Translator.Translate("REMOTE_PATH"), 110, 50, true, FTPUtil.ID_REMOTE_PATH);
             mFiles.Columns.Add(direction);
             mFiles.Columns.Add(overwrite);
             mFiles.Columns.Add(local);
@@ -156,7 +156,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 bool isReadOnly = PropertySource.EditManager.ReadOnly;
                 // Column ID 2 is the local path. Its first indirect button is the browse button,
                 // which is enabled only when Download has a value and the step is not read-only.
-                if (args.ColumnID == 2 && args.ControlID == ElementId.FirstIndirectButton)
+                if (args.ColumnID == FTPUtil.ID_LOCAL_PATH && args.ControlID == ElementId.FirstIndirectButton)
                 {
                     return GetPropertyValue("Download") != null && !isReadOnly;
                 }
@@ -168,7 +168,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             public override void InputWindowEvent(TIWEvent iwEvent)
             {
-                if (iwEvent.columnId == 2 && iwEvent.ctlId == ElementId.FirstIndirectButton)
+                if (iwEvent.columnId == FTPUtil.ID_LOCAL_PATH && iwEvent.ctlId == ElementId.FirstIndirectButton)
                 {
                     // The cast requires Download to be non-null. GetEnabled disables this button
                     // when it is null.
@@ -218,7 +218,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             public override void GetImages(TIWImageArgs args)
             {
-                if (args.columnId == 2 && args.ctlId == ElementId.FirstIndirectButton)
+                if (args.columnId == FTPUtil.ID_LOCAL_PATH && args.ctlId == ElementId.FirstIndirectButton)
                 {
                     args.ImageList = FTPUtil.sImageList;
                     args.ImageIndices.Add(0);
@@ -231,7 +231,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
             public override string GetStringValue(TIWValueArgs args)
             {
-                if (args.ValueContext == ValueContext.DisplayTip && args.ColumnID == 2 && args.ControlID == ElementId.FirstIndirectButton)
+                if (args.ValueContext == ValueContext.DisplayTip && args.ColumnID == FTPUtil.ID_LOCAL_PATH && args.ControlID == ElementId.FirstIndirectButton)
                 {
                     return MiscUtil.RString(Engine, "NI_FTPFILES_STEP_TYPE", "BROWSE_FOR_FILE");
                 }
@@ -574,10 +574,10 @@ namespace NationalInstruments.TestStand.StepTypeControls
             // GetColumnById would then have nothing to find.
             if (mInitialized)
             {
-                DragonNet.HeaderManager.Column directionCol = mFiles.Columns.GetColumnById(1);
-                DragonNet.HeaderManager.Column localCol = mFiles.Columns.GetColumnById(2);
-                DragonNet.HeaderManager.Column overwriteCol = mFiles.Columns.GetColumnById(3);
-                DragonNet.HeaderManager.Column remoteCol = mFiles.Columns.GetColumnById(4);
+                DragonNet.HeaderManager.Column directionCol = mFiles.Columns.GetColumnById(FTPUtil.ID_DIRECTION);
+                DragonNet.HeaderManager.Column localCol = mFiles.Columns.GetColumnById(FTPUtil.ID_LOCAL_PATH);
+                DragonNet.HeaderManager.Column overwriteCol = mFiles.Columns.GetColumnById(FTPUtil.ID_OVERWRITE);
+                DragonNet.HeaderManager.Column remoteCol = mFiles.Columns.GetColumnById(FTPUtil.ID_REMOTE_PATH);
 
                 // Example: grid width 413, direction 180, overwrite 70 gives 413 - 180 - 70 - 4 =
                 // 159. Each path column then gets 79, and integer division drops the odd pixel.

@@ -323,9 +323,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
             mInvalidValueText = Translator.Translate("INVALID_VALUE");
             mDataSourcesPanelManager = new PropertyArrayPropertyPanelManager(this.mDataSourcesPropertyPanelControl);
             // Set up the columns - the column order is the same as the column ID order
-            mDataSourcesPropertyPanelControl.Columns.Add(Translator.Translate("MEAS_INDEX_COLUMN", ResourceStringCategory), 50, true, 0);
-            mDataSourcesPropertyPanelControl.Columns.Add(Translator.Translate("MEAS_NAME_COLUMN", ResourceStringCategory), 149, true, 1);
-            mDataSourcesPropertyPanelControl.Columns.Add(Translator.Translate("MEAS_DATA_SOURCE_COLUMN", ResourceStringCategory), 220, true, 2);
+            mDataSourcesPropertyPanelControl.Columns.Add(Translator.Translate("MEAS_INDEX_COLUMN", ResourceStringCategory), 50, true, (int)ColumnIds.kIndex);
+            mDataSourcesPropertyPanelControl.Columns.Add(Translator.Translate("MEAS_NAME_COLUMN", ResourceStringCategory), 149, true, (int)ColumnIds.kName);
+            mDataSourcesPropertyPanelControl.Columns.Add(Translator.Translate("MEAS_DATA_SOURCE_COLUMN", ResourceStringCategory), 220, true, (int)ColumnIds.kDataSource);
             mDataSourceIndexPropertySpecifier = new MeasurementIndexPropertySpecifier();
             var griddataSourcesIndex = new TextBoxPropertyPanelCellBinder(mDataSourceIndexPropertySpecifier);
             griddataSourcesIndex.TextBoxProperties.IsLabel = true; // Make read-only

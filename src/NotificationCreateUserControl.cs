@@ -205,17 +205,16 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
 			// Items are added in display order with numeric values 0, 1, 3, 2; each value must
 			// equal its LifetimeOptions member.
-			this.mLifetimeComboBox.Items.Insert(-1, "SAME_SEQUENCE", -1, 0.0);
-			this.mLifetimeComboBox.Items.Insert(-1, "SAME_THREAD", -1, 1.0);
-			this.mLifetimeComboBox.Items.Insert(-1, "SAME_EXEC", -1, 3.0);
-			this.mLifetimeComboBox.Items.Insert(-1, "USE_OBJ_REF", -1, 2.0);
+			this.mLifetimeComboBox.Items.Insert(-1, "SAME_SEQUENCE", -1, (double)LifetimeOptions.SameAsSequence);
+			this.mLifetimeComboBox.Items.Insert(-1, "SAME_THREAD", -1, (double)LifetimeOptions.SameAsThread);
+			this.mLifetimeComboBox.Items.Insert(-1, "SAME_EXEC", -1, (double)LifetimeOptions.SameAsExecution);
+			this.mLifetimeComboBox.Items.Insert(-1, "USE_OBJ_REF", -1, (double)LifetimeOptions.UseObjectReference);
 			this.mLifetimeComboBox.Localize(this.mParentPanel.ResourceStringCategory);
 
 			this.mNotificationNameExprEdit.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("NameOrRefExpr");
 			this.mAlreadyExistsExprEdit.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("AlreadyExistsExpr");
-			// The trailing 3.0 is passed along with the Lifetime specifier; what the specifier
-			// does with it is not visible here.
-			this.mLifetimeComboBox.PropertySpecifier = new NotificationSettingsPanel.ComboBoxPropertySpecifier("Lifetime", this.Translator, typeof(LifetimeOptions), 3.0);
+			// The default lifetime, SameAsExecution, is passed along with the Lifetime specifier.
+			this.mLifetimeComboBox.PropertySpecifier = new NotificationSettingsPanel.ComboBoxPropertySpecifier("Lifetime", this.Translator, typeof(LifetimeOptions), (double)LifetimeOptions.SameAsExecution);
 			this.mLifetimeExprEdit.PropertySpecifier = PropertyObjectCollectionBase.GetPropertySpecifier("LifetimeRefExpr");
 
 			// Create takes only a string name, unlike Clear, which also accepts a reference.

@@ -307,7 +307,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			// The operation is read as a double and truncated to int. The check fails when the
 			// accessor cannot produce a value, for example when the selected steps have no common
 			// value.
-			return operationAccessor.TryGetValue(out operation) && (int)operation == 5;
+			return operationAccessor.TryGetValue(out operation) && (int)operation == (int)NotificationSettingsPanel.NotificationOptions.GetStatus;
 		}
 	}
 }

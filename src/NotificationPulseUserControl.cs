@@ -193,10 +193,10 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			mParentPanel = parentPanel;
 
 			// setup combo box
-			mWhichNotifyComboBox.Items.Insert(-1, "FIRST_WAITING", -1, 0.0);
+			mWhichNotifyComboBox.Items.Insert(-1, "FIRST_WAITING", -1, (double)NotificationSettingsPanel.PulseNotifyOptions.FirstWaiter);
 			// The items store their option values as the numbers 0.0 and 1.0, and they are
 			// inserted before Localize so their resource keys get translated.
-			mWhichNotifyComboBox.Items.Insert(-1, "ALL_WAITING", -1, 1.0);
+			mWhichNotifyComboBox.Items.Insert(-1, "ALL_WAITING", -1, (double)NotificationSettingsPanel.PulseNotifyOptions.AllWaiters);
 			mWhichNotifyComboBox.Localize(mParentPanel.ResourceStringCategory);
 
 			// Register the editors.
@@ -206,7 +206,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			// The combo box maps PulseNotifyOpt through the PulseNotifyOptions type, with 1.0 as
 			// the extra argument.
 			mWhichNotifyComboBox.PropertySpecifier = new NotificationSettingsPanel.ComboBoxPropertySpecifier("PulseNotifyOpt",
-				Translator, typeof(NotificationSettingsPanel.PulseNotifyOptions), 1.0);
+				Translator, typeof(NotificationSettingsPanel.PulseNotifyOptions), (double)NotificationSettingsPanel.PulseNotifyOptions.AllWaiters);
 			// Set the control attributes
 			mNotificationNameExprEdit.RequiredTypes = (int)(DataTypeFlags.String|DataTypeFlags.NotificationRefCluster);
 			mNotificationNameExprEdit.ErrorCheck = ErrorCheck.WarningCheck;
@@ -239,9 +239,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		{
 			IPropertyValueAccessor operationAccessor = selectedSteps.GetPropertyAccessor("Operation");
 			Double operation;
-			// The operation is truncated to int before being compared with 3. The check fails when
+			// The operation is truncated to int before being compared with Pulse. The check fails when
 			// the accessor cannot produce a value.
-			return operationAccessor.TryGetValue(out operation) && (int)operation == 3; //StepOperation.Pulse;
+			return operationAccessor.TryGetValue(out operation) && (int)operation == (int)NotificationSettingsPanel.NotificationOptions.Pulse;
 		}
 		#endregion
 		

@@ -14,7 +14,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		/// <summary>
 		/// This must match the step's Operation value for a set. CanGotoSet compares against it.
 		/// </summary>
-		private const int NotificationSetOperation = 1;
+		private const int NotificationSetOperation = (int)NotificationSettingsPanel.NotificationOptions.Set;
 
 		private StepSettingsPanel mParentPanel;
 		private TSExprTextBox mNotificationNameExprEdit;
@@ -176,7 +176,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			// An empty name expression is reported as an error.
 			mNotificationNameExprEdit.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.ERRCHECK_NON_NULL;
 			// -1 puts no type restriction on the data expression, so any value can be sent.
-			mDataValueExprEdit.RequiredTypes = -1;
+			mDataValueExprEdit.RequiredTypes = (int)NationalInstruments.TestStand.Interop.UI.DataTypeFlags.All;
 			mDataValueExprEdit.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.ERRCHECK_NON_NULL;
 
 		}

@@ -16,7 +16,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		/// <summary>
 		/// This must match the step's Operation value for a wait. CanGotoWait compares against it.
 		/// </summary>
-		private const int NotificationWaitOperation = 4;
+		private const int NotificationWaitOperation = (int)NotificationSettingsPanel.NotificationOptions.Wait;
 
 		private StepSettingsPanel mParentPanel;
 		private TSExprTextBox mNotificationNameExprEdit;
@@ -200,7 +200,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			// The name expression must not be empty.
 			mNotificationNameExprEdit.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.ERRCHECK_NON_NULL;
 			// -1 accepts any type for the expression that receives the notification data.
-			mStoreDataExprEdit.RequiredTypes = -1;
+			mStoreDataExprEdit.RequiredTypes = (int)NationalInstruments.TestStand.Interop.UI.DataTypeFlags.All;
 			mStoreDataExprEdit.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.ERRCHECK_NON_NULL;
 			// Any wrong-typed or empty which-notification expression is flagged.
 			mWhichNotifyExprEdit.RequiredTypes = 2;
