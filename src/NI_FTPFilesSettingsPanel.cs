@@ -525,9 +525,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
         protected override void RefreshContents(NationalInstruments.TestStand.SeqEdit.Support.StepSettingsPanel.RefreshReasons refreshReason)
         {
             // The as cast yields null if the edit context is not a PropertyObject.
-            PropertyObject ni_ftpHostSettings = (SelectedSteps.EditManager.EditContext as PropertyObject);
 
-            mRemoteHostControl.RefreshContents(ni_ftpHostSettings);
+            mRemoteHostControl.RefreshContents((SelectedSteps.EditManager.EditContext as PropertyObject));
 
             mFTPUserNameEdit.RefreshControlValue();
             mFTPPasswordEdit.RefreshControlValue();
@@ -693,20 +692,17 @@ namespace NationalInstruments.TestStand.StepTypeControls
 
         private void mAddButton_Click(object sender, System.EventArgs e)
         {
-            int rowToSelect = AddFTPFile();
-            RefreshFTPFileList(rowToSelect);
+            RefreshFTPFileList(AddFTPFile());
         }
 
         private void mRemoveButton_Click(object sender, System.EventArgs e)
         {
-            int rowToSelect = RemoveFTPFile();
-            RefreshFTPFileList(rowToSelect);
+            RefreshFTPFileList(RemoveFTPFile());
         }
 
         private void mCopyPasteButton_Click(object sender, System.EventArgs e)
         {
-            int rowToSelect = CopyPasteFTPFile();
-            RefreshFTPFileList(rowToSelect);
+            RefreshFTPFileList(CopyPasteFTPFile());
         }
     }
 }

@@ -554,8 +554,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
         public bool IsEditable(object stepObject)
         {
             // A stepObject that is not a PropertyObject is passed on as null.
-            PropertyObject temp = stepObject as PropertyObject;
-            return ForUtils.IsEditable(temp);
+            return ForUtils.IsEditable(stepObject as PropertyObject);
         }
 
         public object GetDefaultValue(object rootPropertyObject)
@@ -673,8 +672,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
         public bool IsEditable(object stepObject)
         {
             // A stepObject that is not a PropertyObject is passed on as null.
-            PropertyObject temp = stepObject as PropertyObject;
-            return ForUtils.IsEditable(temp);
+            return ForUtils.IsEditable(stepObject as PropertyObject);
         }
     
         public object GetDefaultValue(object rootPropertyObject)

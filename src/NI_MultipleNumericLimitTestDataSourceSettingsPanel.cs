@@ -620,7 +620,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
         {
             e.EvaluationArgs.AllowEmpty = false;
             e.EvaluationArgs.ErrorCheck = ErrorCheck.kCheckMustBeVariable;
-            e.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes((int)NationalInstruments.TestStand.Interop.API.EvaluationTypes.kEvaluationTypeNumeric);
+            e.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes(NationalInstruments.TestStand.Interop.API.EvaluationTypes.kEvaluationTypeNumeric);
         }
         private void mDataSourceExprTextBox_ButtonClick(object sender, _ExpressionEditEvents_ButtonClickEvent e)
         {
@@ -629,8 +629,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 Win32Interop.RECT buttonRect;
                 HandleRef buttonHandle = new HandleRef(e.btn, new IntPtr(e.btn.hWnd));
                 Win32Interop.WindowsFunction.GetWindowRect(buttonHandle, out buttonRect);
-                Point buttonCenter = buttonRect.Center;
-                DisplayDataSourceContextMenu(buttonCenter);
+                DisplayDataSourceContextMenu(buttonRect.Center);
             }
         }
         public object GetDataSourceValue()
@@ -753,7 +752,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                     // array; it stays -1 if not found, which would then appear as "[-1]".
                     for (int offset = 0; offset < count; ++offset)
                     {
-                        PropertyObject element = (PropertyObject)measurementArray.GetPropertyObjectByOffset(offset, (int)PropertyOptions.PropOption_NoOptions);
+                        PropertyObject element = measurementArray.GetPropertyObjectByOffset(offset, (int)PropertyOptions.PropOption_NoOptions);
                         if (element == measurementProperty)
                         {
                             index = offset;
@@ -820,7 +819,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                     int count = measurementArray.GetNumElements();
                     for (int offset = 0; offset < count; ++offset)
                     {
-                        PropertyObject element = (PropertyObject)measurementArray.GetPropertyObjectByOffset(offset, (int)PropertyOptions.PropOption_NoOptions);
+                        PropertyObject element = measurementArray.GetPropertyObjectByOffset(offset, (int)PropertyOptions.PropOption_NoOptions);
                         if (element == measurementProperty)
                         {
                             index = offset;
@@ -848,8 +847,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                              (int)PropertyOptions.PropOption_NoOptions);
                     if (dataSourceArray.GetNumElements() > index)
                     {
-                        PropertyObject dataSource = dataSourceArray.GetPropertyObjectByOffset(index, (int)PropertyOptions.PropOption_NoOptions);
-                        return dataSource;
+                        return dataSourceArray.GetPropertyObjectByOffset(index, (int)PropertyOptions.PropOption_NoOptions);
                     }
                 }
                 return null;
@@ -861,8 +859,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 if (dataSource != null)
                 {
                     PropertyObject dataSourceProperty = dataSource as PropertyObject;
-                    string value = dataSourceProperty.GetValString("", (int)PropertyOptions.PropOption_NoOptions);
-                    return value;
+                    return dataSourceProperty.GetValString("", (int)PropertyOptions.PropOption_NoOptions);
                 }
                 return "";
             }
@@ -939,8 +936,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             public object GetValue(object step)
             {
                 PropertyObject stepProperty = step as PropertyObject;
-                bool value = stepProperty.GetValBoolean("UseIndividualDataSources", (int)PropertyOptions.PropOption_NoOptions);
-                return value;
+                return stepProperty.GetValBoolean("UseIndividualDataSources", (int)PropertyOptions.PropOption_NoOptions);
             }
             public void SetValue(object step, object newValue)
             {
@@ -1019,8 +1015,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             {
                 StepType stepType = this.GetStep(step).StepType;
                 PropertyObject stepTypeProperty = stepType as PropertyObject;
-                bool value = stepTypeProperty.GetValBoolean("UseIndividualDataSources", (int)PropertyOptions.PropOption_NoOptions);
-                return value;
+                return stepTypeProperty.GetValBoolean("UseIndividualDataSources", (int)PropertyOptions.PropOption_NoOptions);
             }
 
             public bool IsEditable(object step)

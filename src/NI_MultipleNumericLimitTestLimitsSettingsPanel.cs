@@ -838,8 +838,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                 {
                     // A location inside the limits editor is saved as the selected measurement
                     // rows. GotoChildControl reselects them.
-                    IList<int> selectedRows = this.SelectedMeasIndexes.CreateOrderedIndexList();
-                    return selectedRows;
+                    return this.SelectedMeasIndexes.CreateOrderedIndexList();
                 }
 
                 // Repush controls since this method is non-destructive.

@@ -180,33 +180,28 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			// restricted to what the status value produces, and a mismatch gives only a warning,
 			// not an error.
 			ExprTextBoxPropertyPanelCellBinder alreadyExistsBinder = new ExprTextBoxPropertyPanelCellBinder(alreadyExistsSpecifier,Translator.Translate("EDIT_ALREADY_EXISTS"));
-			EvaluationTypes validAlreadyExistsEvaluationTypes = Engine.NewEvaluationTypes((int)(DataTypeFlags.Boolean));
-			alreadyExistsBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = validAlreadyExistsEvaluationTypes;
+			alreadyExistsBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes((int)(DataTypeFlags.Boolean));
 			alreadyExistsBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.WarningCheck;
 
 			IPropertySpecifier  numThreadsWaitingSpecifier	 = StepCollection.GetPropertySpecifier("NumThreadsWaitingExpr");
 			ExprTextBoxPropertyPanelCellBinder numThreadsWaitingBinder = new ExprTextBoxPropertyPanelCellBinder(numThreadsWaitingSpecifier,Translator.Translate("EDIT_NUM_THREAD_WAIT"));
-			EvaluationTypes validNumThreadsWaitingEvaluationTypes = Engine.NewEvaluationTypes((int)(DataTypeFlags.Number));
-			numThreadsWaitingBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = validNumThreadsWaitingEvaluationTypes;
+			numThreadsWaitingBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes((int)(DataTypeFlags.Number));
 			numThreadsWaitingBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.WarningCheck;
 
 			IPropertySpecifier  isSetSpecifier				 = StepCollection.GetPropertySpecifier("IsSetExpr");
 			ExprTextBoxPropertyPanelCellBinder isSetBinder = new ExprTextBoxPropertyPanelCellBinder(isSetSpecifier,Translator.Translate("EDIT_IS_SET"));
-			EvaluationTypes validIsSetEvaluationTypes = Engine.NewEvaluationTypes((int)(DataTypeFlags.Boolean));
-			isSetBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = validIsSetEvaluationTypes;
+			isSetBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes((int)(DataTypeFlags.Boolean));
 			isSetBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.WarningCheck;
 
 			IPropertySpecifier  isAutoClearSpecifier		 = StepCollection.GetPropertySpecifier("IsAutoClearExpr");
 			ExprTextBoxPropertyPanelCellBinder isAutoClearBinder = new ExprTextBoxPropertyPanelCellBinder(isAutoClearSpecifier,Translator.Translate("EDIT_IS_AUTO_CLEAR"));
-			EvaluationTypes validIsAutoClearEvaluationTypes = Engine.NewEvaluationTypes((int)(DataTypeFlags.Boolean));
-			isAutoClearBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = validIsAutoClearEvaluationTypes;
+			isAutoClearBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes((int)(DataTypeFlags.Boolean));
 			isAutoClearBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.WarningCheck;
 
 			IPropertySpecifier  dataSpecifier				 = StepCollection.GetPropertySpecifier("DataExpr");
 			ExprTextBoxPropertyPanelCellBinder dataOutBinder = new ExprTextBoxPropertyPanelCellBinder(dataSpecifier, Translator.Translate("EDIT_STORE_DATA_OUT"));
 			// The stored data may be of any type, so every data type is accepted here.
-			EvaluationTypes validDataOutEvaluationTypes = Engine.NewEvaluationTypes((int)DataTypeFlags.All);
-			dataOutBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = validDataOutEvaluationTypes;
+			dataOutBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes((int)DataTypeFlags.All);
 			dataOutBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = ErrorCheck.WarningCheck;
 
 			// The row labels measured in SetColumnSizes must stay the same as the labels added

@@ -619,48 +619,42 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			// step's current settings.
 			UpdateVisibleOperationPanel();
 
-			PropertyObject settingsObject = SelectedSteps.EditManager.EditContext as PropertyObject;
-			mCreatePanel.RefreshContents(settingsObject);
+			mCreatePanel.RefreshContents(SelectedSteps.EditManager.EditContext as PropertyObject);
 		}
 
 		private void mSetRadioButton_CommittedValue(object sender, EventArgs e)
 		{
 			UpdateVisibleOperationPanel();
 
-			PropertyObject settingsObject = SelectedSteps.EditManager.EditContext as PropertyObject;
-			mSetPanel.RefreshContents(settingsObject);
+			mSetPanel.RefreshContents(SelectedSteps.EditManager.EditContext as PropertyObject);
 		}
 
 		private void mClearRadioButton_CommittedValue(object sender, EventArgs e)
 		{
 			UpdateVisibleOperationPanel();
 
-			PropertyObject settingsObject = SelectedSteps.EditManager.EditContext as PropertyObject;
-			mClearPanel.RefreshContents(settingsObject);
+			mClearPanel.RefreshContents(SelectedSteps.EditManager.EditContext as PropertyObject);
 		}
 
 		private void mPulseRadioButton_CommittedValue(object sender, EventArgs e)
 		{
 			UpdateVisibleOperationPanel();
 
-			PropertyObject settingsObject = SelectedSteps.EditManager.EditContext as PropertyObject;
-			mPulsePanel.RefreshContents(settingsObject);
+			mPulsePanel.RefreshContents(SelectedSteps.EditManager.EditContext as PropertyObject);
 		}
 
 		private void mWaitRadioButton_CommittedValue(object sender, EventArgs e)
 		{
 			UpdateVisibleOperationPanel();
 
-			PropertyObject settingsObject = SelectedSteps.EditManager.EditContext as PropertyObject;
-			mWaitPanel.RefreshContents(settingsObject);
+			mWaitPanel.RefreshContents(SelectedSteps.EditManager.EditContext as PropertyObject);
 		}
 
 		private void mGetstatusRadioButton_CommittedValue(object sender, EventArgs e)
 		{
 			UpdateVisibleOperationPanel();
 
-			PropertyObject settingsObject = SelectedSteps.EditManager.EditContext as PropertyObject;
-			mGetStatusPanel.RefreshContents(settingsObject);
+			mGetStatusPanel.RefreshContents(SelectedSteps.EditManager.EditContext as PropertyObject);
 		}
 
 		private void mNotificationNameExprEdit_Leave(object sender, EventArgs e)

@@ -343,8 +343,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			mCompTypeCellBinder = new CompTypeCellBinder(compTypePropertySpecifier, Translator.Translate ("EDIT_COMPARISON", RESOURCE_MODULE_OBJ));
 			// Comparison and threshold type cells accept type code 4 and limit cells accept type
 			// code 2. Both are passed to Engine.NewEvaluationTypes unchanged.
-			EvaluationTypes comparisonTypeEvaluationTypes = Engine.NewEvaluationTypes(4);
-			mCompTypeCellBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = comparisonTypeEvaluationTypes;
+			mCompTypeCellBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes(4);
 			mCompTypeCellBinder.ExprTextBoxProperties.EvaluationArgs.AllowEmpty = false;
 			mCompTypeCellBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.InvalidRuntimeToken;
 			PopulateCompTypeComboBox();
@@ -356,8 +355,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
             IPropertySpecifier thresholdTypePropertySpecifier = new ValueOrExprPropertySpecifier(Engine, mThresholdTypePath, mThresholdTypeExprPath,
                 mUseThresholdTypeExprPath, DataTypes.String, mMultipleNum);
             mThresholdTypeCellBinder = new ThresholdTypeCellBinder(thresholdTypePropertySpecifier, Translator.Translate("EDIT_THRESHOLD_TYPE", RESOURCE_MODULE_OBJ));
-			EvaluationTypes thresholdTypeEvaluationTypes = Engine.NewEvaluationTypes(4);
-			mThresholdTypeCellBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = thresholdTypeEvaluationTypes;
+			mThresholdTypeCellBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes(4);
 			mThresholdTypeCellBinder.ExprTextBoxProperties.EvaluationArgs.AllowEmpty = false;
 			mThresholdTypeCellBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.InvalidRuntimeToken;
 			PopulateThresholdTypeComboBox();
@@ -370,8 +368,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
                     mUseNominalValueExprPath, DataTypes.Numeric, mMultipleNum);
             mNominalValueCellBinder = new LimitPropertyCellBinder(this, RowIds.NominalValue, nominalValuePropertySpecifier,
                 Translator.Translate("EDIT_NOMINAL_VALUE", RESOURCE_MODULE_OBJ));
-			EvaluationTypes nominalEvaluationTypes = Engine.NewEvaluationTypes(2);
-			mNominalValueCellBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = nominalEvaluationTypes;
+			mNominalValueCellBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes(2);
 			mNominalValueCellBinder.ExprTextBoxProperties.EvaluationArgs.AllowEmpty = false;
 			mNominalValueCellBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.InvalidRuntimeToken;
 			mNominalValueCellBinder.ExprTextBoxProperties.DisplayFormattedValue = true;
@@ -383,8 +380,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			IPropertySpecifier lowLimitPropertySpecifier = new ValueOrExprPropertySpecifier(Engine, mLowLimitPath, mLowLimitExprPath,
 				mUseLowLimitExprPath, DataTypes.Numeric, mMultipleNum);
 			mLowCellBinder = new LimitPropertyCellBinder(this, RowIds.Low, lowLimitPropertySpecifier, Translator.Translate("EDIT_LOW_LIMIT", RESOURCE_MODULE_OBJ));
-			EvaluationTypes lowEvaluationTypes = Engine.NewEvaluationTypes(2);
-			mLowCellBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = lowEvaluationTypes;
+			mLowCellBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes(2);
 			mLowCellBinder.ExprTextBoxProperties.EvaluationArgs.AllowEmpty = false;
 			mLowCellBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.InvalidRuntimeToken;
 			mLowCellBinder.ExprTextBoxProperties.DisplayFormattedValue = true;
@@ -396,8 +392,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			IPropertySpecifier highLimitPropertySpecifier = new ValueOrExprPropertySpecifier(Engine, mHighLimitPath, mHighLimitExprPath,
 				mUseHighLimitExprPath, DataTypes.Numeric, mMultipleNum);
 			mHighCellBinder = new LimitPropertyCellBinder(this, RowIds.High, highLimitPropertySpecifier, Translator.Translate("EDIT_HIGH_LIMIT", RESOURCE_MODULE_OBJ));
-			EvaluationTypes highEvaluationTypes = Engine.NewEvaluationTypes(2);
-			mHighCellBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = highEvaluationTypes;
+			mHighCellBinder.ExprTextBoxProperties.EvaluationArgs.ValidEvaluationTypes = Engine.NewEvaluationTypes(2);
 			mHighCellBinder.ExprTextBoxProperties.EvaluationArgs.AllowEmpty = false;
 			mHighCellBinder.ExprTextBoxProperties.EvaluationArgs.ErrorCheck = NationalInstruments.TestStand.Interop.UI.ErrorCheck.InvalidRuntimeToken;
 			mHighCellBinder.ExprTextBoxProperties.DisplayFormattedValue = true;
@@ -1095,8 +1090,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		{
 			IPropertySource propSource = mPropertyListManager.PropertySource;
 			IPropertySpecifier limitNumFormatSpecifier = PropertyObjectCollectionBase.GetPropertySpecifier(mLowLimitPath, PropertyObjectElements.NumericFormat);
-			string numFormat = propSource.GetPropertyAccessor(limitNumFormatSpecifier).Value as string;
-			return numFormat;
+			return propSource.GetPropertyAccessor(limitNumFormatSpecifier).Value as string;
 		}
 
 		#endregion
@@ -3079,8 +3073,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 				}
 				else
 				{
-					string temp = curObj.GetValString(mPathExpr, 0);
-					return temp;
+					return curObj.GetValString(mPathExpr, 0);
 				}
 			}
 
@@ -3306,8 +3299,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			{
 				PropertyObject curObj = root as PropertyObject;
 				PropertyObject limitObj = curObj.GetPropertyObject(lowLimitPath, 0);
-				string numFormat = limitObj.NumericFormat;
-				return numFormat;
+				return limitObj.NumericFormat;
 			}
 
 			// Get the formatted value of the limit and then redo the numeric value based on this new formatting.  This allows

@@ -147,8 +147,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		{
 			// The edit context is cast with "as", so anything that is not a PropertyObject reaches
 			// the control as null.
-			var stepObject = SelectedSteps.EditManager.EditContext as PropertyObject;
-			mNumLimitUserControl.RefreshContents(stepObject);
+			mNumLimitUserControl.RefreshContents(SelectedSteps.EditManager.EditContext as PropertyObject);
 		}
 
 		#region IHelpSupport Members
