@@ -326,9 +326,9 @@ namespace NationalInstruments.TestStand.StepTypeControls
     protected override void RefreshContents(RefreshReasons refreshReason)
     {
       PropertyObject editContext = this.SelectedSteps.EditManager.EditContext as PropertyObject;
-      // The acquired-lock box is refreshed first and then given the new edit context.
-      mAcquiredLockExprEdit.RefreshControlValue();
+      // The acquired-lock box is given the new edit context before it is refreshed.
       mAcquiredLockExprEdit.Context = editContext;
+      mAcquiredLockExprEdit.RefreshControlValue();
 
       Debug.Assert(mLocksPropertyPanelControl != null);
       mLocksPropertyPanelControl.Context = editContext;

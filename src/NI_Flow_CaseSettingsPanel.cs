@@ -145,8 +145,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
         /// </summary>
         protected override void RefreshContents(RefreshReasons refreshReason)
         {
-            this.mExprEdit.RefreshControlValue();
             ((AxExpressionEdit)this.mExprEdit).Context = ((PropertySource)this.SelectedSteps).EditManager.EditContext as PropertyObject;
+            this.mExprEdit.RefreshControlValue();
             this.mIsDefaultCheckBox.RefreshControlValue();
             this.EnableControls();
         }

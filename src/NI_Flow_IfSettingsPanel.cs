@@ -95,10 +95,10 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		/// </summary>
 		protected override void RefreshContents(StepSettingsPanel.RefreshReasons refreshReason)
 		{
-			// The value is refreshed before Context is reassigned from the current edit context,
+			// Context is reassigned from the current edit context before the value is refreshed,
 			// so both follow the newly selected steps on every refresh.
-			this.mIfExprEdit.RefreshControlValue();
 			this.mIfExprEdit.Context = this.SelectedSteps.EditManager.EditContext as PropertyObject;
+			this.mIfExprEdit.RefreshControlValue();
 		}
 
 		/// <summary>

@@ -96,8 +96,8 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		{
 			// Each bound control must be refreshed on its own; missing one leaves it showing
 			// values from the previous selection.
-			this.mExprEdit.RefreshControlValue();
 			this.mExprEdit.Context = this.SelectedSteps.EditManager.EditContext as PropertyObject;
+			this.mExprEdit.RefreshControlValue();
 			this.mCaseSensitiveCheckBox.RefreshControlValue();
 		}
 

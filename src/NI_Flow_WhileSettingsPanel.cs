@@ -98,10 +98,10 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		/// </summary>
 		protected override void RefreshContents(StepSettingsPanel.RefreshReasons refreshReason)
 		{
-			this.mExprEdit.RefreshControlValue();
 			// Context is taken from the edit manager with an "as" cast, so it is null if the edit
 			// context is not a PropertyObject.
 			this.mExprEdit.Context = this.SelectedSteps.EditManager.EditContext as PropertyObject;
+			this.mExprEdit.RefreshControlValue();
 		}
 
 		/// <summary>

@@ -1894,7 +1894,7 @@ namespace NationalInstruments.TestStand.StepTypeControls
 			bool isEQTCompType = (compType == "EQT");
 
 			double nominalValueFormatted = 0;
-			bool nominalValueIsDifferent = !ValidateLimitNumFormat(LimitProperties.Nominal, ref curMeasObj, ref measWarning, numFormat, stepName, ref nominalValueFormatted, measName, isEQTCompType);
+			bool nominalValueIsDifferent = ContainsEQTProperties && !ValidateLimitNumFormat(LimitProperties.Nominal, ref curMeasObj, ref measWarning, numFormat, stepName, ref nominalValueFormatted, measName, isEQTCompType);
 
 			double lowLimitFormatted = 0;
 			bool lowLimitIsDifferent = !ValidateLimitNumFormat(LimitProperties.Low, ref curMeasObj, ref measWarning, numFormat, stepName, ref lowLimitFormatted, measName, isEQTCompType);

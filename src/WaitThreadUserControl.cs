@@ -199,13 +199,13 @@ namespace NationalInstruments.TestStand.StepTypeControls
 		}
 
 		/// <summary>
-		/// The expression box takes the new context after its value refresh, so that refresh still
-		/// runs against the previous context.
+		/// The expression box takes the new context before its value refresh, so that refresh
+		/// runs against the current steps.
 		/// </summary>
 		public void RefreshContents(PropertyObject context)
 		{
-			mReferenceExprEdit.RefreshControlValue();
 			mReferenceExprEdit.Context = context;
+			mReferenceExprEdit.RefreshControlValue();
 
 			mTimeoutControl.RefreshContents(context);
 

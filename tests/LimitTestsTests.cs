@@ -139,6 +139,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheNumericFormatChangesOnAStepTypeWithoutTheNominalAndThresholdProperties()
+		{
+			PanelTest test = NumericLimits();
+			PropertyObject limits = test.Host.Step.Lookup("Limits");
+			foreach (string name in new[] { "Nominal", "NominalExpr", "UseNominalExpr", "ThresholdType", "ThresholdTypeExpr", "UseThresholdTypeExpr" })
+				limits.RemoveChild(limits.FindChild(name));
+			TSComboBox format = Cell<TSComboBox>(test, "NUM_FORMAT");
+			format.SelectedIndex = format.Items.IndexOfValue("%#x");
+
+			Assert.Equal("%#x", test.Host.Step.Lookup("Limits.High").NumericFormat);
+		}
+
+		[Fact]
 		public void ALimitThatIsNoLiteralIsStoredAsAnExpression()
 		{
 			PanelTest test = NumericLimits();
